@@ -1,0 +1,48 @@
+using UnityEngine;
+
+public class baotou_Flag : MonoBehaviour
+{
+    public GameObject textObj;
+    public float life;
+    float curLife;
+    public Vector3 enemyVet;
+    float vetY;
+    bool ishide;
+    public float destroyTime;
+    Vector3 headPot;
+    Transform TF;
+
+
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        curLife = life;
+        ishide = true;
+    }
+    public void SetPostion(Transform tf)
+    {
+        TF = tf;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if(TF == null)
+        {
+            return;
+        }
+         headPot = new Vector3(TF.position.x, TF.position.y , TF.position.z);
+        // Projects the head position to screen space with the gameplay camera.
+        enemyVet = CameraManager.instance.cameraTf.GetComponent<Camera>().WorldToScreenPoint(headPot);
+
+        enemyVet = new Vector3(enemyVet.x, enemyVet.y, enemyVet.z);
+        // Maps the same screen point back into world space through the UI camera so the marker
+        // overlays the head.
+        enemyVet = GameManager.instance.UICamera.ScreenToWorldPoint(enemyVet);
+        // Fixes depth at 1 regardless of how far the enemy is.
+        enemyVet.z = 1;
+        transform.position = new Vector3(enemyVet.x, enemyVet.y, enemyVet.z);
+
+    }
+}
