@@ -1,0 +1,43 @@
+// Stand-in for Unity's Time, Application, Debug and Random (no Unity here): deterministic frame time, a Linux player, logs to a TextWriter, a seeded generator.
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        public static float deltaTime { get; internal set; }
+        public static float unscaledDeltaTime { get; internal set; }
+        public static float time { get; internal set; }
+        public static float unscaledTime { get; internal set; }
+        public static float realtimeSinceStartup { get; internal set; }
+        public static int frameCount { get; internal set; }
+        public static float timeScale { get; set; } = 1;
+    }
+
+    public enum RuntimePlatform { WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+
+    public static class Application
+    {
+        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
+        public static bool isEditor => false;
+        public static string persistentDataPath { get; internal set; } = "save";
+        public static void Quit() => Host.Quit = true;
+    }
+
+    public static class Debug
+    {
+        // Logs go here (standard error by default), so standard output stays the host's screen.
+        public static TextWriter Out = System.Console.Error;
+        public static void Log(object message) => Out.WriteLine(message);
+        public static void LogWarning(object message) => Out.WriteLine("Warning: " + message);
+        public static void LogError(object message) => Out.WriteLine("Error: " + message);
+    }
+
+    public static class Random
+    {
+        static System.Random rng = new System.Random(0);
+        public static void InitState(int seed) => rng = new System.Random(seed);
+        // max is exclusive, as in Unity; an empty range gives min.
+        public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
+    }
+}
