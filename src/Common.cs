@@ -43,6 +43,7 @@ public enum PromotionPos
 public enum PromotionType
 {
     ICON = 0,
+    IconOrThree = ICON,
     Banner = 1
 }
 
@@ -284,16 +285,6 @@ public enum moveSwithType
     Rotate,
     all
 }
-public enum CrossType
-{
-    十字,
-    交叉,
-    圆,
-    花,
-    尖,
-    方
-}
-
 public enum VedioWatchPos
 {
     /// <summary>
@@ -383,6 +374,7 @@ public enum ChapterType
 public enum DialogPos
 {
     Top,
+    up = Top,
     Down
 }
 
@@ -441,6 +433,8 @@ public enum EventType
     /// 换路
     /// </summary>
     Repaint = 7,
+    DeltaRotate = CameraRotate,
+    EnemyProduceTrigger = CreatEnemy,
 
 }
 //路方向类型

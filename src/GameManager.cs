@@ -13,7 +13,7 @@ public class GameManager : MonoBehaviour
     public Camera UICamera;
     public int maxEnemyCount = 0;
     public GameState gamestate;
-    public Pool UIPool;
+    public ResourcePool UIPool;
 
     // 游戏枪的列表
     public GameObject[] playerGunPre;

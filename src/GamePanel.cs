@@ -1150,7 +1150,7 @@ public class GamePanel : MonoBehaviour
         for (int i = 0; i < arr.Length; i++)
         {
             int index = arr[i] - 48;
-            GameObject TempNumber = GameManager.instance.UIPool.SetSpawn(skillTime, gatlinSkillTran.position, Quaternion.identity);
+            GameObject TempNumber = GameManager.instance.UIPool.Spawn(skillTime, gatlinSkillTran.position, Quaternion.identity).gameObject;
             TempNumber.transform.SetParent(gatlinSkillTran);
             TempNumber.transform.localScale = new Vector3(1, 1, 1);
             TempNumber.GetComponent<Image> ().sprite = sprites [index];
@@ -1298,7 +1298,7 @@ public class GamePanel : MonoBehaviour
         for (int i = 0; i < arr.Length; i++)
         {
             int index = arr[i] - 48;
-            GameObject TempNumber = GameManager.instance.UIPool.SetSpawn(bullteNum, bulletNumTran.position, Quaternion.identity);
+            GameObject TempNumber = GameManager.instance.UIPool.Spawn(bullteNum, bulletNumTran.position, Quaternion.identity).gameObject;
             TempNumber.transform.SetParent(bulletNumTran);
             TempNumber.transform.localScale = new Vector3(1, 1, 1);
             TempNumber.GetComponent<Image>().sprite = sprites[index];
@@ -1347,7 +1347,7 @@ public class GamePanel : MonoBehaviour
 
     public GameObject CreatThing(GameObject obj, Vector3 vet,Vector3 vet2,bool flag,int num=0)
     {
-        beCreatObj = GameManager.instance.UIPool.SetSpawn(obj, vet, Quaternion.identity);
+        beCreatObj = GameManager.instance.UIPool.Spawn(obj, vet, Quaternion.identity).gameObject;
         beCreatObj.transform.localPosition = vet;
         beCreatObj.transform.localScale = vet2;
         if (flag)
@@ -1478,7 +1478,7 @@ public class GamePanel : MonoBehaviour
         for (int i = 0; i < arr.Length; i++)
         {
             int index = arr[i] - 48;
-            GameObject TempNumber = GameManager.instance.UIPool.SetSpawn(numberObj, new Vector3(0, 0, 0), Quaternion.identity, tran);
+            GameObject TempNumber = GameManager.instance.UIPool.Spawn(numberObj, new Vector3(0, 0, 0), Quaternion.identity, tran).gameObject;
             // Digits are spaced 15*dou apart. For example, 300 with posX 180 and dou 2.5 places
             // its digits at 180, 217.5 and 255.
             TempNumber.transform.localPosition = new Vector3(posX + 15 * i * dou, 0, 0);
@@ -1531,7 +1531,7 @@ public class GamePanel : MonoBehaviour
         // Coins fly out only in chapters above 31 outside endless mode.
         if (DataManager.Instance.IsEndlessPoint || DataManager.Instance.curSelectChapterI <= 31)
             return;
-        GameObject efect = GameManager.instance.UIPool.SetSpawn(coinEfect, vet, Quaternion.identity);
+        GameObject efect = GameManager.instance.UIPool.Spawn(coinEfect, vet, Quaternion.identity).gameObject;
         efect.transform.localScale = new Vector3(1, 1, 1);
         efect.transform.Rotate(-90, 90, 90);
         efect.transform.DOLocalMove(new Vector3(efect.transform.localPosition.x, efect.transform.localPosition.y + 50, efect.transform.localPosition.z), 2);

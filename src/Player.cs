@@ -1,17 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-public enum RoleStopType{
-	DoEvent,
-	DoHurt,
-	DoDead
-}
-
-public enum RoadForwardType{
-	Normal,
-	Up,
-	Down
-}
-
 /// <summary>
 /// Scene singleton for the player: runs scripted events, stops for bosses and hurt, takes damage
 /// and revives.
@@ -128,7 +116,7 @@ public class Player : RoleBase {
 	}
 
 	//根据当前路线的两个坐标点  判断当前路线是上坡还是下坡
-	public void PathPoints(Vector3[] pathPoints){
+	public override void PathPoints(Vector3[] pathPoints){
 		// Only the first two points are checked; at least two are required.
 		if (pathPoints [1].y > pathPoints [0].y) {
 			curRoadType = RoadForwardType.Up;

@@ -2,15 +2,6 @@ using UnityEngine;
 using MovementEffects;
 using DG.Tweening;
 
-public enum GunState{
-	Idle,
-	Shoot,
-	ShowPre,
-	ShowOver,
-	RefreshBullet,
-	ShootReady
-}
-
 public class PlayerGun : MonoBehaviour {
 
 	#region 模型显示相关

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GMGSDK;
 
 /// <summary>
 /// SDK回调, 如果游戏有涉及需要使用的方法请在这里实现, 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GMGSDK;
 
 /// <summary>
 /// Persistent SDK entry point; the last instance to wake replaces the static reference.

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using System;
-using GMGSDK;
 
 /// <summary>
 /// Weapon-selection screen: shows the current character, its two selected guns, and routes button

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GMGSDK;
 using System;
 /// <summary>
 /// Test screen that builds one button per SDK feature from a hidden template.
