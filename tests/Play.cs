@@ -1,0 +1,39 @@
+using UnityEngine;
+using Xunit;
+
+// Drives the game as the host does: a fresh world and save per test, frames, the device's input.
+public static class Play
+{
+    public static string Dir;
+
+    // A new player (empty save), or the same save again when restart is true, from the boot scene
+    // to the main menu.
+    public static void Start(bool restart = false)
+    {
+        if (!restart || Dir == null) Dir = Directory.CreateTempSubdirectory("game").FullName;
+        Host.Init(Path.Combine(AppContext.BaseDirectory, "Resources"), Dir);
+        Singleton<UIManager>.mInstance.PanelAction.Clear();
+        GMGSDK.AdResult = true;
+        GMGSDK.ChargeResultForTest = false;
+        Host.LoadScene("Boot");
+        Host.Seconds(5);
+    }
+
+    public static GameObject Find(string path) => Host.Find("UIRoot/" + path);
+
+    public static GameObject Panel(EnumUIType type)
+    {
+        GameObject go = Singleton<UIManager>.mInstance.GetUIObject(type);
+        return go != null && go.activeInHierarchy ? go : null;
+    }
+
+    public static void Click(string path)
+    {
+        GameObject go = Find(path);
+        Assert.True(go != null && go.activeInHierarchy, "no active " + path);
+        Host.Click(go);
+        Host.Frames(2);
+    }
+
+    public static string Text(string path) => Find(path).GetComponent<UnityEngine.UI.Text>().text;
+}
