@@ -18,7 +18,7 @@ static class Program
             string[] a = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
             if (a.Length == 0 || a[0].StartsWith("#")) continue;
             Console.WriteLine("> " + line.Trim());
-            if (!Run(a)) Console.WriteLine("? commands: click|press|release PATH, drag PATH DX DY, key NAME, wait N | wait Ns, screen");
+            if (!Run(a)) Console.WriteLine("? commands: click|press|release PATH, drag PATH DX DY, aim X Y, key NAME, wait N | wait Ns, screen");
             else Console.WriteLine(Screen());
         }
         return 0;
@@ -39,6 +39,10 @@ static class Program
                 break;
             case "screen":
                 return true;
+            case "aim":
+                if (a.Length < 3 || GamePanel.instance == null || !GamePanel.instance.isActiveAndEnabled) return false;
+                Aim(new Vector2(float.Parse(a[1]), float.Parse(a[2])));
+                break;
             case "click": case "press": case "release": case "drag":
                 GameObject go = a.Length < 2 ? null : Find(a[1]);
                 if (go == null) { Console.WriteLine("no active object " + (a.Length < 2 ? "" : a[1])); return true; }
@@ -55,17 +59,49 @@ static class Program
         return true;
     }
 
-    // An object by its full path, or the active object whose path ends with it.
+    // An object by its full path, or the active object whose path ends with it ("(Clone)" may be left out).
     static GameObject Find(string path)
     {
         GameObject go = UnityEngine.Host.Find(path);
         if (go != null) return go;
         foreach (GameObject o in Engine.AllObjects)
-            if (o.activeInHierarchy && ("/" + PathOf(o.transform)).EndsWith("/" + path)) return o;
+            if (o.activeInHierarchy && ("/" + PathOf(o.transform)).Replace("(Clone)", "").EndsWith("/" + path.Replace("(Clone)", ""))) return o;
         return null;
     }
 
     static string PathOf(Transform t) => t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
 
-    static string Screen() => UnityEngine.Host.Quit ? "(the game has quit)" : UnityEngine.Host.Screen();
+    static string Screen() => UnityEngine.Host.Quit ? "(the game has quit)" : UnityEngine.Host.Screen() + Level();
+
+    // As a finger on the level's slide area: down, held while the crosshair speed ramps up, moved until
+    // the crosshair is at the screen point, up.
+    static void Aim(Vector2 goal)
+    {
+        SlideEventTrigger s = GamePanel.instance.slideEventTrigger;
+        UnityEngine.Host.Press(s.gameObject);
+        UnityEngine.Host.Frames(25);
+        var d = new UnityEngine.EventSystems.PointerEventData { position = Input.mousePosition };
+        for (int i = 0; i < 4; i++)
+        {
+            d.position += (goal - CameraManager.instance.curCrossPoint) * (0.75f / GamePanel.instance.crossStarMoveSpeed);
+            s.OnDrag(d);
+        }
+        UnityEngine.Host.Release(s.gameObject);
+    }
+
+    // In a level: the crosshair, the player's life and ammo, and the head of each live enemy, in screen
+    // pixels (1280x720, y up).
+    static string Level()
+    {
+        if (GamePanel.instance == null || !GamePanel.instance.isActiveAndEnabled || Player.instance == null) return "";
+        Camera cam = CameraManager.instance.cameraTf.GetComponent<Camera>();
+        Vector2 c = CameraManager.instance.curCrossPoint;
+        string s = $"crosshair {c.x:0},{c.y:0}  hp {Player.instance.curHp}/{Player.instance.HP}  ammo {CameraManager.instance.playerGun.curBulletNum}\n";
+        foreach (Enemy e in LevelManager.instance.LevelEnemys)
+        {
+            Vector3 p = cam.WorldToScreenPoint(e.GetComponent<getZombieHead>().zombiesHead.transform.position);
+            s += $"enemy {e.name} {p.x:0},{p.y:0} hp {e.curHp}" + (e.curShieldNum > 0 ? $" shield {e.curShieldNum}\n" : "\n");
+        }
+        return s;
+    }
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Boss：生成时成为Player.curBoss并显示boss头像、名字和血条；受击刷新血条，不做受击动作
+/// Boss：生成时成为Player.curBoss并显示boss头像、名字和血条；受击刷新血条，不做受击动作；死亡时记入击杀boss成就
 /// </summary>
 public class BossEnemy : Enemy
 {
@@ -33,6 +33,9 @@ public class BossEnemy : Enemy
     protected override void SetDead()
     {
         base.SetDead();
+        //击杀boss成就：Boss0(屠夫)为16，Boss1(狱卒)为17
+        string achievement = monsterId == MonsterId.Boss0 ? "Achievement16" : "Achievement17";
+        PlayerPrefs.SetInt(achievement, PlayerPrefs.GetInt(achievement) + 1);
         Player.instance.curBoss = null;
         GamePanel.instance.IsShowBoss(false);
     }

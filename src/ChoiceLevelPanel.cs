@@ -286,6 +286,7 @@ public class ChoiceLevelPanel : MonoBehaviour {//选择关卡
         }
     }
     public void ShowAwardBtn() {
+        AddrewatdTimesBtn.gameObject.SetActive(PlayerPrefs.GetInt("rewardAddTimes") > 0);
     }
 
 
@@ -607,11 +608,12 @@ public class ChoiceLevelPanel : MonoBehaviour {//选择关卡
 
     }
     /// <summary>
-    /// Red-point check runs every frame, reading PlayerPrefs each time.
+    /// Done flags and the red point are checked every frame, reading PlayerPrefs each time.
     /// </summary>
     void Update()
     {
         WaitForTimeDOClick();
+        taskdone();
         judgeRedPoint();
     }
     public void ClickRankSet() {
@@ -699,7 +701,9 @@ public class ChoiceLevelPanel : MonoBehaviour {//选择关卡
             {
                 // Resets WatchVideoGetAwardCount when more than a day has passed since the last
                 // reward-level run, so one run is allowed per day.
-                DataManager.Instance.JudgeTimeSurpassOneDayInWatchVideo(long.Parse(DataManager.Instance.GetLastWatchVideoInLevel()), PlayerPrefs.GetInt("WatchVideoGetAwardCount"));
+                int awardCount = PlayerPrefs.GetInt("WatchVideoGetAwardCount");
+                DataManager.Instance.JudgeTimeSurpassOneDayInWatchVideo(long.Parse(DataManager.Instance.GetLastWatchVideoInLevel()), ref awardCount);
+                PlayerPrefs.SetInt("WatchVideoGetAwardCount", awardCount);
       
                 if (PlayerPrefs.GetInt("WatchVideoGetAwardCount") >= 1)
                 {
@@ -870,7 +874,21 @@ public class ChoiceLevelPanel : MonoBehaviour {//选择关卡
     //添加奖励关卡次数
     public void AddRewardTimes()
     {
-         
+        // A watched video gives one more reward-level run today, at most rewardAddTimes times.
+        GMGSDK.ShowAdAndVideo(DataManager.Instance.ADPos, (result, adType, code, cdTime) =>
+        {
+            if (result)
+            {
+                PlayerPrefs.SetInt("Task9", 1);
+                PlayerPrefs.SetInt("Achievement19", PlayerPrefs.GetInt("Achievement19") + 1);
+                PlayerPrefs.SetInt("rewardAddTimes", PlayerPrefs.GetInt("rewardAddTimes") - 1);
+                PlayerPrefs.SetInt("WatchVideoGetAwardCount", PlayerPrefs.GetInt("WatchVideoGetAwardCount") - 1);
+                AddrewardTimes.text = PlayerPrefs.GetInt("rewardAddTimes").ToString();
+                watchVideoPanel.SetActive(false);
+                ShowAwardBtn();
+                CheckPointCLick(32);
+            }
+        });
     }
     //切换章节后，选中该章节可选的最大关卡
     private void setchapclick() {
@@ -1306,6 +1324,7 @@ public class ChoiceLevelPanel : MonoBehaviour {//选择关卡
             {
           
                 PlayerPrefs.SetInt("Task9", 1);
+                PlayerPrefs.SetInt("Achievement19", PlayerPrefs.GetInt("Achievement19") + 1);
                 DataManager.Instance.awardtype = AwardType.WatchVideoGetDiamond;
                 DataManager.Instance.gunsp = 0;
                 DataManager.Instance.awardNum= DataManager.Instance.ReturnGetShopNum(ItemIdEnum.ShopVideoZuanShi);

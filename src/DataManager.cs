@@ -725,7 +725,7 @@ public class DataManager : MonoBehaviour
         return lastWatchTimeInTurntable;
     }
 
-    public void JudgeTimeSurpassOneDayInWatchVideo(long longTime, int cur)
+    public void JudgeTimeSurpassOneDayInWatchVideo(long longTime, ref int cur)
     {
         System.DateTime currentTime = System.DateTime.Now;
         long ticks = currentTime.Ticks;

@@ -59,10 +59,14 @@ public class GameManager : MonoBehaviour
 
     public void ShowAlertTips(string showt)
     {
-
+        ShowTips.text = showt;
+        ShowTips.transform.localPosition = tipInitPos;
+        ShowTips.gameObject.SetActive(true);
+        ShowTips.transform.DOLocalMoveY(tipInitPos.y + 200, 2f).SetUpdate(true).OnComplete(showOver);
     }
 
     public void showOver()
     {
+        ShowTips.gameObject.SetActive(false);
     }
 }

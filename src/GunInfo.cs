@@ -162,7 +162,7 @@ public class GunInfo : MonoBehaviour
 
     public void SetUnclock()
     {
-
+        SetDiamondBuy();
     }
 
     public void SetUse()

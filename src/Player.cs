@@ -376,6 +376,7 @@ public class Player : RoleBase {
 		
 		if (curHp <= 0) {
 			IsJueseDie = true;
+			PlayerPrefs.SetInt("Achievement13", PlayerPrefs.GetInt("Achievement13") + 1);
 			GamePanel.instance.DeathSetting ();
 			curHp =  0;
 			// isDead is set before the stop request so SetPlayerMove treats it as a death stop.

@@ -18,6 +18,7 @@ public class PromotionDetailUI : MonoBehaviour
     {
         instance = this;
         mgr = PromotionManager.instance;
+        gameObject.SetActive(false);
     }
 
     void SetData(PromotionPos pos, PromotionDataVO data)
@@ -48,6 +49,7 @@ public class PromotionDetailUI : MonoBehaviour
 
     void Close()
     {
+        gameObject.SetActive(false);
     }
 
 
@@ -57,5 +59,6 @@ public class PromotionDetailUI : MonoBehaviour
     public static void OpenUI(PromotionPos pos, PromotionDataVO data)
     {
         instance.SetData(pos, data);
+        instance.gameObject.SetActive(true);
     }
 }

@@ -129,7 +129,7 @@ public class RelivePanel : MonoBehaviour
 
         // Refreshes the daily video count from the last stored watch time, which is kept as
         // DateTime ticks.
-        DataManager.Instance.JudgeTimeSurpassOneDayInWatchVideo(long.Parse(DataManager.Instance.GetLastWatchTimeInRelive()), DataManager.Instance.curReliveVideoShowCntConfig);
+        DataManager.Instance.JudgeTimeSurpassOneDayInWatchVideo(long.Parse(DataManager.Instance.GetLastWatchTimeInRelive()), ref DataManager.Instance.curReliveVideoShowCntConfig);
         if (DataManager.Instance.curReliveVideoShowCntConfig >= DataManager.Instance.ReliveVideoShowCntConfig)
         {
             Singleton<UIManager>.mInstance.OpenUI(EnumUIType.TextPanel);
@@ -142,6 +142,8 @@ public class RelivePanel : MonoBehaviour
                 if (result)
                 {
                     PlayerPrefs.SetInt("Task9", 1);
+                    PlayerPrefs.SetInt("Achievement19", PlayerPrefs.GetInt("Achievement19") + 1);
+                    DataManager.Instance.SetReliveWatchVideoNum(++DataManager.Instance.curReliveVideoShowCntConfig);
                     Player.instance.IsJueseDie = false;
                     Debug.Log("广告cg");
                     Player.instance.SetPlayerRevive();

@@ -556,6 +556,7 @@ public class Roleupgrade : MonoBehaviour
                     DataManager.Instance.SetGoleNum(DataManager.Instance.GetGoldNum() - targetGold); //减去这个金币
                     DataManager.Instance.SetDiamondNum(DataManager.Instance.GetDiamondNum() - targetDiamond);
                     DataManager.Instance.SetRoleLV(curRoleLV + 1);  // 角色等级加1
+                    PlayerPrefs.SetInt("Achievement4", PlayerPrefs.GetInt("Achievement4") + 1);
                     // Reads the level back from storage instead of incrementing it locally, so the
                     // screen matches what was saved.
                     curRoleLV = DataManager.Instance.GetRoleLv();

@@ -291,6 +291,9 @@ public class SelecetGunPanel : MonoBehaviour
         GameManager.instance.gamestate = GameState.ChooseGun;
         // Registers SetBack as the back action; OnDisable removes it again.
         UIManager.mInstance.PanelAction.Add(SetBack);
+        // The top and bottom bars show over the hub and the screens opened from it.
+        UIManager.mInstance.OpenUI(EnumUIType.Top);
+        UIManager.mInstance.OpenUI(EnumUIType.Underframe);
         // Unlocks the second character for free once when the remote flag allows it; the
         // PlayerPrefs key stops it repeating.
         if (InitData.self.isUnlockRole2 && PlayerPrefs.GetInt("maigeibiao") == 0)
@@ -577,6 +580,8 @@ public class SelecetGunPanel : MonoBehaviour
     {
         SoundManager.self.SetPlayUIBtnSound(SoundManager.self.uiBtnAudioClip[2]);
         UIManager.mInstance.CloseUI(EnumUIType.SelectGunPanel);
+        UIManager.mInstance.CloseUI(EnumUIType.Top);
+        UIManager.mInstance.CloseUI(EnumUIType.Underframe);
         // Pops the last pushed panel, which assumes this screen was the top of uiPanels.
         DataManager.Instance.uiPanels.Remove(DataManager.Instance.uiPanels[DataManager.Instance.uiPanels.Count - 1]);
         UIManager.mInstance.OpenUI(EnumUIType.PanelMain);
@@ -636,6 +641,8 @@ public class SelecetGunPanel : MonoBehaviour
     }
     public void SetTask()
     {
+        UnderframePanel.instance.SetStartGame();
+        ChoiceLevelPanel.intance.DailyTaskClick();
     }
     public void ClickLibaoBtn()
     {

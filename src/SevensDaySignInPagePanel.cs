@@ -9,6 +9,8 @@ public class SevensDaySignInPagePanel : MonoBehaviour
 {
     public Button backBtn;
     public Button[] getGiftBtns;
+    // Gold of each day's gift
+    public int[] giftGold;
     // Use this for initialization
     void Start()
     {
@@ -39,9 +41,19 @@ public class SevensDaySignInPagePanel : MonoBehaviour
         {
             SetBack();
         }
-        else if (go == getGiftBtns[count].gameObject)
+        else if (go == getGiftBtns[count].gameObject && count == PlayerPrefs.GetInt("Days")
+            && System.DateTime.Now.Ticks - long.Parse(PlayerPrefs.GetString("FirstSignTime", "0")) >= 864000000000L)
         {
-
+            // Signs day count+1: SelecetGunPanel shows the panel again a day after FirstSignTime
+            // and hides its button after the seventh day.
+            PlayerPrefs.SetInt("Days", count + 1);
+            PlayerPrefs.SetString("FirstSignTime", System.DateTime.Now.Ticks.ToString());
+            PlayerPrefs.SetInt("Achievement7", PlayerPrefs.GetInt("Achievement7") + 1);
+            DataManager.Instance.awardtype = AwardType.WatchVideoGetGold;
+            DataManager.Instance.gunsp = 3;
+            DataManager.Instance.awardNum = giftGold[count];
+            UIManager.mInstance.OpenUI(EnumUIType.AwardPagePanel);
+            DataManager.Instance.uiPanels.Add(EnumUIType.AwardPagePanel);
         }
     }
 

@@ -403,11 +403,21 @@ public class TaskPanel : MonoBehaviour
         this.gameObject.SetActive(false);
     }
 
+    /// <summary>
+    /// Tabs: of today's five tasks, show only the achieved ones (done or collected) or only the
+    /// others.
+    /// </summary>
     public void SetAchieved()
     {
-
-
-
+        ShowTasks(true);
+    }
+    void ShowTasks(bool achieved)
+    {
+        for (int i = 1; i <= 5; i++)
+        {
+            int id = PlayerPrefs.GetInt("DailyTask" + i);
+            DailyTask[id].SetActive(achieved == (PlayerPrefs.GetInt("Task" + (id + 1) + "Done") == 1 || PlayerPrefs.GetInt("tasklingqu" + (id + 1)) == 1));
+        }
     }
     /// <summary>
     /// Marks task 12 as collected before the award panel opens. Its reward is a fixed 10 with the
@@ -423,7 +433,7 @@ public class TaskPanel : MonoBehaviour
     }
     public void SetUnachieve()
     {
-
+        ShowTasks(false);
     }
     /// <summary>
     /// The award details are written to DataManager before OpenUI, so they are already in place

@@ -35,16 +35,6 @@ public class TurntableEvent : MonoBehaviour
         self = this;
     }
 
-    void OnEnable()
-    {
-        //新的一天，看视频次数从 0 计
-        if (new System.DateTime(long.Parse(DataManager.Instance.GetLastWatchTimeInTurntable())).Date != System.DateTime.Now.Date)
-        {
-            DataManager.Instance.curTurntableVideoShowCntConfig = 0;
-            DataManager.Instance.SetWatchVideoNumInTurntable(0);
-        }
-    }
-
     //免费转，每天一次
     public void ClickStartTurntable()
     {
@@ -80,6 +70,8 @@ public class TurntableEvent : MonoBehaviour
     {
         isCanExit = false;
         spinning = true;
+        //成就：转盘次数
+        PlayerPrefs.SetInt("Achievement10", PlayerPrefs.GetInt("Achievement10") + 1);
         curTm = 0;
         awardI = Random.Range(0, awards.Length);
         startAngle = wheel.localEulerAngles.z % 360 - 360;

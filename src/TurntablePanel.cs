@@ -112,7 +112,7 @@ public class TurntablePanel : MonoBehaviour {
 	{
 		// Runs before the spinning check, so the daily counter is reset even when the tap is
 		// ignored.
-		DataManager.Instance.JudgeTimeSurpassOneDayInWatchVideo(long.Parse(DataManager.Instance.GetLastWatchTimeInTurntable()), DataManager.Instance.curTurntableVideoShowCntConfig);
+		DataManager.Instance.JudgeTimeSurpassOneDayInWatchVideo(long.Parse(DataManager.Instance.GetLastWatchTimeInTurntable()), ref DataManager.Instance.curTurntableVideoShowCntConfig);
 		if (TurntableEvent.self.spinning) {
 			return;
 		} else {
@@ -125,6 +125,7 @@ public class TurntablePanel : MonoBehaviour {
 				GMGSDK.ShowAdAndVideo (-6, delegate(bool result, PushType adType, AdPlayResultCode code, int cdTime) {
 					if (result) {
 						PlayerPrefs.SetInt("Task9", 1);
+						PlayerPrefs.SetInt("Achievement19", PlayerPrefs.GetInt("Achievement19") + 1);
 						GMGSDK.SendPageLog (false, "TurntablePanel", "AwardPanel", string.Empty);
 						textMess.SetActive (true);
 						TurntableEvent.self.WatchVideoStartTurntable ();

@@ -30,8 +30,8 @@ public class UIManager : Singleton<UIManager>
                 uiRoot.gameObject.AddComponent<BackKey>();
                 Object.DontDestroyOnLoad(uiRoot.gameObject);
             }
+            // 名字保留 "(Clone)"：代码按 "Top(Clone)"、"PanelLoading(Clone)" 查找界面
             ui = Object.Instantiate(Resources.Load<GameObject>("UIPrefab/" + uiType), uiRoot);
-            ui.name = uiType.ToString();
             uiObjects[uiType] = ui;
         }
         ui.transform.SetAsLastSibling();

@@ -156,11 +156,12 @@ public class UnderframePanel : MonoBehaviour {
 		SoundManager.self.SetPlayUIBtnSound(SoundManager.self.uiBtnAudioClip[1]);
 		// The day check runs before the ad is shown, so the counter is reset before the SDK
 		// applies its limit.
-		DataManager.Instance.JudgeTimeSurpassOneDayInWatchVideo(long.Parse(DataManager.Instance.GetLastWatchTime()), DataManager.Instance.curWatchVideoInUnderfram);
+		DataManager.Instance.JudgeTimeSurpassOneDayInWatchVideo(long.Parse(DataManager.Instance.GetLastWatchTime()), ref DataManager.Instance.curWatchVideoInUnderfram);
         GMGSDK.ShowAdAndVideo (DataManager.Instance.ADPos, delegate(bool result, PushType adType, AdPlayResultCode code, int cdTime) {
 			Debug.Log (adType);
 			if (result) {
 				PlayerPrefs.SetInt("Task9", 1);
+				PlayerPrefs.SetInt("Achievement19", PlayerPrefs.GetInt("Achievement19") + 1);
 				// The award page reads awardtype, gunsp and awardNum when it opens, so they are
 				// set before OpenUI.
 				DataManager.Instance.awardtype = AwardType.WatchVideoGetDiamond;

@@ -148,6 +148,8 @@ public class WinPanel : MonoBehaviour
             Debug.Log("总时间" + ts.TotalMilliseconds);
             // Milliseconds to whole seconds, truncated. For example, 125 400 ms gives 125.
             CurPointTime = (int)(ts.TotalMilliseconds / 1000);
+            // Daily task 11: the longest endless run today, in whole minutes.
+            PlayerPrefs.SetInt("Task11", Math.Max(PlayerPrefs.GetInt("Task11"), CurPointTime / 60));
             EndlesswinP.SetActive(true);
             BGPanel.SetActive(false);
             EndlesswinP.transform.DOLocalMoveY(-40, 0.2f).OnComplete(() =>
@@ -406,6 +408,7 @@ public class WinPanel : MonoBehaviour
                         Debug.Log(adType);
                         if (result)
                         {
+                            PlayerPrefs.SetInt("Achievement19", PlayerPrefs.GetInt("Achievement19") + 1);
                             if (ClickTimes > 0)
                             {
                                 OpenAnotherbox.gameObject.SetActive(false);
@@ -566,6 +569,7 @@ public class WinPanel : MonoBehaviour
                 {
                     isWatchADSSuv = true;
                     PlayerPrefs.SetInt("Task9", 1);
+                    PlayerPrefs.SetInt("Achievement19", PlayerPrefs.GetInt("Achievement19") + 1);
                     // Re-enables the two boxes not opened first and keeps the opened one disabled.
                     if (firstOpen == 0)
                     {
@@ -850,16 +854,16 @@ public class WinPanel : MonoBehaviour
         {
             PlayerPrefs.SetInt("EndlessTotalScore", PlayerPrefs.GetInt("EndlessTotalScore") + score);
             // Endless progress stops at point 29. Reaching it pins the stored point and records 30
-            // for Achievement4.
+            // for Achievement18.
             if (DataManager.Instance.CurSlectEndlessPoint >= 29)
             {
                 DataManager.Instance.SetEndlessPoint(29);
-                PlayerPrefs.SetInt("Achievement4", 30);
+                PlayerPrefs.SetInt("Achievement18", 30);
                 DataManager.Instance.CurSlectEndlessPoint = DataManager.Instance.getEndlessPoint();
             }
             else {
                 DataManager.Instance.SetEndlessPoint(DataManager.Instance.getEndlessPoint() + 1);
-                PlayerPrefs.SetInt("Achievement4", DataManager.Instance.getEndlessPoint());
+                PlayerPrefs.SetInt("Achievement18", DataManager.Instance.getEndlessPoint());
                 DataManager.Instance.CurSlectEndlessPoint++;
             }
         }
@@ -952,7 +956,7 @@ public class WinPanel : MonoBehaviour
         Debug.Log("1");
         // The last watch time is stored as DateTime ticks in a string, so it has to parse as a
         // long.
-        DataManager.Instance.JudgeTimeSurpassOneDayInWatchVideo(long.Parse(DataManager.Instance.GetLastWatchTimeInWin()), DataManager.Instance.curWinVideoShowCntConfig);
+        DataManager.Instance.JudgeTimeSurpassOneDayInWatchVideo(long.Parse(DataManager.Instance.GetLastWatchTimeInWin()), ref DataManager.Instance.curWinVideoShowCntConfig);
         if (DataManager.Instance.curWinVideoShowCntConfig > DataManager.Instance.WinVideoShowCntConfig)
         {
             Debug.Log("当天看视频次数已过");
@@ -966,6 +970,7 @@ public class WinPanel : MonoBehaviour
                 if (result)
                 {
                     PlayerPrefs.SetInt("Task9", 1);
+                    PlayerPrefs.SetInt("Achievement19", PlayerPrefs.GetInt("Achievement19") + 1);
                     Debug.Log("广告cg");
                     textMess.text = "Congratulations! Double reward";
                     textMess.gameObject.SetActive(true);

@@ -19,7 +19,12 @@ public static class Play
         Host.Seconds(5);
     }
 
-    public static GameObject Find(string path) => Host.Find("UIRoot/" + path);
+    // A panel's object by its path without the "(Clone)" of the panel's name, e.g. "PanelMain/shareBtn".
+    public static GameObject Find(string path)
+    {
+        int i = (path + "/").IndexOf('/');
+        return Host.Find("UIRoot/" + path.Substring(0, i) + "(Clone)" + path.Substring(i));
+    }
 
     public static GameObject Panel(EnumUIType type)
     {

@@ -1,0 +1,135 @@
+using UnityEngine;
+using Xunit;
+
+// Gift packs and VIP from the hub, the tutorial's first steps, alerts, and the videos-watched achievement.
+public class GiftTests
+{
+    static DataManager DM => DataManager.Instance;
+
+    static void Hub(bool restart = false)
+    {
+        Play.Start(restart);
+        Play.Click("PanelMain/startBtn");
+    }
+
+    [Fact]
+    public void GiftPacksFromHubGrantOnlyWhenPaid()
+    {
+        Hub();
+        Assert.False(Play.Find("Underframe/gdBtn").activeSelf); // the SDK has no promotions to show
+        Play.Click("SelectGunPanel/vipBtn");
+        int gold = DM.GetGoldNum(), diamonds = DM.GetDiamondNum();
+        Play.Click("LuckyGiftPanel/m500Btn");
+        Play.Click("m500GiftPanel/ConfirmBtn");
+        Assert.NotNull(Play.Panel(EnumUIType.m500GiftPanel));
+        Assert.False(DM.isPaying);
+        Assert.Equal(gold, DM.GetGoldNum());
+        Assert.False(DM.haveGuns[10].isHave);
+        Play.Click("m500GiftPanel/CloseBtn");
+        Assert.Null(Play.Panel(EnumUIType.m500GiftPanel));
+
+        GMGSDK.ChargeResultForTest = true;
+        foreach (var (pack, panel, key) in new[] { ("m500", EnumUIType.m500GiftPanel, "m500libao"), ("shihuangzhe", EnumUIType.shihuangzheGiftPanel, "shihuanglibao"),
+            ("huoliyazhi", EnumUIType.huoliyazhiGiftPanel, "huolilibao"), ("weilaizhanshi", EnumUIType.weilaizhanshiGiftPanel, "futurelibao"), ("youling", EnumUIType.youlingGiftPanel, "youlinglibao") })
+        {
+            Play.Click("LuckyGiftPanel/" + pack + "Btn");
+            Play.Click(panel + "/ConfirmBtn");
+            Assert.Null(Play.Panel(panel));
+            Assert.Equal(1, PlayerPrefs.GetInt(key));
+        }
+        Assert.Equal(gold + 20000 + 33500 + 48500 + 20400, DM.GetGoldNum());
+        Assert.Equal(diamonds + 800 + 110 + 920 + 1200 + 300, DM.GetDiamondNum());
+
+        Play.Start(restart: true);
+        foreach (int gun in new[] { 4, 6, 8, 9, 10, 11 }) Assert.True(DM.haveGuns[gun].isHave, "gun " + gun);
+        Assert.Equal(ConfigData.Instance().gunConfigData[10][1].levelLimit, DM.haveGuns[10].gunLevel);
+        Assert.True(DM._savePlayers[1].IsHave);
+    }
+
+    [Fact]
+    public void VipBoughtOnceGrantsTwoGuns()
+    {
+        Hub();
+        Play.Click("SelectGunPanel/vipGetBtn");
+        Assert.Equal(0, PlayerPrefs.GetInt("IsVip"));
+        Assert.Null(Play.Panel(EnumUIType.AwardPagePanel));
+
+        GMGSDK.ChargeResultForTest = true;
+        Play.Click("SelectGunPanel/vipGetBtn");
+        Assert.NotNull(Play.Panel(EnumUIType.AwardPagePanel));
+        Assert.True(Play.Find("AwardPagePanel/VIPOj").activeSelf);
+        Assert.False(Play.Find("SelectGunPanel/vipGetBtn").activeSelf);
+        Assert.Equal(1, PlayerPrefs.GetInt("Achievement14"));
+        Host.Key(KeyCode.Escape);
+        Host.Frames(2);
+        Assert.Null(Play.Panel(EnumUIType.AwardPagePanel));
+        Play.Click("SelectGunPanel/vipBtn");
+        Play.Click("LuckyGiftPanel/vipBtn");
+        Assert.Null(Play.Panel(EnumUIType.AwardPagePanel));
+
+        Play.Start(restart: true);
+        Assert.Equal(1, PlayerPrefs.GetInt("IsVip"));
+        Assert.True(DM.haveGuns[13].isHave && DM.haveGuns[15].isHave);
+    }
+
+    [Fact]
+    public void TutorialLeadsFromFightToPlay()
+    {
+        Play.Start();
+        PlayerPrefs.SetInt("teacherStep", 1);
+        Hub(restart: true);
+        Assert.Equal("Tap FIGHT to start", Play.Text("PanelTutorial/g0"));
+        Play.Click("PanelTutorial/FightBtn");
+        Assert.Equal(2, PlayerPrefs.GetInt("teacherStep"));
+        Assert.NotNull(Play.Panel(EnumUIType.ChoiceLevelPanel));
+        Assert.False(Play.Find("PanelTutorial/g0").activeSelf);
+        Assert.Equal("Tap PLAY to enter the level", Play.Text("PanelTutorial/g1"));
+        Assert.NotNull(Play.Find("Underframe/FightBtn"));
+        Play.Click("PanelTutorial/playgameBtn");
+        Assert.Equal(3, PlayerPrefs.GetInt("teacherStep"));
+        Host.Seconds(4);
+        Assert.Equal("Slide to aim", Play.Text("PanelTutorial/g3"));
+        Assert.False(Play.Find("GamePanel/FightBtn").activeSelf);
+        Host.Drag(Play.Find("PanelTutorial/SlideArea"), new Vector2(50, 0));
+        Host.Frames(2);
+        Assert.Equal(4, PlayerPrefs.GetInt("teacherStep"));
+        Assert.Null(Play.Panel(EnumUIType.PanelTutorial));
+    }
+
+    [Fact]
+    public void FiveVideosEarnTheVideoAchievement()
+    {
+        Hub();
+        int gold = DM.GetGoldNum();
+        for (int i = 0; i < 5; i++)
+        {
+            Play.Click("Top/AchievementBtn");
+            Assert.False(Play.Find("Top/Ach/U/A19/get").GetComponent<UnityEngine.UI.Button>().enabled);
+            Play.Click("Underframe/videoBtn");
+        }
+        Assert.Equal(5, PlayerPrefs.GetInt("Achievement19"));
+        Play.Click("Top/AchievementBtn");
+        Play.Click("Top/Ach/U/A19/get");
+        Assert.Equal(1, PlayerPrefs.GetInt("AchievementLevel19"));
+        Assert.Equal(gold + 5, DM.GetGoldNum());
+    }
+
+    [Fact]
+    public void FailedVideoOnWinShowsAnAlertThatGoes()
+    {
+        Hub();
+        Host.Seconds(3);
+        Play.Click("SevenDaySignInPagePanel/backBtn");
+        Play.Click("Underframe/FightBtn");
+        Play.Click("ChoiceLevelPanel/playgameBtn");
+        Host.Seconds(4);
+        for (int i = 0; i < 40 && Play.Panel(EnumUIType.WinPanel) == null; i++) { Host.Key(KeyCode.Q); Host.Seconds(1); }
+        Host.Seconds(3);
+        Play.Click("WinPanel/BGPanel/BoxPanel/BtnBox1");
+        GMGSDK.AdResult = false;
+        Play.Click("WinPanel/BGPanel/BoxPanel/OpenAnotherbox");
+        Assert.Contains("\"The network environment is not good, please try again later.\"", Host.Screen());
+        Host.Seconds(3);
+        Assert.DoesNotContain("network", Host.Screen());
+    }
+}

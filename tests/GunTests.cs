@@ -1,0 +1,144 @@
+using UnityEngine;
+using Xunit;
+
+public class GunTests
+{
+    static DataManager DM => DataManager.Instance;
+
+    // A new player with this much gold and diamonds, in the hub.
+    static void Hub(int gold, int diamonds = 0)
+    {
+        Play.Start();
+        DM.SetGoleNum(gold);
+        DM.SetDiamondNum(diamonds);
+        Play.Click("PanelMain/startBtn");
+    }
+
+    const string Store = "GunStorePagePanel/";
+
+    [Fact]
+    public void EmptySlotOpensStoreWhereAGoldBuyGoesIntoThatSlot()
+    {
+        Hub(600);
+        Play.Click("SelectGunPanel/hrGunBtn");
+        Play.Click(Store + "Tabs/Tab1");
+        Play.Click(Store + "Page1/List/G1/gunGoldBuy");
+        Assert.Equal(100, DM.GetGoldNum());
+        Assert.Equal(1, PlayerPrefs.GetInt("SaveGunI1IsHave"));
+        Play.Click("AwardPagePanel/doneBtn");
+        Play.Click(Store + "Page1/List/G1/gunUse");
+        Assert.Equal(1, PlayerPrefs.GetInt("SaveSelectGunIs1"));
+        Assert.True(Play.Find(Store + "Page1/List/G1/equipped").activeSelf);
+    }
+
+    [Fact]
+    public void GunsButtonStoreBuysWithDiamondsAndPicksTheSlot()
+    {
+        Hub(0, 30);
+        Play.Click("SelectGunPanel/GunsBtn");
+        Play.Click(Store + "Tabs/Tab1");
+        Play.Click(Store + "Page1/List/G1/gunDiamondBuy");
+        Assert.Equal(5, DM.GetDiamondNum());
+        Play.Click("AwardPagePanel/doneBtn");
+        Play.Click(Store + "Page1/List/G1/gunUse");
+        Play.Click(Store + "gunLanObj/gunLan1");
+        Assert.Equal(1, PlayerPrefs.GetInt("SaveSelectGunIs0"));
+        Assert.Equal(0, PlayerPrefs.GetInt("SaveGunI0isUse"));
+    }
+
+    [Fact]
+    public void StoreShortOfGoldOpensGoldLack()
+    {
+        Hub(300);
+        Play.Click("Top/StoreBtn");
+        Play.Click(Store + "Page0/List/G2/gunGoldBuy");
+        Assert.NotNull(Play.Panel(EnumUIType.GoldLackPagePanel));
+        Assert.Equal(1, DM.goldAndDiamond);
+        Assert.Equal(300, DM.GetGoldNum());
+        Assert.Equal(0, PlayerPrefs.GetInt("SaveGunI2IsHave"));
+    }
+
+    // The locked card's only button sells the gun for its diamond price.
+    [Fact]
+    public void LockedGunButtonBuysWithDiamonds()
+    {
+        Hub(0, 300);
+        Play.Click("SelectGunPanel/GunsBtn");
+        Play.Click(Store + "Tabs/Tab2");
+        Play.Click(Store + "Page2/List/G4/gunGoldBuyClock");
+        Assert.Equal(0, DM.GetDiamondNum());
+        Assert.Equal(1, PlayerPrefs.GetInt("SaveGunI4IsHave"));
+        Assert.False(Play.Find(Store + "Page2/List/G4/lock").activeSelf);
+    }
+
+    [Fact]
+    public void UpgradeChargesGunDataCostThenGoldLack()
+    {
+        Hub(300);
+        Play.Click("SelectGunPanel/arGunBtn");
+        Play.Click("GunUpgradePanel/upgradeBtn");
+        Assert.Equal(100, DM.GetGoldNum());
+        Assert.Equal(2, PlayerPrefs.GetInt("SaveGunI0Level"));
+        Host.Seconds(1);
+        Play.Click("GunUpgradePanel/upgradeBtn");
+        Assert.NotNull(Play.Panel(EnumUIType.GoldLackPagePanel));
+        Assert.Equal(2, PlayerPrefs.GetInt("SaveGunI0Level"));
+        Assert.Equal(100, DM.GetGoldNum());
+    }
+
+    [Fact]
+    public void UpgradeStopsAtGunMaxLevel()
+    {
+        Hub(9999);
+        DM.haveGuns[0].gunLevel = DM.gunMaxLevel;
+        Play.Click("SelectGunPanel/arGunBtn");
+        Play.Click("GunUpgradePanel/upgradeBtn");
+        Assert.Equal(9999, DM.GetGoldNum());
+        Assert.Equal(10, DM.haveGuns[0].gunLevel);
+        Assert.Null(Play.Panel(EnumUIType.GoldLackPagePanel));
+    }
+
+    static void ToSkins()
+    {
+        Play.Click("SelectGunPanel/arGunBtn");
+        Play.Click("GunUpgradePanel/skinBtn");
+    }
+
+    static void Turn(string btn)
+    {
+        Play.Click("GunSkinPanel/" + btn);
+        Host.Seconds(0.5f);
+    }
+
+    [Fact]
+    public void SkinBoughtWithGoldIsWornByTheGun()
+    {
+        Hub(600);
+        ToSkins();
+        Turn("rightBtn");
+        Play.Click("GunSkinPanel/buyBtn");
+        Assert.Equal(100, DM.GetGoldNum());
+        Assert.Equal(1, PlayerPrefs.GetInt("gunmaterials0guns2ishave"));
+        Play.Click("GunSkinPanel/useBtn");
+        Assert.Equal(2, PlayerPrefs.GetInt("SaveGunI0mateIndex"));
+        Assert.NotNull(Play.Panel(EnumUIType.GunUpgradePanel));
+    }
+
+    // Two skins bought reach the first style-upgrade tier (2), which pays 2 gold.
+    [Fact]
+    public void SkinBuysCountForStyleUpgradeAchievement()
+    {
+        Hub(500, 100);
+        ToSkins();
+        Turn("rightBtn");
+        Play.Click("GunSkinPanel/buyBtn");
+        Turn("leftBtn");
+        Turn("leftBtn");
+        Play.Click("GunSkinPanel/buyBtn");
+        Assert.Equal(2, PlayerPrefs.GetInt("Achievement6"));
+        Play.Click("Top/AchievementBtn");
+        Play.Click("Top/Ach/U/A6/get");
+        Assert.Equal(2, DM.GetGoldNum());
+        Assert.Equal(1, PlayerPrefs.GetInt("AchievementLevel6"));
+    }
+}

@@ -1,0 +1,168 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class HubTests
+{
+    static DataManager DM => DataManager.Instance;
+    static int Pref(string key) => PlayerPrefs.GetInt(key);
+
+    // A save with these keys, then from the main menu into the hub (the sign-in that opens by itself is closed).
+    static void Hub(params (string key, int value)[] save)
+    {
+        Play.Start();
+        foreach (var (key, value) in save) PlayerPrefs.SetInt(key, value);
+        Play.Start(restart: true);
+        Play.Click("PanelMain/startBtn");
+        if (Play.Panel(EnumUIType.SevenDaySignInPagePanel) != null) Play.Click("SevenDaySignInPagePanel/backBtn");
+    }
+
+    static bool Shown(string path) => Play.Find(path).activeInHierarchy;
+
+    [Fact]
+    public void HubOpensUnderBarsSwapsSlotsAndBackClosesBars()
+    {
+        Hub(("SaveSelectGunIs1", 1), ("GoldNum", 700), ("DiamondNum", 9));
+        Assert.NotNull(Play.Panel(EnumUIType.SelectGunPanel));
+        Assert.Equal(new[] { "700", "9", "Ranger" }, new[] { Play.Text("Top/goldBtn/gold"), Play.Text("Top/DiamondBtn/diamond"), Play.Text("Top/RoleHeadAndLV/roleName") });
+        Assert.True(Shown("Underframe/FightBtn"));
+        Play.Click("SelectGunPanel/changeBtn");
+        Assert.Equal(new[] { 1, 0 }, DM._savePlayers[0].selectGunIs);
+        Assert.Equal(new[] { 1, 0 }, DM._savePlayers[1].selectGunIs);
+        Play.Click("SelectGunPanel/rightBtn");
+        Assert.Equal("Knight", Play.Text("Top/RoleHeadAndLV/roleName"));
+        Assert.True(Shown("SelectGunPanel/BuyBtn"));
+        Play.Click("SelectGunPanel/vipGetBtn");
+        Assert.Equal(0, Pref("IsVip"));
+        Assert.False(DM.haveGuns[13].isHave);
+        Play.Click("SelectGunPanel/backBtn");
+        Assert.NotNull(Play.Panel(EnumUIType.PanelMain));
+        Assert.Null(Play.Panel(EnumUIType.Top));
+        Assert.Null(Play.Panel(EnumUIType.Underframe));
+        Play.Click("PanelMain/startBtn");
+        Assert.NotNull(Play.Panel(EnumUIType.Top));
+        Assert.NotNull(Play.Panel(EnumUIType.Underframe));
+    }
+
+    [Fact]
+    public void SettingsSaveMusicVolumeTrackAndPlayerName()
+    {
+        Hub();
+        Play.Click("SelectGunPanel/setBtn");
+        Play.Click("SelectGunPanel/SettingPan/Btnsetsound");
+        Play.Find("SelectGunPanel/SettingPan/SetSoundP/music").GetComponent<Slider>().value = 0.2f;
+        Play.Click("SelectGunPanel/SettingPan/SetSoundP/next");
+        Assert.Equal(0.2f, PlayerPrefs.GetFloat("musicCurSlider"));
+        Assert.Equal(1, Pref("UIBGM"));
+        Assert.Equal("BGM 2", Play.Text("SelectGunPanel/SettingPan/SetSoundP/bgm"));
+        Play.Click("SelectGunPanel/SettingPan/Btnchangeinfo");
+        Play.Find("SelectGunPanel/SettingPan/ChangeInfo/ChangenameOj/name").GetComponent<InputField>().text = "Bob";
+        Play.Click("SelectGunPanel/SettingPan/ChangeInfo/ChangenameOj/ok");
+        Assert.False(Shown("SelectGunPanel/SettingPan/ChangeInfo/ChangenameOj"));
+        Assert.Equal("Bob", Play.Text("SelectGunPanel/SettingPan/ChangeInfo/NameTitle"));
+        Play.Start(restart: true);
+        Assert.Equal("Bob", Play.Text("PanelMain/Uid"));
+        Assert.Equal(0.2f, SoundManager.self.musicvoice);
+    }
+
+    [Fact]
+    public void RedeemCodePaysOnceThenNoticeFades()
+    {
+        Hub();
+        Play.Click("SelectGunPanel/setBtn");
+        InputField code = Play.Find("SelectGunPanel/SettingPan/ChangeInfo/code").GetComponent<InputField>();
+        code.text = "WhosYourDaddy";
+        Play.Click("SelectGunPanel/SettingPan/ChangeInfo/redeem");
+        Assert.NotNull(Play.Panel(EnumUIType.AwardPagePanel));
+        Assert.Equal(1300, DM.GetGoldNum());
+        Play.Click("AwardPagePanel/doneBtn");
+        foreach (string text in new[] { "WhosYourDaddy", "whosyourdaddy" })
+        {
+            code.text = text;
+            Play.Click("SelectGunPanel/SettingPan/ChangeInfo/redeem");
+            Assert.Equal("Invalidation code!", Play.Text("SelectGunPanel/SettingPan/Alredychange"));
+            Assert.True(Shown("SelectGunPanel/SettingPan/Alredychange"));
+        }
+        Assert.Equal(1300, DM.GetGoldNum());
+        Host.Seconds(2);
+        Assert.False(Shown("SelectGunPanel/SettingPan/Alredychange"));
+    }
+
+    [Fact]
+    public void RoleUpgradePaysHeroDataCostAndCountsForTheRoleUpgradeAchievement()
+    {
+        Hub(("GoldNum", 1000), ("Achievement4", 9));
+        Play.Click("SelectGunPanel/roleUpgrade");
+        Assert.Equal("800", Play.Text("RoleupgradePanel/upgradeBtn/price"));
+        Play.Click("RoleupgradePanel/upgradeBtn");
+        Assert.Equal(new[] { 2, 200, 1, 10 }, new[] { Pref("PlayerLevel0"), DM.GetGoldNum(), Pref("Task3"), Pref("Achievement4") });
+        Play.Click("Top/AchievementBtn");
+        Play.Click("Top/Ach/U/A4/get");
+        Assert.Equal(25, DM.GetDiamondNum());
+        Assert.Equal(1, Pref("AchievementLevel4"));
+        Assert.False(Play.Find("Top/Ach/U/A4/get").GetComponent<Button>().enabled);
+    }
+
+    [Fact]
+    public void RoleUpgradeRefusesShortGoldTapsWithinASecondAndTheTopLevel()
+    {
+        Hub();
+        Play.Click("SelectGunPanel/roleUpgrade");
+        Play.Click("RoleupgradePanel/upgradeBtn");
+        Assert.NotNull(Play.Panel(EnumUIType.GoldLackPagePanel));
+        Assert.Equal(new[] { 1, 300, 0 }, new[] { Pref("PlayerLevel0"), DM.GetGoldNum(), Pref("Achievement4") });
+        Play.Click("GoldLackPagePanel/backBtn");
+        DM.SetGoleNum(5000);
+        Host.Seconds(1);
+        Play.Click("RoleupgradePanel/upgradeBtn");
+        Play.Click("RoleupgradePanel/upgradeBtn");
+        Assert.Equal(new[] { 2, 4200, 1 }, new[] { Pref("PlayerLevel0"), DM.GetGoldNum(), Pref("Achievement4") });
+
+        Hub(("PlayerLevel0", 12), ("GoldNum", 99999));
+        Play.Click("SelectGunPanel/roleUpgrade");
+        Play.Click("RoleupgradePanel/upgradeBtn");
+        Assert.Equal("Full", Play.Text("RoleupgradePanel/upgradeBtn/price"));
+        Assert.Equal(new[] { 12, 99999, 0 }, new[] { Pref("PlayerLevel0"), DM.GetGoldNum(), Pref("Achievement4") });
+    }
+
+    [Fact]
+    public void OwningTheSecondRoleMakesItsAchievementClaimableOnce()
+    {
+        Hub(("PlayerLevel1", 1));
+        Assert.Equal("1", Play.Text("Top/AchievementBtn/num"));
+        Play.Click("Top/AchievementBtn");
+        Play.Click("Top/Ach/U/A22/get");
+        Assert.Equal(100, DM.GetDiamondNum());
+        Assert.Equal(1, Pref("complete22"));
+        Assert.False(Shown("Top/Ach/U/A22"));
+        Assert.Equal("0", Play.Text("Top/AchievementBtn/num"));
+        Play.Click("Top/Ach/AchiBtn");
+        Assert.True(Shown("Top/Ach/C/D22"));
+        Assert.Equal("1", Play.Text("Top/Ach/C/D22/n"));
+        Play.Click("Top/Ach/backBtn");
+        Assert.False(Shown("Top/Ach"));
+    }
+
+    [Fact]
+    public void BottomBarVideoPaysDiamondsAndFightAsksToBuyALockedRole()
+    {
+        Hub();
+        Play.Click("Underframe/videoBtn");
+        Assert.NotNull(Play.Panel(EnumUIType.AwardPagePanel));
+        Assert.Equal(new[] { 10, 1 }, new[] { DM.GetDiamondNum(), Pref("Task9") });
+        Assert.NotEqual("0", DM.GetLastWatchTime());
+        Play.Click("AwardPagePanel/doneBtn");
+        Play.Click("SelectGunPanel/rightBtn");
+        Play.Click("Underframe/FightBtn");
+        Assert.True(Shown("Underframe/BuyRolePanel"));
+        Play.Click("Underframe/BuyRolePanel/confirm");
+        Assert.False(DM._savePlayers[1].IsHave);
+        Play.Click("Underframe/FightBtn");
+        Play.Click("Underframe/BuyRolePanel/exit");
+        Assert.False(Shown("Underframe/BuyRolePanel"));
+        Assert.Equal(0, DM.RoleIndex);
+        Play.Click("Underframe/FightBtn");
+        Assert.NotNull(Play.Panel(EnumUIType.ChoiceLevelPanel));
+        Assert.Null(Play.Panel(EnumUIType.SelectGunPanel));
+    }
+}
