@@ -36,7 +36,6 @@ public class BulletCreat : MonoBehaviour
             // 按远近排列射线穿过的敌人，一个敌人的任一碰撞体是头就算爆头
             List<Enemy> enemys = new List<Enemy>();
             List<bool> heads = new List<bool>();
-            List<Vector3> points = new List<Vector3>();
             for (int i = 0; i < rayHits.Length; i++)
             {
                 Enemy enemy = rayHits[i].collider.GetComponentInParent<Enemy>();
@@ -49,7 +48,6 @@ public class BulletCreat : MonoBehaviour
                 {
                     enemys.Add(enemy);
                     heads.Add(false);
-                    points.Add(rayHits[i].point);
                     index = enemys.Count - 1;
                 }
                 heads[index] |= rayHits[i].collider.gameObject == enemy.GetComponent<getZombieHead>().zombiesHead;
@@ -66,7 +64,6 @@ public class BulletCreat : MonoBehaviour
                 {
                     ap = new AttackParam();
                     ap.gunI = gun.curGunI;
-                    ap.hitPoint = points[i];
                     hits.Add(enemys[i], ap);
                 }
                 ap.hitCnt++;

@@ -96,7 +96,6 @@ public class Enemy : RoleBase
                 zombie.animator.Play("Attack", -1, 0);
                 AttackParam ap = new AttackParam();
                 ap.damage = atk;
-                ap.hitPoint = curTransform.position;
                 Player.instance.ReceiveAttack(ap);
                 // 挨打的玩家停步，直到下一次攻击之后
                 Player.instance.SetPlayerHurtStop(attackCd + 0.1f);

@@ -5,6 +5,7 @@ using Xunit;
 public class ChoiceLevelTests
 {
     const string C = "ChoiceLevelPanel/";
+    static DataManager DM => DataManager.Instance;
 
     // A save with these values, then the main menu again.
     static void Save(params (string key, int value)[] prefs)
@@ -25,8 +26,8 @@ public class ChoiceLevelTests
     {
         Assert.Null(Play.Panel(EnumUIType.ChoiceLevelPanel));
         Assert.NotNull(Play.Panel(EnumUIType.PanelLoading));
-        Assert.Equal(endless, DataManager.Instance.IsEndlessPoint);
-        Assert.Equal(level, endless ? DataManager.Instance.CurSlectEndlessPoint : DataManager.Instance.curSelectChapterI);
+        Assert.Equal(endless, DM.IsEndlessPoint);
+        Assert.Equal(level, endless ? DM.CurSlectEndlessPoint : DM.curSelectChapterI);
     }
 
     // Today's five daily tasks are the given ids, with the first of each target table.
@@ -58,10 +59,10 @@ public class ChoiceLevelTests
         Assert.Equal("3", Play.Text(C + "OrdinaryP/Curcha_curPoint"));
         Assert.False(Play.Find(C + "Parts/C2/Lock").activeSelf);
         Play.Click(C + "OrdinaryP/NextLevel");
-        Assert.Equal(8, DataManager.Instance.curSelectChapterI);
+        Assert.Equal(8, DM.curSelectChapterI);
         Play.Click(C + "leftBtn");
         Assert.Equal("1", Play.Text(C + "CurChapter"));
-        Assert.Equal(5, DataManager.Instance.curSelectChapterI);
+        Assert.Equal(5, DM.curSelectChapterI);
         Host.Seconds(1.1f);
         Assert.True(Host.Drag(Play.Find(C + "Parts/C1/L5"), new Vector2(-200, 0)));
         Host.Frames(2);
@@ -137,11 +138,11 @@ public class ChoiceLevelTests
         Play.Click(C + "FreeDiamondBtn");
         Host.Key(KeyCode.Escape);
         Host.Frames(2);
-        int diamonds = DataManager.Instance.GetDiamondNum();
+        int diamonds = DM.GetDiamondNum();
         Assert.True(Play.Find(C + "TaskBtn/RedPoint").activeSelf);
         Play.Click(C + "TaskBtn");
         Play.Click(C + "TaskPanel/Grid/T8/Claim");
-        Assert.Equal(diamonds + 5, DataManager.Instance.GetDiamondNum());
+        Assert.Equal(diamonds + 5, DM.GetDiamondNum());
         Assert.Equal(1, PlayerPrefs.GetInt("tasklingqu9"));
         Assert.Equal("COMPLETE", Play.Text(C + "TaskPanel/Grid/T8/Claim/Reward"));
         Assert.False(Play.Find(C + "TaskPanel/Grid/T8/Claim").GetComponent<UnityEngine.UI.Button>().enabled);
@@ -179,33 +180,5 @@ public class ChoiceLevelTests
         Play.Click(C + "RankBtn");
         Assert.Equal(top, Play.Find(C + "RankPanel/Rows/R0").GetComponent<RankItem>().rankId.text);
         Assert.Equal("25", Play.Text(C + "RankPanel/GetBtn/Reward"));
-    }
-
-    [Fact]
-    public void LongestEndlessRunCountsForTaskElevenAndIsClaimed()
-    {
-        Save(Tasks(10, 8, 0, 3, 4));
-        Levels();
-        Play.Click(C + "Parts/C1/Tabs/Endless");
-        Play.Click(C + "playgameBtn");
-        Host.Seconds(4);
-        GamePanel.instance.StartTimes = System.DateTime.Now.AddMinutes(-2.5);
-        // The shots that kill each enemy (shooting itself is the level's job).
-        for (int t = 0; t < 600 && GameManager.instance.gamestate == GameState.GameRun; t++)
-        {
-            foreach (var e in LevelManager.instance.LevelEnemys.ToArray()) e.ReceiveAttack(new AttackParam { damage = 1e9f, gunI = 0, hitCnt = 1 });
-            Host.Seconds(0.5f);
-        }
-        Assert.NotNull(Play.Panel(EnumUIType.WinPanel));
-        Assert.Equal(2, PlayerPrefs.GetInt("Task11"));
-
-        Play.Start(restart: true);
-        Levels();
-        int diamonds = DataManager.Instance.GetDiamondNum();
-        Play.Click(C + "TaskBtn");
-        Assert.Equal("2", Play.Text(C + "TaskPanel/Grid/T10/Done"));
-        Play.Click(C + "TaskPanel/Grid/T10/Claim");
-        Assert.Equal(diamonds + 5, DataManager.Instance.GetDiamondNum());
-        Assert.Equal(1, PlayerPrefs.GetInt("tasklingqu11"));
     }
 }

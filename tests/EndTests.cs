@@ -60,6 +60,8 @@ public class EndTests
         {
             int gold = DM.GetGoldNum(), diamonds = DM.GetDiamondNum();
             GMGSDK.AdResult = box != 2;
+            // a failed extra-box ad shows an alert that goes
+            if (box == 2) { Play.Click(W + "BoxPanel/OpenAnotherbox"); Assert.Contains("\"The network environment is not good, please try again later.\"", Host.Screen()); }
             Play.Click(W + "BoxPanel/BtnBox" + box);
             Host.Key(KeyCode.Escape);
             Host.Frames(2);
@@ -70,18 +72,23 @@ public class EndTests
         int total = DM.GetGoldNum();
         Play.Click(W + "BoxPanel/BtnBox2");
         Assert.Equal(total, DM.GetGoldNum());
+        Host.Seconds(3);
+        Assert.DoesNotContain("network", Host.Screen());
         Play.Click(W + "BoxPanel/returnBtn");
         AssertHub();
         Play.Start(restart: true);
         Assert.Equal((1, 0, total), (DM.GetUnclockLevelNum(), DM.GetPassLevelNum(), DM.GetGoldNum()));
     }
 
+    // Also the longest-run daily task (11), today's tasks being 10, 8, 0, 3, 4.
     [Fact]
-    public void EndlessWinCountsTheEndlessWaveAchievement()
+    public void EndlessWinCountsTheEndlessWaveAchievementAndTheLongestRunTask()
     {
-        Level(true, ("EndlessCheckPoint", 9), ("SaveGunI0Level", 4));
+        Level(true, ("EndlessCheckPoint", 9), ("SaveGunI0Level", 4), ("TaskDay", System.DateTime.Now.Day), ("Task11Num", 1),
+            ("DailyTask1", 10), ("DailyTask2", 8), ("DailyTask3", 0), ("DailyTask4", 3), ("DailyTask5", 4));
+        GamePanel.instance.StartTimes = System.DateTime.Now.AddMinutes(-2.5);
         Win();
-        Assert.Equal((10, 10, 1), (Pref("Achievement18"), DM.getEndlessPoint(), Pref("Task7")));
+        Assert.Equal((10, 10, 1, 2), (Pref("Achievement18"), DM.getEndlessPoint(), Pref("Task7"), Pref("Task11")));
         int gold = DM.GetGoldNum();
         Play.Click("WinPanel/EndlesswinP/EndlessBoxP");
         Assert.Equal(gold += 100 + 10 * 30, DM.GetGoldNum());
@@ -92,6 +99,12 @@ public class EndTests
         Play.Click("Top/AchievementBtn");
         Play.Click("Top/Ach/U/A18/get");
         Assert.Equal((1, gold), (Pref("AchievementLevel18"), DM.GetGoldNum() - 500));
+        int diamonds = DM.GetDiamondNum();
+        Play.Click("Underframe/FightBtn");
+        Play.Click("ChoiceLevelPanel/TaskBtn");
+        Assert.Equal("2", Play.Text("ChoiceLevelPanel/TaskPanel/Grid/T10/Done"));
+        Play.Click("ChoiceLevelPanel/TaskPanel/Grid/T10/Claim");
+        Assert.Equal((diamonds + 5, 1), (DM.GetDiamondNum(), Pref("tasklingqu11")));
     }
 
     [Fact]
@@ -134,6 +147,19 @@ public class EndTests
         Assert.Equal(0, Time.timeScale);
     }
 
+    // Role 0's skill (unlocked at role level 3) fires the gatling, gun 12, for 10 s, once a level.
+    [Fact]
+    public void GatlingSkillHoldsGunTwelveForItsTimeOnce()
+    {
+        Level(prefs: ("PlayerLevel0", 3));
+        Play.Click("GamePanel/Skill1Btn");
+        Host.Seconds(2);
+        Assert.Equal(12, CameraManager.instance.playerGun.curGunI);
+        Host.Seconds(10);
+        Assert.Equal(0, CameraManager.instance.playerGun.curGunI);
+        Assert.False(Play.Find("GamePanel/Skill1Btn").activeSelf);
+    }
+
     [Fact]
     public void PauseSetsAimSpeedResumesRestartsAndReturnsHome()
     {
@@ -154,5 +180,12 @@ public class EndTests
         Play.Click("GamePanel/PausePanel/BtnReturn");
         AssertHub();
         Assert.Equal(1f, PlayerPrefs.GetFloat("crossStarMoveSpeed"));
+        // The hub's fight button (hidden by the level choice) and a fresh HUD come back for the next level.
+        Play.Click("Underframe/FightBtn");
+        Play.Click("ChoiceLevelPanel/playgameBtn");
+        Host.Seconds(4);
+        Assert.True(DM.IsHaveGamePabel);
+        Assert.NotEmpty(LevelManager.instance.LevelEnemys);
+        Assert.Equal(3f, Player.instance.curHp);
     }
 }

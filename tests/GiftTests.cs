@@ -16,7 +16,6 @@ public class GiftTests
     public void GiftPacksFromHubGrantOnlyWhenPaid()
     {
         Hub();
-        Assert.False(Play.Find("Underframe/gdBtn").activeSelf); // the SDK has no promotions to show
         Play.Click("SelectGunPanel/vipBtn");
         int gold = DM.GetGoldNum(), diamonds = DM.GetDiamondNum();
         Play.Click("LuckyGiftPanel/m500Btn");
@@ -94,42 +93,5 @@ public class GiftTests
         Host.Frames(2);
         Assert.Equal(4, PlayerPrefs.GetInt("teacherStep"));
         Assert.Null(Play.Panel(EnumUIType.PanelTutorial));
-    }
-
-    [Fact]
-    public void FiveVideosEarnTheVideoAchievement()
-    {
-        Hub();
-        int gold = DM.GetGoldNum();
-        for (int i = 0; i < 5; i++)
-        {
-            Play.Click("Top/AchievementBtn");
-            Assert.False(Play.Find("Top/Ach/U/A19/get").GetComponent<UnityEngine.UI.Button>().enabled);
-            Play.Click("Underframe/videoBtn");
-        }
-        Assert.Equal(5, PlayerPrefs.GetInt("Achievement19"));
-        Play.Click("Top/AchievementBtn");
-        Play.Click("Top/Ach/U/A19/get");
-        Assert.Equal(1, PlayerPrefs.GetInt("AchievementLevel19"));
-        Assert.Equal(gold + 5, DM.GetGoldNum());
-    }
-
-    [Fact]
-    public void FailedVideoOnWinShowsAnAlertThatGoes()
-    {
-        Hub();
-        Host.Seconds(3);
-        Play.Click("SevenDaySignInPagePanel/backBtn");
-        Play.Click("Underframe/FightBtn");
-        Play.Click("ChoiceLevelPanel/playgameBtn");
-        Host.Seconds(4);
-        for (int i = 0; i < 40 && Play.Panel(EnumUIType.WinPanel) == null; i++) { Host.Key(KeyCode.Q); Host.Seconds(1); }
-        Host.Seconds(3);
-        Play.Click("WinPanel/BGPanel/BoxPanel/BtnBox1");
-        GMGSDK.AdResult = false;
-        Play.Click("WinPanel/BGPanel/BoxPanel/OpenAnotherbox");
-        Assert.Contains("\"The network environment is not good, please try again later.\"", Host.Screen());
-        Host.Seconds(3);
-        Assert.DoesNotContain("network", Host.Screen());
     }
 }

@@ -98,47 +98,32 @@ public class GunTests
         Assert.Null(Play.Panel(EnumUIType.GoldLackPagePanel));
     }
 
-    static void ToSkins()
-    {
-        Play.Click("SelectGunPanel/arGunBtn");
-        Play.Click("GunUpgradePanel/skinBtn");
-    }
-
     static void Turn(string btn)
     {
         Play.Click("GunSkinPanel/" + btn);
         Host.Seconds(0.5f);
     }
 
+    // Two skins bought (gold, then diamonds) reach the first style-upgrade achievement tier (2), which pays 2 gold.
     [Fact]
-    public void SkinBoughtWithGoldIsWornByTheGun()
+    public void SkinsBoughtCountForStyleUpgradeAndOneIsWornByTheGun()
     {
-        Hub(600);
-        ToSkins();
+        Hub(600, 100);
+        Play.Click("SelectGunPanel/arGunBtn");
+        Play.Click("GunUpgradePanel/skinBtn");
         Turn("rightBtn");
         Play.Click("GunSkinPanel/buyBtn");
         Assert.Equal(100, DM.GetGoldNum());
         Assert.Equal(1, PlayerPrefs.GetInt("gunmaterials0guns2ishave"));
-        Play.Click("GunSkinPanel/useBtn");
-        Assert.Equal(2, PlayerPrefs.GetInt("SaveGunI0mateIndex"));
-        Assert.NotNull(Play.Panel(EnumUIType.GunUpgradePanel));
-    }
-
-    // Two skins bought reach the first style-upgrade tier (2), which pays 2 gold.
-    [Fact]
-    public void SkinBuysCountForStyleUpgradeAchievement()
-    {
-        Hub(500, 100);
-        ToSkins();
-        Turn("rightBtn");
-        Play.Click("GunSkinPanel/buyBtn");
         Turn("leftBtn");
         Turn("leftBtn");
         Play.Click("GunSkinPanel/buyBtn");
         Assert.Equal(2, PlayerPrefs.GetInt("Achievement6"));
         Play.Click("Top/AchievementBtn");
         Play.Click("Top/Ach/U/A6/get");
-        Assert.Equal(2, DM.GetGoldNum());
-        Assert.Equal(1, PlayerPrefs.GetInt("AchievementLevel6"));
+        Assert.Equal((0, 102, 1), (DM.GetDiamondNum(), DM.GetGoldNum(), PlayerPrefs.GetInt("AchievementLevel6")));
+        Play.Click("GunSkinPanel/useBtn");
+        Assert.Equal(1, PlayerPrefs.GetInt("SaveGunI0mateIndex"));
+        Assert.NotNull(Play.Panel(EnumUIType.GunUpgradePanel));
     }
 }

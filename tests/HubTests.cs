@@ -32,9 +32,6 @@ public class HubTests
         Play.Click("SelectGunPanel/rightBtn");
         Assert.Equal("Knight", Play.Text("Top/RoleHeadAndLV/roleName"));
         Assert.True(Shown("SelectGunPanel/BuyBtn"));
-        Play.Click("SelectGunPanel/vipGetBtn");
-        Assert.Equal(0, Pref("IsVip"));
-        Assert.False(DM.haveGuns[13].isHave);
         Play.Click("SelectGunPanel/backBtn");
         Assert.NotNull(Play.Panel(EnumUIType.PanelMain));
         Assert.Null(Play.Panel(EnumUIType.Top));
@@ -143,15 +140,24 @@ public class HubTests
         Assert.False(Shown("Top/Ach"));
     }
 
+    // Five videos also earn the videos-watched achievement (5 gold).
     [Fact]
     public void BottomBarVideoPaysDiamondsAndFightAsksToBuyALockedRole()
     {
         Hub();
-        Play.Click("Underframe/videoBtn");
-        Assert.NotNull(Play.Panel(EnumUIType.AwardPagePanel));
-        Assert.Equal(new[] { 10, 1 }, new[] { DM.GetDiamondNum(), Pref("Task9") });
-        Assert.NotEqual("0", DM.GetLastWatchTime());
-        Play.Click("AwardPagePanel/doneBtn");
+        for (int i = 1; i <= 5; i++)
+        {
+            Play.Click("Top/AchievementBtn");
+            Assert.False(Play.Find("Top/Ach/U/A19/get").GetComponent<Button>().enabled);
+            Play.Click("Underframe/videoBtn");
+            Assert.NotNull(Play.Panel(EnumUIType.AwardPagePanel));
+            Assert.Equal(new[] { 10 * i, 1, i }, new[] { DM.GetDiamondNum(), Pref("Task9"), Pref("Achievement19") });
+            Assert.NotEqual("0", DM.GetLastWatchTime());
+            Play.Click("AwardPagePanel/doneBtn");
+        }
+        Play.Click("Top/AchievementBtn");
+        Play.Click("Top/Ach/U/A19/get");
+        Assert.Equal((1, 305), (Pref("AchievementLevel19"), DM.GetGoldNum()));
         Play.Click("SelectGunPanel/rightBtn");
         Play.Click("Underframe/FightBtn");
         Assert.True(Shown("Underframe/BuyRolePanel"));

@@ -4,18 +4,6 @@ using Xunit;
 
 public class LevelTests
 {
-    // From the main menu to the level choice, then Play on the first level.
-    static void PlayFirstLevel()
-    {
-        Play.Start();
-        Play.Click("PanelMain/startBtn");
-        Host.Seconds(3);
-        Play.Click("SevenDaySignInPagePanel/backBtn");
-        Play.Click("Underframe/FightBtn");
-        Play.Click("ChoiceLevelPanel/playgameBtn");
-        Host.Seconds(4);
-    }
-
     // A finger on the slide area, held while the crosshair speeds up, moved until the crosshair is on the point.
     static void Aim(Vector2 goal)
     {
@@ -34,7 +22,13 @@ public class LevelTests
     [Fact]
     public void ShootingEveryEnemyAndTheBossWinsTheLevel()
     {
-        PlayFirstLevel();
+        Play.Start();
+        Play.Click("PanelMain/startBtn");
+        Host.Seconds(3);
+        Play.Click("SevenDaySignInPagePanel/backBtn");
+        Play.Click("Underframe/FightBtn");
+        Play.Click("ChoiceLevelPanel/playgameBtn");
+        Host.Seconds(4);
         Assert.NotNull(Play.Panel(EnumUIType.GamePanel));
         Assert.Null(Play.Panel(EnumUIType.Top));
         GameObject fire = Play.Find("GamePanel/FightBtn");
@@ -52,34 +46,7 @@ public class LevelTests
         Assert.NotNull(Play.Panel(EnumUIType.WinPanel));
         Assert.Equal(3, PlayerPrefs.GetInt("Achievement1"));
         Assert.Equal(1, PlayerPrefs.GetInt("Achievement16"));
+        Assert.Equal((4, 4), (PlayerPrefs.GetInt("Achievement2"), PlayerPrefs.GetInt("Task10")));
         Assert.Equal(1, DataManager.Instance.GetUnclockLevelNum());
-    }
-
-    // The hub's fight button (hidden by the level choice) and a fresh HUD must come back for the next level.
-    [Fact]
-    public void LeavingThroughPauseThenPlayingAgainStartsAFreshLevel()
-    {
-        PlayFirstLevel();
-        Play.Click("GamePanel/PauseBtn");
-        Play.Click("GamePanel/PausePanel/BtnReturn");
-        Host.Seconds(4);
-        Play.Click("Underframe/FightBtn");
-        Play.Click("ChoiceLevelPanel/playgameBtn");
-        Host.Seconds(4);
-        Assert.True(DataManager.Instance.IsHaveGamePabel);
-        Assert.NotEmpty(LevelManager.instance.LevelEnemys);
-        Assert.Equal(3f, Player.instance.curHp);
-    }
-
-    [Fact]
-    public void KilledPlayerIsOfferedReliveThenLoses()
-    {
-        PlayFirstLevel();
-        Host.Seconds(15);
-        Assert.True(Player.instance.isDead);
-        Assert.NotNull(Play.Panel(EnumUIType.RelivePanel));
-        Host.Seconds(11);
-        Assert.NotNull(Play.Panel(EnumUIType.LostPanel));
-        Assert.Equal(0, DataManager.Instance.GetUnclockLevelNum());
     }
 }

@@ -10,6 +10,7 @@ public class ShopTests
         if (!keepSignIn && Play.Panel(EnumUIType.SevenDaySignInPagePanel) != null) Play.Click("SevenDaySignInPagePanel/backBtn");
     }
 
+    static DataManager DM => DataManager.Instance;
     static int Pref(string key) => PlayerPrefs.GetInt(key);
 
     // Claims achievement n's first tier in the top bar's achievement panel (its button is enabled only when reached).
@@ -38,18 +39,18 @@ public class ShopTests
         Play.Click("Top/goldBtn");
         Play.Click("GoldAndDiamondShopPanel/goldPage/change1");
         Assert.NotNull(Play.Panel(EnumUIType.AwardPagePanel));
-        Assert.Equal(0, DataManager.Instance.GetDiamondNum());
-        Assert.Equal(1300, DataManager.Instance.GetGoldNum());
+        Assert.Equal(0, DM.GetDiamondNum());
+        Assert.Equal(1300, DM.GetGoldNum());
         Play.Click("AwardPagePanel/doneBtn");
         Play.Click("GoldAndDiamondShopPanel/goldPage/change0");
         Assert.True(Play.Find("GoldAndDiamondShopPanel/LackDiaP").activeSelf);
-        Assert.Equal(1300, DataManager.Instance.GetGoldNum());
+        Assert.Equal(1300, DM.GetGoldNum());
         Play.Click("GoldAndDiamondShopPanel/LackDiaP/jumpBtn");
         Assert.True(Play.Find("GoldAndDiamondShopPanel/diamondPage").activeSelf);
         Play.Click("GoldAndDiamondShopPanel/backBtn");
         Assert.NotNull(Play.Panel(EnumUIType.SelectGunPanel));
         Play.Start(restart: true);
-        Assert.Equal(1300, DataManager.Instance.GetGoldNum());
+        Assert.Equal(1300, DM.GetGoldNum());
     }
 
     [Fact]
@@ -75,9 +76,9 @@ public class ShopTests
         Play.Click("AwardPagePanel/doneBtn");
         Hub();
         Play.Click("SelectGunPanel/turntableBtn");
-        int worth = DataManager.Instance.GetGoldNum() + DataManager.Instance.GetDiamondNum();
+        int worth = DM.GetGoldNum() + DM.GetDiamondNum();
         Spin("freeGetBtn");
-        Assert.True(DataManager.Instance.GetGoldNum() + DataManager.Instance.GetDiamondNum() > worth);
+        Assert.True(DM.GetGoldNum() + DM.GetDiamondNum() > worth);
         Play.Click("TurntablePanel/freeGetBtn");
         Assert.False(TurntableEvent.self.spinning);
         for (int i = 1; i <= 3; i++)
@@ -90,10 +91,10 @@ public class ShopTests
         Assert.NotNull(Play.Panel(EnumUIType.TextPanel));
         Host.Seconds(3);
         Assert.Null(Play.Panel(EnumUIType.TextPanel));
-        int diamonds = DataManager.Instance.GetDiamondNum();
+        int diamonds = DM.GetDiamondNum();
         Play.Click("TurntablePanel/diamondGetBtn");
         Assert.True(TurntableEvent.self.spinning);
-        Assert.Equal(diamonds - 20, DataManager.Instance.GetDiamondNum());
+        Assert.Equal(diamonds - 20, DM.GetDiamondNum());
         Play.Click("TurntablePanel/backBtn");
         Assert.NotNull(Play.Panel(EnumUIType.TurntablePanel));
         Host.Seconds(5);
@@ -123,7 +124,7 @@ public class ShopTests
         Play.Start();
         Hub(keepSignIn: true);
         Play.Click("SevenDaySignInPagePanel/day1");
-        Assert.Equal(500, DataManager.Instance.GetGoldNum());
+        Assert.Equal(500, DM.GetGoldNum());
         Assert.Equal(1, Pref("Days"));
         Play.Click("AwardPagePanel/doneBtn");
         Play.Click("SevenDaySignInPagePanel/day2");
@@ -137,7 +138,7 @@ public class ShopTests
         Play.Start(restart: true);
         Hub(keepSignIn: true);
         Play.Click("SevenDaySignInPagePanel/day2");
-        Assert.Equal(800, DataManager.Instance.GetGoldNum());
+        Assert.Equal(800, DM.GetGoldNum());
         Assert.Equal(2, Pref("Achievement7"));
         Claim(7);
     }

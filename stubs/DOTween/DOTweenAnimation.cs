@@ -6,32 +6,27 @@ using UnityEngine.UI;
 
 namespace DG.Tweening
 {
-    public enum DOTweenAnimationType { None, LocalMove, LocalRotate, Scale, Fade }
+    public enum DOTweenAnimationType { LocalMove, Scale, Fade }
 
     // Tweens its own transform (or Graphic alpha for Fade) from the value it has when first played to the end value.
     public class DOTweenAnimation : MonoBehaviour
     {
         public DOTweenAnimationType animationType;
         public Vector3 endValueV3;
-        public float endValueFloat, delay, duration = 1;
-        public int loops = 1;
-        public LoopType loopType;
+        public float endValueFloat, duration = 1;
         public bool autoPlay = true;
         public UnityEvent onComplete = new UnityEvent();
         Tween tween;
 
         void Awake()
         {
-            var tr = transform;
-            switch (animationType)
+            tween = animationType switch
             {
-                case DOTweenAnimationType.LocalMove: tween = tr.DOLocalMove(endValueV3, duration); break;
-                case DOTweenAnimationType.LocalRotate: tween = tr.DOLocalRotate(endValueV3, duration); break;
-                case DOTweenAnimationType.Scale: tween = tr.DOScale(endValueV3, duration); break;
-                case DOTweenAnimationType.Fade: tween = GetComponent<Graphic>().DOFade(endValueFloat, duration); break;
-                default: return;
-            }
-            tween.SetDelay(delay).SetLoops(loops, loopType).OnComplete(() => onComplete.Invoke(this));
+                DOTweenAnimationType.LocalMove => transform.DOLocalMove(endValueV3, duration),
+                DOTweenAnimationType.Scale => transform.DOScale(endValueV3, duration),
+                _ => GetComponent<Graphic>().DOFade(endValueFloat, duration)
+            };
+            tween.OnComplete(() => onComplete.Invoke(this));
             tween.autoKill = false; tween.playing = autoPlay;
         }
 

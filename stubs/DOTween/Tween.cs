@@ -5,7 +5,7 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    public enum Ease { Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad }
+    public enum Ease { Unset, Linear }
     public enum LoopType { Restart, Yoyo }
     public enum PathMode { Ignore, Full3D }
     public delegate void TweenCallback();
@@ -13,7 +13,7 @@ namespace DG.Tweening
     public class Tween
     {
         internal object target;
-        internal float duration, delay, delayLeft, pos;
+        internal float duration, delayLeft, pos;
         internal int loops = 1;
         internal LoopType loopType;
         internal bool unscaled, playing = true, killed, started, backwards, autoKill = true;
@@ -64,7 +64,7 @@ namespace DG.Tweening
 
         internal void Restart()
         {
-            pos = 0; delayLeft = delay; backwards = false; playing = true; Apply();
+            pos = 0; backwards = false; playing = true; Apply();
         }
 
         internal void Play() => playing = backwards ? pos > 0 : !Done;
@@ -100,7 +100,7 @@ namespace DG.Tweening
     {
         public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween { t.loops = loops; t.loopType = loopType; return t; }
         public static T SetEase<T>(this T t, Ease ease) where T : Tween => t;
-        public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = t.delayLeft = delay; return t; }
+        public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delayLeft = delay; return t; }
         public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween { t.unscaled = isIndependentUpdate; return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
     }

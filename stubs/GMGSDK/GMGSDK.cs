@@ -14,12 +14,11 @@ public class GMGSDKRoot
     public static bool AdResult = true;
     public static bool ChargeResultForTest;
     public static readonly GMGUser user = new GMGUser();
-    static SDKCallback callback;
-    static bool banner, vip;
+    static bool banner;
 
     static void Log(string s) => Debug.Log("[GMGSDK] " + s);
 
-    public static void Init(SDKCallback cb) { callback = cb; Log("Init"); }
+    public static void Init(SDKCallback cb) => Log("Init");
     public static void ShowAdAndVideo(int pos, Action<bool, PushType, AdPlayResultCode, int> cb)
     {
         Log("ShowAdAndVideo " + pos + " -> " + AdResult);
@@ -36,7 +35,7 @@ public class GMGSDKRoot
     public static void ResumeBanner() => banner = true;
     public static void GetGamePromotionData(bool b, int pos, Action<List<GameShowData>> cb) => cb?.Invoke(new List<GameShowData>());
     public static void ShareFacebook(Action<bool> cb, string s) { Log("ShareFacebook"); cb?.Invoke(true); } // shared, as ads are watched
-    public static void SetIsVIP(bool isVip) { vip = isVip; Log("SetIsVIP " + isVip); }
+    public static void SetIsVIP(bool isVip) => Log("SetIsVIP " + isVip);
     public static void ExitGame() => Application.Quit();
     public static void SendStartGameLog() => Log("StartGame");
     public static void SendPageLog(bool b, string from, string to, string extra = "") => Log("Page " + from + " -> " + to + " " + extra);

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using UnityEngine.Events;
 
 namespace UnityEngine
 {
@@ -19,9 +18,7 @@ namespace UnityEngine
 
     public struct AnimatorStateInfo
     {
-        internal string name;
         public float normalizedTime, length;
-        public bool IsName(string name) => name == this.name;
     }
 
     // A ScriptableObject in Unity; one instance per state per animator.
@@ -35,39 +32,27 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public AnimatorState[] states = new AnimatorState[0];
-        public float speed = 1;
         [NonSerialized] Dictionary<AnimatorState, StateMachineBehaviour[]> smbs;
         [NonSerialized] AnimatorState cur;
         [NonSerialized] float time, pendingTime;
         [NonSerialized] string pending;
 
         // Entering a state takes effect at the animator's next update, as in Unity.
-        public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
-        {
-            pending = stateName;
-            pendingTime = float.IsInfinity(normalizedTime) ? 0 : normalizedTime;
-        }
+        public void Play(string stateName, int layer, float normalizedTime) { pending = stateName; pendingTime = normalizedTime; }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => Info(cur);
 
         AnimatorState Find(string n) => states.FirstOrDefault(s => s.name == n);
-        AnimatorStateInfo Info(AnimatorState s) => s == null ? default : new AnimatorStateInfo { name = s.name, length = s.length, normalizedTime = s.length > 0 ? time / s.length : 1 };
+        AnimatorStateInfo Info(AnimatorState s) => s == null ? default : new AnimatorStateInfo { length = s.length, normalizedTime = s.length > 0 ? time / s.length : 1 };
 
-        void Awake() => Build();
+        void Awake() => smbs = states.ToDictionary(s => s, s => s.behaviours.Select(n => (StateMachineBehaviour)Activator.CreateInstance(Engine.FindType(n, typeof(StateMachineBehaviour)))).ToArray());
         void OnDisable() => cur = null; // re-enabled animators restart from the default state
-
-        void Build() => smbs = states.ToDictionary(s => s, s => (s.behaviours ?? new string[0]).Select(n =>
-        {
-            var t = UnityEvent.FindType(n);
-            if (t == null) Debug.LogError("Animator: no StateMachineBehaviour " + n);
-            return t == null ? null : (StateMachineBehaviour)Activator.CreateInstance(t);
-        }).Where(b => b != null).ToArray());
 
         void Update()
         {
             if (pending != null) { var p = pending; pending = null; Enter(Find(p), pendingTime, p); return; }
             if (cur == null) { if (states.Length > 0) Enter(states[0], 0, null); return; }
             var s = cur;
-            time += Time.deltaTime * speed;
+            time += Time.deltaTime;
             Call(s, 1);
             if (cur == s && pending == null && !s.loop && !string.IsNullOrEmpty(s.next) && time >= s.length) Enter(Find(s.next), 0, s.next);
         }
@@ -83,7 +68,6 @@ namespace UnityEngine
 
         void Call(AnimatorState s, int what)
         {
-            if (smbs == null || !smbs.ContainsKey(s)) Build();
             var info = Info(s);
             foreach (var b in smbs[s])
                 try

@@ -1,18 +1,16 @@
 // Stand-in for Unity's Camera (no Unity here): a plain pinhole (or orthographic) projection from the camera's transform onto the 1280x720 screen.
 using System;
-using System.Linq;
 
 namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60, orthographicSize = 5, nearClipPlane = 0.3f;
+        public float fieldOfView = 60;
         public bool orthographic;
-        public static Camera main => Engine.LiveComponents(typeof(Camera)).Cast<Camera>().FirstOrDefault(c => c.enabled && c.gameObject.tag == "MainCamera");
 
         float aspect => (float)Screen.width / Screen.height;
-        // Half-extents of the view at distance 1 (perspective) or in world units (orthographic).
-        float HalfH => orthographic ? orthographicSize : (float)Math.Tan(fieldOfView * Math.PI / 360);
+        // Half-extents of the view at distance 1 (perspective) or in world units (orthographic, Unity's default size 5).
+        float HalfH => orthographic ? 5 : (float)Math.Tan(fieldOfView * Math.PI / 360);
 
         public Vector3 WorldToViewportPoint(Vector3 position)
         {
@@ -36,7 +34,7 @@ namespace UnityEngine
 
         public Ray ScreenPointToRay(Vector3 position)
         {
-            var origin = ScreenToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
+            var origin = ScreenToWorldPoint(new Vector3(position.x, position.y, 0.3f)); // the near clip plane
             return new Ray(origin, orthographic ? transform.rotation * Vector3.forward : origin - transform.position);
         }
     }

@@ -1,5 +1,6 @@
 // Stand-in for Unity's Component, Behaviour and MonoBehaviour (no Unity here): the component side of the object model; messages are sent by Engine.
 using System.Collections;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -9,15 +10,21 @@ namespace UnityEngine
         internal bool awoken, started, enableSent;
 
         public GameObject gameObject => go;
-        public Transform transform => go?.transform;
+        public Transform transform => go.transform;
         public override string name { get => go.name; set => go.name = value; }
 
         public Component GetComponent(System.Type type) => go.GetComponent(type);
         public T GetComponent<T>() => go.GetComponent<T>();
-        public T[] GetComponents<T>() => go.GetComponents<T>();
-        public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
-        public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
+        public T[] GetComponents<T>() => go.components.Where(c => !c.destroyed).OfType<T>().ToArray();
+        public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) =>
+            Engine.Subtree(go).Where(g => includeInactive || g.activeInHierarchy).SelectMany(g => g.transform.GetComponents<T>()).ToArray();
+        public T GetComponentInParent<T>()
+        {
+            for (var t = transform; t != null; t = t.parent)
+                if (t.gameObject.activeInHierarchy && t.GetComponent(typeof(T)) is T c) return c;
+            return default;
+        }
     }
 
     public class Behaviour : Component
@@ -27,9 +34,9 @@ namespace UnityEngine
         public bool enabled
         {
             get => on;
-            set { if (on == value) return; on = value; if (go != null && go.live && go.activeInHierarchy) { if (value) Engine.Wake(this); else Engine.Sleep(this, false); } }
+            set { if (on == value) return; on = value; if (go.live && go.activeInHierarchy) { if (value) Engine.Wake(this); else Engine.Sleep(this, false); } }
         }
-        public bool isActiveAndEnabled => on && go != null && go.activeInHierarchy;
+        public bool isActiveAndEnabled => on && go.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour

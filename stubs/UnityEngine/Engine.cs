@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
@@ -12,14 +11,11 @@ namespace UnityEngine
     internal static class Engine
     {
         internal const float Step = 1f / 30, FixedStep = 0.02f;
-        internal static event Action PreUpdate, PostFrame;
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Component> comps = new List<Component>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<Object> destroyQueue = new List<Object>();
         internal static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
-        internal static string scene = "";
-        static bool inFrame;
         static float fixedTime;
 
         internal static IEnumerable<GameObject> AllObjects => objects.Where(o => !o.destroyed);
@@ -31,15 +27,18 @@ namespace UnityEngine
             for (int i = 0; i < list.Count; i++) list.AddRange(list[i].transform.kids.Select(k => k.gameObject));
             return list;
         }
+        static ILookup<string, Type> types;
+        // A game, engine or plug-in type of the given kind by its simple name (for views, persistent calls and state behaviours).
+        internal static Type FindType(string n, Type kind) =>
+            (types ??= Assembly.Load("Game").GetTypes().Concat(typeof(Object).Assembly.GetTypes()).ToLookup(x => x.Name))[n].FirstOrDefault(kind.IsAssignableFrom);
         internal static bool IsUI(Type t) => t.Namespace == "UnityEngine.UI" || t.Name == "Canvas";
 
         internal static void Init(string resourcesDir, string persistentDataPath)
         {
             foreach (var g in objects) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
             objects.Clear(); comps.Clear(); coroutines.Clear(); destroyQueue.Clear(); loads.Clear();
-            scene = ""; fixedTime = 0; inFrame = false;
-            Time.deltaTime = Time.unscaledDeltaTime = Time.time = Time.unscaledTime = Time.realtimeSinceStartup = 0;
-            Time.frameCount = 0; Time.timeScale = 1;
+            fixedTime = 0;
+            Time.deltaTime = Time.time = Time.frameCount = 0; Time.timeScale = 1;
             Random.InitState(0);
             Resources.Reset(resourcesDir);
             Application.persistentDataPath = persistentDataPath;
@@ -50,22 +49,17 @@ namespace UnityEngine
 
         // ---- messages ----
         static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
-        static MethodInfo Message(Type t, string name)
+        // One script's exception is logged and never stops the frame. OnTrigger* messages take the other collider.
+        internal static void Send(Component c, string name, Collider other = null)
         {
-            if (messages.TryGetValue((t, name), out var m)) return m;
-            for (var ty = t; ty != null && ty != typeof(Component) && m == null; ty = ty.BaseType)
-                m = ty.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-            return messages[(t, name)] = m;
-        }
-        // One script's exception is logged and never stops the frame.
-        internal static void Send(Component c, string name)
-        {
-            var m = Message(c.GetType(), name);
+            var key = (c.GetType(), name);
+            if (!messages.TryGetValue(key, out var m))
+                for (var ty = key.Item1; ty != typeof(Component) && m == null; ty = ty.BaseType)
+                    messages[key] = m = ty.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, other ? new[] { typeof(Collider) } : Type.EmptyTypes, null);
             if (m == null) return;
-            try { if (m.Invoke(c, null) is IEnumerator e && c is MonoBehaviour mb) StartCoroutine(mb, e); }
+            try { if (m.Invoke(c, other ? new object[] { other } : null) is IEnumerator e && c is MonoBehaviour mb) StartCoroutine(mb, e); }
             catch (TargetInvocationException e) { Debug.LogError(e.InnerException); }
         }
-        static void Safe(Action a) { try { a?.Invoke(); } catch (Exception e) { Debug.LogError(e); } }
 
         static bool On(Component c) => c is not Behaviour b || b.enabled;
         static bool Runs(Component c) => !c.destroyed && c.awoken && On(c) && c.go.activeInHierarchy;
@@ -98,30 +92,15 @@ namespace UnityEngine
             foreach (var r in list) if (r.activeInHierarchy) HierarchyChanged(r, true);
         }
 
-        // ---- destroy ----
-        internal static void DestroyNow(Object o)
+        // ---- destroy (the game destroys only GameObjects) ----
+        static void DestroyNow(Object o)
         {
-            if (!o) return;
-            if (o is GameObject g)
-            {
-                var all = Subtree(g);
-                if (g.live)
-                {
-                    foreach (var x in all) foreach (var c in x.components.ToArray()) Sleep(c, true);
-                    foreach (var x in all) foreach (var c in x.components.ToArray()) if (c.awoken) Send(c, "OnDestroy");
-                }
-                g.transform.SetRaw(null);
-                foreach (var x in all) { x.destroyed = true; foreach (var c in x.components) c.destroyed = true; }
-            }
-            else if (o is Component c)
-            {
-                if (c is Transform) { Debug.LogError("Can't destroy Transform component of '" + c.name + "'."); return; }
-                Sleep(c, true);
-                if (c.awoken) Send(c, "OnDestroy");
-                c.go.components.Remove(c);
-                c.destroyed = true;
-            }
-            else o.destroyed = true;
+            if (o is not GameObject g || !g) return;
+            var all = Subtree(g);
+            foreach (var x in all) foreach (var c in x.components.ToArray()) Sleep(c, true);
+            foreach (var x in all) foreach (var c in x.components.ToArray()) if (c.awoken) Send(c, "OnDestroy");
+            g.transform.SetRaw(null);
+            foreach (var x in all) { x.destroyed = true; foreach (var c in x.components) c.destroyed = true; }
         }
         static void FlushDestroys()
         {
@@ -131,9 +110,7 @@ namespace UnityEngine
         // ---- instantiate (deep copy of a hierarchy, references inside it remapped) ----
         internal static T Instantiate<T>(T original, Transform parent, bool pose, Vector3 pos, Quaternion rot) where T : Object
         {
-            if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
-            var src = original as GameObject ?? (original as Component)?.gameObject
-                ?? throw new NotSupportedException("Instantiate of " + original.GetType().Name);
+            var src = original as GameObject ?? ((Component)(Object)original).gameObject;
             var map = new Dictionary<Object, Object>();
             var g = Clone(src, map);
             g.name = src.name + "(Clone)";
@@ -152,7 +129,7 @@ namespace UnityEngine
         static GameObject CloneTree(GameObject s, Dictionary<Object, Object> map)
         {
             var st = s.transform;
-            var g = new GameObject(s.name, st is RectTransform, false) { layer = s.layer, tag = s.tag, active = s.active };
+            var g = new GameObject(s.name, st is RectTransform, false) { layer = s.layer, active = s.active };
             var t = g.transform;
             t.lp = st.lp; t.lr = st.lr; t.ls = st.ls;
             if (st is RectTransform sr) ((RectTransform)t).sizeDelta = sr.sizeDelta;
@@ -163,8 +140,7 @@ namespace UnityEngine
         }
 
         static readonly Type[] ownBases = { typeof(Object), typeof(Component), typeof(Behaviour), typeof(MonoBehaviour), typeof(object) };
-        static bool Has(FieldInfo f, string attr) => f.CustomAttributes.Any(a => a.AttributeType.Name.StartsWith(attr));
-        static bool OurClass(Type t) => t.IsClass && !t.IsArray && t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly != typeof(object).Assembly && !typeof(Object).IsAssignableFrom(t);
+        internal static bool OurClass(Type t) => t.IsClass && !t.IsArray && t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly != typeof(object).Assembly && !typeof(Object).IsAssignableFrom(t);
         internal static Type Element(Type t) => t.IsArray ? t.GetElementType() : t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null;
         // What Unity serializes: values, strings, engine objects, [Serializable] classes, arrays and lists of these.
         internal static bool SerializableType(Type t) => t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || OurClass(t)
@@ -175,8 +151,8 @@ namespace UnityEngine
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (!f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false)) yield return f;
         }
-        // A script's serialized fields: public or [SerializeField].
-        internal static IEnumerable<FieldInfo> SerializedFields(Type t) => Fields(t).Where(f => (f.IsPublic || Has(f, "SerializeField")) && SerializableType(f.FieldType));
+        // A script's serialized fields (the game marks none [SerializeField]).
+        internal static IEnumerable<FieldInfo> SerializedFields(Type t) => Fields(t).Where(f => f.IsPublic && SerializableType(f.FieldType));
 
         // Game scripts: serialized fields only; engine components and [Serializable] classes: all their fields.
         static void CopyFields(object src, object dst, Dictionary<Object, Object> map, bool serializedOnly)
@@ -201,8 +177,7 @@ namespace UnityEngine
             CopyFields(v, c, map, false);
             return c;
         }
-        internal static object New(Type t) => t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
-            ? Activator.CreateInstance(t, true) : RuntimeHelpers.GetUninitializedObject(t);
+        internal static object New(Type t) => Activator.CreateInstance(t, true);
 
         // ---- coroutines ----
         internal static Coroutine StartCoroutine(MonoBehaviour m, IEnumerator routine)
@@ -240,7 +215,7 @@ namespace UnityEngine
             WaitForSeconds _ => Time.time >= c.until,
             Coroutine k => k.done,
             AsyncOperation op => op.isDone,
-            CustomYieldInstruction y => !y.keepWaiting,
+            WWW w => w.isDone,
             _ => true
         };
         static void RunCoroutines(bool endOfFrame)
@@ -250,13 +225,6 @@ namespace UnityEngine
         }
 
         // ---- scenes ----
-        internal static AsyncOperation LoadScene(string name, bool sync)
-        {
-            var op = new AsyncOperation { scene = name, progress = sync ? 0.9f : 0 };
-            if (sync && !inFrame) Activate(op);
-            else loads.Add(op);
-            return op;
-        }
         static void SceneStep()
         {
             while (loads.Count > 0)
@@ -265,22 +233,20 @@ namespace UnityEngine
                 if (op.progress < 0.9f) { op.progress = Math.Min(0.9f, op.progress + 0.3f); return; }
                 if (!op.allowSceneActivation) return;
                 loads.RemoveAt(0);
-                Activate(op);
+                LoadScene(op.scene);
+                op.progress = 1; op.isDone = true;
             }
         }
         // Destroys the roots not kept by DontDestroyOnLoad; the scene view's children become the new roots.
-        static void Activate(AsyncOperation op)
+        internal static void LoadScene(string name)
         {
-            var view = Resources.Load<GameObject>("Scenes/" + op.scene);
-            if (view == null) { Debug.LogError("Scene '" + op.scene + "' couldn't be loaded (no Resources/Scenes/" + op.scene + ".prefab)."); op.isDone = true; return; }
+            var view = Resources.Load<GameObject>("Scenes/" + name);
             foreach (var r in Roots().ToList()) if (!r.keep) DestroyNow(r);
-            scene = op.scene;
             var copy = Clone(view, new Dictionary<Object, Object>());
             var roots = copy.transform.kids.Select(k => k.gameObject).ToList();
             foreach (var r in roots) r.transform.SetRaw(null);
             copy.destroyed = true;
             MakeLive(roots);
-            op.progress = 1; op.isDone = true;
         }
 
         // ---- the frame ----
@@ -290,35 +256,27 @@ namespace UnityEngine
         }
         internal static void Frame()
         {
-            inFrame = true;
-            try
-            {
-                Time.frameCount++;
-                Time.unscaledDeltaTime = Step;
-                Time.unscaledTime += Step;
-                Time.realtimeSinceStartup = Time.unscaledTime;
-                float dt = Step * Time.timeScale;
-                Safe(PreUpdate);
-                // Start before the first update, including components made by another Start.
-                for (int i = 0; i < comps.Count; i++)
-                    if (!comps[i].started && Runs(comps[i])) { comps[i].started = true; Send(comps[i], "Start"); }
-                Time.deltaTime = FixedStep;
-                for (fixedTime += dt; fixedTime >= FixedStep - 1e-6f; fixedTime -= FixedStep) Each("FixedUpdate");
-                Time.deltaTime = dt;
-                Time.time += dt;
-                Each("Update");
-                RunCoroutines(false);
-                Each("LateUpdate");
-                RunCoroutines(true);
-                FlushDestroys();
-                SceneStep();
-                FlushDestroys();
-                Safe(PostFrame);
-                objects.RemoveAll(o => o.destroyed);
-                comps.RemoveAll(c => c.destroyed);
-                coroutines.RemoveAll(c => c.done);
-            }
-            finally { inFrame = false; }
+            Time.frameCount++;
+            float dt = Step * Time.timeScale;
+            Physics.CheckTriggers();
+            // Start before the first update, including components made by another Start.
+            for (int i = 0; i < comps.Count; i++)
+                if (!comps[i].started && Runs(comps[i])) { comps[i].started = true; Send(comps[i], "Start"); }
+            Time.deltaTime = FixedStep;
+            for (fixedTime += dt; fixedTime >= FixedStep - 1e-6f; fixedTime -= FixedStep) Each("FixedUpdate");
+            Time.deltaTime = dt;
+            Time.time += dt;
+            Each("Update");
+            RunCoroutines(false);
+            Each("LateUpdate");
+            RunCoroutines(true);
+            FlushDestroys();
+            SceneStep();
+            FlushDestroys();
+            Input.EndFrame();
+            objects.RemoveAll(o => o.destroyed);
+            comps.RemoveAll(c => c.destroyed);
+            coroutines.RemoveAll(c => c.done);
         }
     }
 }

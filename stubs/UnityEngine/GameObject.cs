@@ -1,4 +1,4 @@
-// Stand-in for Unity's GameObject (no Unity here): components, active/inactive hierarchy, layer, tag, Find.
+// Stand-in for Unity's GameObject (no Unity here): components, active/inactive hierarchy, layer, Find.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,7 +10,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool live, keep, active = true;
         public int layer;
-        public string tag = "Untagged";
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false, true) { }
@@ -41,7 +40,6 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             var c = (Component)Activator.CreateInstance(type, true);
-            if (Engine.IsUI(type) && !(transform is RectTransform)) transform.ToRect();
             Attach(c);
             if (live) { Engine.comps.Add(c); Engine.Wake(c); }
             return c;
@@ -49,23 +47,8 @@ namespace UnityEngine
 
         public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-        public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
-        public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) =>
-            Engine.Subtree(this).Where(g => includeInactive || g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).ToArray();
-        public T GetComponentInParent<T>()
-        {
-            for (var t = transform; t != null; t = t.parent)
-                if (t.gameObject.activeInHierarchy && t.gameObject.GetComponent(typeof(T)) is T c) return c;
-            return default;
-        }
 
-        // An active object by name, or by path from a root ("A/B").
-        public static GameObject Find(string name)
-        {
-            if (!name.Contains('/')) return Engine.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
-            var g = Host.Find(name.TrimStart('/'));
-            return g && g.activeInHierarchy ? g : null;
-        }
+        // An active object by name (the game passes no paths).
+        public static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in only (no Unity here): the device side of Host — clicks, presses, drags, keys and the mouse, delivered as Unity's EventSystem does, and a text dump of the screen.
+// Stand-in only (no Unity here): the device side of Host — clicks, presses, drags and keys, delivered as Unity's EventSystem does, and a text dump of the screen.
 using System;
 using System.Linq;
 using System.Text;
@@ -19,17 +19,17 @@ namespace UnityEngine
             Send<IPointerDownHandler>(go, d, h => h.OnPointerDown(d));
             Send<IPointerUpHandler>(go, d, h => h.OnPointerUp(d));
             Send<IPointerClickHandler>(go, d, h => h.OnPointerClick(d));
-            Input.down = Input.up = true;
+            Input.up = true;
             return true;
         }
 
-        // Finger down on a UI object and held (GetMouseButton, touchCount 1) until Release.
+        // Finger down on a UI object and held (touchCount 1) until Release.
         public static bool Press(GameObject go)
         {
             if (!go || !go.activeInHierarchy) return false;
             var d = Data();
             pressed = go;
-            Input.held = Input.down = true;
+            Input.held = true;
             Send<IPointerDownHandler>(go, d, h => h.OnPointerDown(d));
             Send<IInitializePotentialDragHandler>(go, d, h => h.OnInitializePotentialDrag(d));
             return true;
@@ -52,29 +52,20 @@ namespace UnityEngine
         // Press on a UI object at the current pointer position, move by delta, release (no click).
         public static bool Drag(GameObject go, Vector2 delta)
         {
-            if (!go || !go.activeInHierarchy) return false;
+            if (!Press(go)) return false;
             var d = Data();
-            Input.held = Input.down = true;
-            Send<IPointerDownHandler>(go, d, h => h.OnPointerDown(d));
-            Send<IInitializePotentialDragHandler>(go, d, h => h.OnInitializePotentialDrag(d));
             Send<IBeginDragHandler>(go, d, h => h.OnBeginDrag(d));
-            Input.pointer = d.position = d.position + delta;
-            d.delta = delta;
+            Input.pointer = d.position += delta;
             Send<IDragHandler>(go, d, h => h.OnDrag(d));
             Send<IEndDragHandler>(go, d, h => h.OnEndDrag(d));
-            Input.held = false;
-            Input.up = true;
-            Send<IPointerUpHandler>(go, d, h => h.OnPointerUp(d));
-            return true;
+            pressed = null;
+            return Release(go);
         }
 
         // The key is down during the next frame (GetKey and GetKeyDown), then up.
         public static void Key(KeyCode key) => Input.keys.Add(key);
 
-        public static void MouseDown(Vector2 position) { Input.pointer = position; Input.held = Input.down = true; }
-        public static void MouseUp(Vector2 position) { Input.pointer = position; Input.held = false; Input.up = true; }
-
-        static PointerEventData Data() => new PointerEventData { position = Input.pointer, pressPosition = Input.pointer };
+        static PointerEventData Data() => new PointerEventData { position = Input.pointer };
 
         // As ExecuteEvents.ExecuteHierarchy: the nearest object upwards with an enabled handler gets it on all its handlers.
         static void Send<T>(GameObject go, PointerEventData d, Action<T> f) where T : class

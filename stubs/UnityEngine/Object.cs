@@ -6,8 +6,6 @@ namespace UnityEngine
 {
     public class Object
     {
-        static int ids;
-        readonly int id = ++ids;
         internal bool destroyed;
         string _name = "";
 
@@ -19,16 +17,14 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
         public static implicit operator bool(Object o) => !Dead(o);
         public override bool Equals(object o) => o is Object u ? this == u : o is null && Dead(this);
-        public override int GetHashCode() => id;
+        public override int GetHashCode() => base.GetHashCode();
 
-        // Takes effect at the end of the frame (after LateUpdate); DestroyImmediate at once.
+        // Takes effect at the end of the frame (after LateUpdate).
         public static void Destroy(Object obj) { if (obj) Engine.destroyQueue.Add(obj); }
-        public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
 
         public static void DontDestroyOnLoad(Object target)
         {
-            var go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go) go.transform.root.gameObject.keep = true;
+            (target as GameObject ?? ((Component)target).gameObject).transform.root.gameObject.keep = true;
         }
 
         public static T Instantiate<T>(T original) where T : Object => Engine.Instantiate(original, null, false, default, default);
@@ -36,6 +32,5 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => Engine.Instantiate(original, null, true, position, rotation);
 
         public static Object FindObjectOfType(Type type) => Engine.LiveComponents(type).FirstOrDefault();
-        public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
     }
 }

@@ -1,16 +1,14 @@
-// Stand-in for Unity's Time, Application, Debug and Random (no Unity here): deterministic frame time, a Linux player, logs to a TextWriter, a seeded generator.
-using System.IO;
-
+// Stand-in for Unity's Time, Application, Debug and Random (no Unity here): deterministic frame time, a Linux player, logs to standard error, a seeded generator.
 namespace UnityEngine
 {
     public static class Time
     {
+        internal static int frameCount;
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float time { get; internal set; }
-        public static float unscaledTime { get; internal set; }
-        public static float realtimeSinceStartup { get; internal set; }
-        public static int frameCount { get; internal set; }
+        public static float unscaledDeltaTime => Engine.Step;
+        public static float unscaledTime => frameCount * Engine.Step;
+        public static float realtimeSinceStartup => unscaledTime;
         public static float timeScale { get; set; } = 1;
     }
 
@@ -26,11 +24,10 @@ namespace UnityEngine
 
     public static class Debug
     {
-        // Logs go here (standard error by default), so standard output stays the host's screen.
-        public static TextWriter Out = System.Console.Error;
-        public static void Log(object message) => Out.WriteLine(message);
-        public static void LogWarning(object message) => Out.WriteLine("Warning: " + message);
-        public static void LogError(object message) => Out.WriteLine("Error: " + message);
+        // Logs go to standard error, so standard output stays the host's screen.
+        public static void Log(object message) => System.Console.Error.WriteLine(message);
+        public static void LogWarning(object message) => Log("Warning: " + message);
+        public static void LogError(object message) => Log("Error: " + message);
     }
 
     public static class Random

@@ -72,17 +72,6 @@ namespace UnityEngine
         public void SetSiblingIndex(int index) { if (p) { p.kids.Remove(this); p.kids.Insert(System.Math.Clamp(index, 0, p.kids.Count), this); } }
         public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
         public IEnumerator GetEnumerator() => kids.ToArray().GetEnumerator();
-
-        // Swaps this object's Transform for a RectTransform (a UI component was added).
-        internal void ToRect()
-        {
-            var r = new RectTransform { lp = lp, lr = lr, ls = ls, go = go };
-            go.components[0] = r;
-            r.p = p; if (p) p.kids[p.kids.IndexOf(this)] = r;
-            if (go.live) Engine.comps.Add(r);
-            foreach (var k in kids) { k.p = r; r.kids.Add(k); }
-            destroyed = true;
-        }
     }
 
     public class RectTransform : Transform

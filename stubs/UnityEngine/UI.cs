@@ -18,20 +18,19 @@ namespace UnityEngine.UI
     {
         public Color color = Color.white;
         public RectTransform rectTransform => transform as RectTransform;
-        public virtual void SetNativeSize() { }
     }
 
     public class Image : Graphic
     {
         public Sprite sprite;
         public float fillAmount = 1;
-        public override void SetNativeSize() { if (sprite && rectTransform) rectTransform.sizeDelta = new Vector2(sprite.rect.width, sprite.rect.height); }
+        public void SetNativeSize() { if (sprite) rectTransform.sizeDelta = new Vector2(sprite.rect.width, sprite.rect.height); }
     }
 
     public class RawImage : Graphic
     {
         public Texture texture;
-        public override void SetNativeSize() { if (texture && rectTransform) rectTransform.sizeDelta = new Vector2(texture.width, texture.height); }
+        public void SetNativeSize() { if (texture) rectTransform.sizeDelta = new Vector2(texture.width, texture.height); }
     }
 
     public class Text : Graphic
@@ -39,24 +38,19 @@ namespace UnityEngine.UI
         public string text = "";
     }
 
-    public class Selectable : MonoBehaviour
-    {
-        public bool interactable = true;
-    }
-
-    public class Button : Selectable, IPointerClickHandler
+    public class Button : MonoBehaviour, IPointerClickHandler
     {
         [Serializable] public class ButtonClickedEvent : UnityEvent { }
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
-        public void OnPointerClick(PointerEventData eventData) { if (interactable && isActiveAndEnabled) onClick.Invoke(this); }
+        public void OnPointerClick(PointerEventData eventData) { if (isActiveAndEnabled) onClick.Invoke(this); }
     }
 
-    public class Slider : Selectable
+    public class Slider : MonoBehaviour
     {
         public float value;
     }
 
-    public class InputField : Selectable
+    public class InputField : MonoBehaviour
     {
         public string text = "";
     }
