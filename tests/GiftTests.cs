@@ -94,4 +94,20 @@ public class GiftTests
         Assert.Equal(4, PlayerPrefs.GetInt("teacherStep"));
         Assert.Null(Play.Panel(EnumUIType.PanelTutorial));
     }
+
+    [Fact]
+    public void PromotedGameShowsItsDetailFromTheBottomBar()
+    {
+        Play.Start();
+        string url = "file://" + Path.Combine(Play.Dir, "PlayerPrefs.json");
+        GMGSDK.Promotions.Add(new GameShowData { id = 7, icon = url, banner = url, img = url });
+        Play.Click("PanelMain/startBtn");
+        Host.Seconds(1);
+        Play.Click("Underframe/gdBtn");
+        GameObject detail = Host.Find("GameManager/PromotionDetailUI");
+        Assert.True(detail.activeSelf);
+        Host.Click(detail.transform.Find("closeBtn").gameObject);
+        Host.Frames(2);
+        Assert.False(detail.activeSelf);
+    }
 }

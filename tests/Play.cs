@@ -15,6 +15,7 @@ public static class Play
         Singleton<UIManager>.mInstance.PanelAction.Clear();
         GMGSDK.AdResult = true;
         GMGSDK.ChargeResultForTest = false;
+        GMGSDK.Promotions.Clear();
         Host.LoadScene("Boot");
         Host.Seconds(5);
     }

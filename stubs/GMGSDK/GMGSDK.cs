@@ -33,7 +33,9 @@ public class GMGSDKRoot
     public static bool HasBannerShow() => banner;
     public static void HideBanner() => banner = false;
     public static void ResumeBanner() => banner = true;
-    public static void GetGamePromotionData(bool b, int pos, Action<List<GameShowData>> cb) => cb?.Invoke(new List<GameShowData>());
+    // The promotion server's list: there is none here, so it is empty unless a test fills it.
+    public static List<GameShowData> Promotions = new List<GameShowData>();
+    public static void GetGamePromotionData(bool b, int pos, Action<List<GameShowData>> cb) => cb?.Invoke(new List<GameShowData>(Promotions));
     public static void ShareFacebook(Action<bool> cb, string s) { Log("ShareFacebook"); cb?.Invoke(true); } // shared, as ads are watched
     public static void SetIsVIP(bool isVip) => Log("SetIsVIP " + isVip);
     public static void ExitGame() => Application.Quit();
