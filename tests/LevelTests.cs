@@ -49,4 +49,27 @@ public class LevelTests
         Assert.Equal((4, 4), (PlayerPrefs.GetInt("Achievement2"), PlayerPrefs.GetInt("Task10")));
         Assert.Equal(1, DataManager.Instance.GetUnclockLevelNum());
     }
+
+    // The first endless point ends with the jailer (Boss1): its kill counts the second boss achievement (claimed at 3).
+    [Fact]
+    public void EndlessBossKillCountsTheSecondBossAchievement()
+    {
+        Play.Start();
+        Play.Click("PanelMain/startBtn");
+        Host.Seconds(3);
+        Play.Click("SevenDaySignInPagePanel/backBtn");
+        Play.Click("Underframe/FightBtn");
+        Play.Click("ChoiceLevelPanel/Parts/C1/Tabs/Endless");
+        Play.Click("ChoiceLevelPanel/playgameBtn");
+        Host.Seconds(4);
+        PlayerPrefs.SetInt("Achievement17", 2);
+        for (int i = 0; i < 40 && Play.Panel(EnumUIType.WinPanel) == null; i++) { Host.Key(KeyCode.Q); Host.Seconds(1); }
+        Assert.Equal((0, 3), (PlayerPrefs.GetInt("Achievement16"), PlayerPrefs.GetInt("Achievement17")));
+        Host.Seconds(3);
+        Play.Click("WinPanel/EndlesswinP/Btn2");
+        Host.Seconds(4);
+        Play.Click("Top/AchievementBtn");
+        Play.Click("Top/Ach/U/A17/get");
+        Assert.Equal(1, PlayerPrefs.GetInt("AchievementLevel17"));
+    }
 }
