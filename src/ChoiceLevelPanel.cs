@@ -608,12 +608,11 @@ public class ChoiceLevelPanel : MonoBehaviour {//选择关卡
 
     }
     /// <summary>
-    /// Done flags and the red point are checked every frame, reading PlayerPrefs each time.
+    /// Red-point check runs every frame, reading PlayerPrefs each time.
     /// </summary>
     void Update()
     {
         WaitForTimeDOClick();
-        taskdone();
         judgeRedPoint();
     }
     public void ClickRankSet() {

@@ -59,15 +59,9 @@ public class LevelManager : MonoBehaviour
         TimeScale.SetPause(false);
         PlayerManager lastLevel = PlayerManager.Instance;
 
-        // 关卡中不显示大厅的顶栏和底栏，选关时隐藏的出战按钮恢复（回到大厅时SelectGunPanel再打开它们）
+        // 关卡中不显示大厅的顶栏和底栏（回到大厅时SelectGunPanel再打开它们）
         Singleton<UIManager>.mInstance.CloseUI(EnumUIType.Top);
         Singleton<UIManager>.mInstance.CloseUI(EnumUIType.Underframe);
-        Singleton<UIManager>.mInstance.GetUIObject(EnumUIType.Underframe).transform.Find("FightBtn").gameObject.SetActive(true);
-        // 每个关卡用新的游戏界面和结算界面：它们在Awake/Start里做关卡的初始化
-        foreach (EnumUIType ui in new[] { EnumUIType.GamePanel, EnumUIType.WinPanel, EnumUIType.LostPanel, EnumUIType.RelivePanel })
-        {
-            Destroy(Singleton<UIManager>.mInstance.GetUIObject(ui));
-        }
         Singleton<UIManager>.mInstance.OpenUI(EnumUIType.PanelLoading);
         StartCoroutine(Singleton<UIManager>.mInstance.GetUIObject(EnumUIType.PanelLoading).GetComponent<PanelLoading>().StartLoadScene(LEVEL_SCENE, false, true));
 

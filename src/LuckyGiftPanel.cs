@@ -5,6 +5,17 @@ using UnityEngine;
 /// </summary>
 public class LuckyGiftPanel : MonoBehaviour
 {
+    // 显示时返回键关闭礼包界面
+    void OnEnable()
+    {
+        Singleton<UIManager>.mInstance.PanelAction.Add(Close);
+    }
+
+    void OnDisable()
+    {
+        Singleton<UIManager>.mInstance.PanelAction.Remove(Close);
+    }
+
     public void OpenGift(EnumUIType giftPanel)
     {
         Singleton<UIManager>.mInstance.OpenUI(giftPanel);

@@ -3,7 +3,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// UI管理器：每种 EnumUIType 一个界面，第一次 OpenUI 时由 Resources/UIPrefab/类型名 生成，
-/// 挂在切换场景不销毁的 UIRoot 下；CloseUI 只隐藏。PanelAction 是返回键的处理栈。
+/// 挂在切换场景不销毁的 UIRoot 下；CloseUI 销毁界面，下次 OpenUI 重新生成（界面在 Awake/Start 里初始化）。
+/// PanelAction 是返回键的处理栈。
 /// </summary>
 public class UIManager : Singleton<UIManager>
 {
@@ -43,12 +44,13 @@ public class UIManager : Singleton<UIManager>
         GameObject ui = GetUIObject(uiType);
         if (ui != null)
         {
-            ui.SetActive(false);
+            uiObjects.Remove(uiType);
+            Object.Destroy(ui);
         }
     }
 
     /// <summary>
-    /// 已生成的界面，没有打开过返回 null
+    /// 打开着的界面，没有打开或已关闭返回 null
     /// </summary>
     public GameObject GetUIObject(EnumUIType uiType)
     {

@@ -131,6 +131,7 @@ public class ChoiceLevelTests
     {
         Save(Tasks(8, 10, 0, 3, 4));
         Play.Click("PanelMain/startBtn");
+        Play.Click("SevenDaySignInPagePanel/backBtn");
         Play.Click("SelectGunPanel/taskBtn");
         Assert.True(Play.Find(C + "TaskPanel").activeInHierarchy);
         Assert.False(Play.Find(C + "TaskPanel/Grid/T8/Claim").GetComponent<UnityEngine.UI.Button>().enabled);
@@ -138,6 +139,10 @@ public class ChoiceLevelTests
         Play.Click(C + "FreeDiamondBtn");
         Host.Key(KeyCode.Escape);
         Host.Frames(2);
+        Host.Key(KeyCode.Escape);
+        Host.Frames(2);
+        Play.Click("SevenDaySignInPagePanel/backBtn");
+        Play.Click("Underframe/FightBtn");
         int diamonds = DM.GetDiamondNum();
         Assert.True(Play.Find(C + "TaskBtn/RedPoint").activeSelf);
         Play.Click(C + "TaskBtn");

@@ -83,7 +83,7 @@ public class GiftTests
         Assert.NotNull(Play.Panel(EnumUIType.ChoiceLevelPanel));
         Assert.False(Play.Find("PanelTutorial/g0").activeSelf);
         Assert.Equal("Tap PLAY to enter the level", Play.Text("PanelTutorial/g1"));
-        Assert.NotNull(Play.Find("Underframe/FightBtn"));
+        Assert.Null(Play.Panel(EnumUIType.Underframe));
         Play.Click("PanelTutorial/playgameBtn");
         Assert.Equal(3, PlayerPrefs.GetInt("teacherStep"));
         Host.Seconds(4);

@@ -31,6 +31,26 @@ public class GunTests
         Assert.True(Play.Find(Store + "Page1/List/G1/equipped").activeSelf);
     }
 
+    // A closed panel is built afresh: the upgrade page opened again from the other slot shows and upgrades that slot's gun.
+    [Fact]
+    public void EachSlotOpensTheUpgradePageForItsOwnGun()
+    {
+        Hub(1000);
+        DM.haveGuns[1].isHave = true;
+        DM._savePlayers[0].selectGunIs[1] = 1;
+        Play.Click("SevenDaySignInPagePanel/backBtn");
+        Play.Click("SelectGunPanel/arGunBtn");
+        Assert.Equal("Starter", Play.Text("GunUpgradePanel/gunNameImg"));
+        Host.Key(KeyCode.Escape);
+        Host.Seconds(1);
+        Assert.Null(Singleton<UIManager>.mInstance.GetUIObject(EnumUIType.GunUpgradePanel));
+        Play.Click("SevenDaySignInPagePanel/backBtn");
+        Play.Click("SelectGunPanel/hrGunBtn");
+        Assert.Equal("Scout", Play.Text("GunUpgradePanel/gunNameImg"));
+        Play.Click("GunUpgradePanel/upgradeBtn");
+        Assert.Equal((1, 2), (DM.haveGuns[0].gunLevel, DM.haveGuns[1].gunLevel));
+    }
+
     [Fact]
     public void GunsButtonStoreBuysWithDiamondsAndPicksTheSlot()
     {
