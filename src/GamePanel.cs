@@ -1258,6 +1258,9 @@ public class GamePanel : MonoBehaviour
         if(DataManager.Instance.teacherStep==3)
         {
             DataManager.Instance.ClossGuide();
+            // 滑动引导之后显示战斗按钮，引导开火
+            ShowBtns(true);
+            DataManager.Instance.OpenGuide(teachStep2);
         }
 
         Vector2 mouse = Vector2.zero;
@@ -1310,6 +1313,9 @@ public class GamePanel : MonoBehaviour
         isEnterAttack = false;
         isAttack = false;
         isGuncombo = 0;
+        // 开火引导之后引导装弹
+        if (DataManager.Instance.teacherStep == 5)
+            DataManager.Instance.OpenGuide(teachStep3);
     }
 
     void CheckAttack()

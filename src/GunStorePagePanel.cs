@@ -45,6 +45,8 @@ public class GunStorePagePanel : MonoBehaviour
         // Masks are set once in Start from level progress, so unlocking a tier shows up only after
         // the panel is created again.
         SetGunMask();
+        // 商店盖住底栏，关闭时 OnDisable 再打开它
+        UIManager.mInstance.CloseUI(EnumUIType.Underframe);
         StartCoroutine(WaitTime());
         // instance is assigned after the coroutine starts; it is set before the 0.5 s wait ends,
         // but not before SetGunMask runs.

@@ -71,27 +71,66 @@ public class GiftTests
         Assert.True(DM.haveGuns[13].isHave && DM.haveGuns[15].isHave);
     }
 
-    [Fact]
-    public void TutorialLeadsFromFightToPlay()
+    // Follows the guide that shows: waits for it, then taps the button it points at.
+    static void Guide(string text, string button)
     {
-        Play.Start();
-        PlayerPrefs.SetInt("teacherStep", 1);
-        Hub(restart: true);
-        Assert.Equal("Tap FIGHT to start", Play.Text("PanelTutorial/g0"));
-        Play.Click("PanelTutorial/FightBtn");
-        Assert.Equal(2, PlayerPrefs.GetInt("teacherStep"));
-        Assert.NotNull(Play.Panel(EnumUIType.ChoiceLevelPanel));
-        Assert.False(Play.Find("PanelTutorial/g0").activeSelf);
-        Assert.Equal("Tap PLAY to enter the level", Play.Text("PanelTutorial/g1"));
-        Assert.Null(Play.Panel(EnumUIType.Underframe));
-        Play.Click("PanelTutorial/playgameBtn");
-        Assert.Equal(3, PlayerPrefs.GetInt("teacherStep"));
+        Host.Seconds(1);
+        Assert.Contains("\"" + text + "\"", Host.Screen());
+        Play.Click("PanelTutorial/" + button);
+    }
+
+    static void WinLevel()
+    {
+        for (int i = 0; i < 40 && Play.Panel(EnumUIType.WinPanel) == null; i++) { Host.Key(KeyCode.Q); Host.Seconds(1); }
+        Host.Seconds(3);
+        Play.Click("WinPanel/BGPanel/BoxPanel/BtnBox1");
+        Host.Key(KeyCode.Escape);
+        Host.Seconds(3);
+        Play.Click("WinPanel/BGPanel/BoxPanel/returnBtn");
         Host.Seconds(4);
-        Assert.Equal("Slide to aim", Play.Text("PanelTutorial/g3"));
-        Assert.False(Play.Find("GamePanel/FightBtn").activeSelf);
+    }
+
+    [Fact]
+    public void NewPlayerFollowsTheTutorialToItsEnd()
+    {
+        Play.Start(tutorial: true);
+        Play.Click("PanelMain/startBtn");
+        Guide("Tap FIGHT to start", "FightBtn");
+        Guide("Tap PLAY to enter the level", "playgameBtn");
+        Host.Seconds(4);
+        Assert.False(Play.Find("GamePanel/FightBtn").activeInHierarchy);
+        Host.Seconds(1);
         Host.Drag(Play.Find("PanelTutorial/SlideArea"), new Vector2(50, 0));
         Host.Frames(2);
-        Assert.Equal(4, PlayerPrefs.GetInt("teacherStep"));
+        Assert.Contains("\"Tap to fire\"", Host.Screen());
+        Host.Press(Play.Find("PanelTutorial/FightBtn"));
+        Host.Frames(10);
+        Host.Release(Play.Find("GamePanel/FightBtn"));
+        Host.Frames(2);
+        Assert.Equal(5, DM.teacherStep);
+        Guide("Tap to reload", "ReloadBtn");
+        WinLevel();
+        Guide("Tap GUNS to open the gun store", "GunsBtn");
+        // a restart part-way (step 7) resumes at the hub's first guide (step 6)
+        Assert.Equal(7, PlayerPrefs.GetInt("teacherStep"));
+        Play.Start(restart: true);
+        Play.Click("PanelMain/startBtn");
+        Guide("Tap GUNS to open the gun store", "GunsBtn");
+        Guide("Open this tab", "Tab1");
+        Guide("Buy this gun with gold", "gunGoldBuy");
+        Play.Click("AwardPagePanel/doneBtn");
+        Guide("Tap USE to equip it", "gunUse");
+        Guide("Put it in the second slot", "gunLan2");
+        Guide("Tap to go back", "backBtn");
+        Guide("Tap FIGHT to start", "FightBtn");
+        Guide("Tap PLAY to enter the level", "playgameBtn");
+        Host.Seconds(4);
+        Guide("Tap to switch guns", "ChangeGun");
+        WinLevel();
+        Guide("Tap your second gun", "hrGunBtn");
+        Guide("Tap UPGRADE", "upgradeBtn");
+        Host.Seconds(1);
+        Assert.True(DM.teacherStep >= 16);
         Assert.Null(Play.Panel(EnumUIType.PanelTutorial));
     }
 

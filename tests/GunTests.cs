@@ -19,7 +19,7 @@ public class GunTests
     [Fact]
     public void EmptySlotOpensStoreWhereAGoldBuyGoesIntoThatSlot()
     {
-        Hub(600);
+        Hub(400);
         Play.Click("SelectGunPanel/hrGunBtn");
         Play.Click(Store + "Tabs/Tab1");
         Play.Click(Store + "Page1/List/G1/gunGoldBuy");

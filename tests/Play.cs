@@ -6,12 +6,13 @@ public static class Play
 {
     public static string Dir;
 
-    // A new player (empty save), or the same save again when restart is true, from the boot scene
-    // to the main menu.
-    public static void Start(bool restart = false)
+    // A new player whose save is past the tutorial (or a fresh save when tutorial is true), or the
+    // same save again when restart is true, from the boot scene to the main menu.
+    public static void Start(bool restart = false, bool tutorial = false)
     {
         if (!restart || Dir == null) Dir = Directory.CreateTempSubdirectory("game").FullName;
         Host.Init(Path.Combine(AppContext.BaseDirectory, "Resources"), Dir);
+        if (!restart && !tutorial) PlayerPrefs.SetInt("teacherStep", 100);
         Singleton<UIManager>.mInstance.PanelAction.Clear();
         GMGSDK.AdResult = true;
         GMGSDK.ChargeResultForTest = false;
