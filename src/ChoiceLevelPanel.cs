@@ -637,9 +637,9 @@ public class ChoiceLevelPanel : MonoBehaviour {//选择关卡
    private void endlessCheckPoint() {
         // Warns only when gun 1 is under the wave's required level and gun 2 is either absent or
         // also under it; a gun 2 at or above the level lets the game start.
-        if (DataManager.Instance.haveGuns[DataManager.Instance._savePlayers[DataManager.Instance.RoleIndex].selectGunIs[0]].gunLevel < endlessGunNeedLv[DataManager.Instance.getEndlessPoint()]) {
+        if (DataManager.Instance.haveGuns[DataManager.Instance._savePlayers[DataManager.Instance.RoleIndex].selectGunIs[0]].gunLevel < endlessGunNeedLv[DataManager.Instance.CurSlectEndlessPoint]) {
             if (DataManager.Instance._savePlayers[DataManager.Instance.RoleIndex].selectGunIs[1] >= 0) {
-                if(DataManager.Instance.haveGuns[DataManager.Instance._savePlayers[DataManager.Instance.RoleIndex].selectGunIs[1]].gunLevel < endlessGunNeedLv[DataManager.Instance.getEndlessPoint()] && gunIndex2 >= 0)
+                if(DataManager.Instance.haveGuns[DataManager.Instance._savePlayers[DataManager.Instance.RoleIndex].selectGunIs[1]].gunLevel < endlessGunNeedLv[DataManager.Instance.CurSlectEndlessPoint] && gunIndex2 >= 0)
                     {
                      wanning.SetActive(true);
                       }

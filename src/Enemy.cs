@@ -145,12 +145,11 @@ public class Enemy : RoleBase
     }
 
     /// <summary>
-    /// 死亡：移出关卡敌人列表，计分（爆头或普通击杀）和金币，3秒后移除
+    /// 死亡（留在关卡敌人列表里，由LevelManager.Update移除）：计分（爆头或普通击杀）和金币，3秒后移除
     /// </summary>
     protected virtual void SetDead()
     {
         isDead = true;
-        LevelManager.instance.LevelEnemys.Remove(this);
         if (this is NormalEnemy)
         {
             LevelManager.instance.curAttackNormalEnemyNum--;

@@ -5,7 +5,7 @@ using UnityEngine;
 
 /// <summary>
 /// 关卡管理：载入关卡场景，记录关卡中的敌人、波数和生成器状态；
-/// 最后一个生成器结束且场上没有敌人时（奖励关卡60秒用完时）关卡胜利，打开WinPanel。
+/// 最后一个生成器结束且场上没有敌人时（奖励关卡只在60秒用完时）关卡胜利，打开WinPanel。
 /// 放在"UI"场景的根物体上，跨场景保留。
 /// </summary>
 public class LevelManager : MonoBehaviour
@@ -81,6 +81,7 @@ public class LevelManager : MonoBehaviour
         keyEnemy = null;
         waveNum = curCreatEnemyWaves = curAttackNormalEnemyNum = 0;
         timeIsOver = 60;
+        DataManager.Instance.HeadKillNum = DataManager.Instance.nomoreKillNum = 0;
         isGameOver = isLastEnemyCreat = isLastEnemyCreatOver = false;
         GameManager.instance.gamestate = GameState.GameRun;
         SoundManager.self.PlayBgAudioClip();
@@ -96,13 +97,15 @@ public class LevelManager : MonoBehaviour
 
     void Update()
     {
+        // 死亡的敌人留在列表里直到这里移除（GamePanel的锁头技能按列表逐个射击）
+        LevelEnemys.RemoveAll(e => e.curHp <= 0);
         if (isGameOver || GameManager.instance.gamestate != GameState.GameRun)
         {
             return;
         }
 
-        bool isAwardLevelOver = !DataManager.Instance.IsEndlessPoint && DataManager.Instance.curSelectChapterI == 32 && timeIsOver < 0;
-        if ((isLastEnemyCreatOver && LevelEnemys.Count == 0) || isAwardLevelOver)
+        bool isAwardLevel = !DataManager.Instance.IsEndlessPoint && DataManager.Instance.curSelectChapterI == 32;
+        if ((isLastEnemyCreatOver && LevelEnemys.Count == 0 && !isAwardLevel) || (isAwardLevel && timeIsOver < 0))
         {
             isGameOver = true;
             GameManager.instance.gamestate = GameState.Win;

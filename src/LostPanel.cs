@@ -223,8 +223,8 @@ public class LostPanel : MonoBehaviour
 
     public void SetADPos()
     {
-        // Levels 0 to 9 map to ad positions 11 to 20, and any later level uses 21.
-        switch (DataManager.Instance.GetPassLevelNum())
+        // 0 to 9 levels passed map to ad positions 11 to 20, and ten or more use 21.
+        switch (DataManager.Instance.GetPassLevelNum() + 1)
         {
             case 0:
                 DataManager.Instance.OpenScreenAdvertisement(11);

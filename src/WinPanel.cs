@@ -862,7 +862,7 @@ public class WinPanel : MonoBehaviour
                 DataManager.Instance.CurSlectEndlessPoint = DataManager.Instance.getEndlessPoint();
             }
             else {
-                DataManager.Instance.SetEndlessPoint(DataManager.Instance.getEndlessPoint() + 1);
+                DataManager.Instance.SetEndlessPoint(Math.Max(DataManager.Instance.getEndlessPoint(), DataManager.Instance.CurSlectEndlessPoint + 1));
                 PlayerPrefs.SetInt("Achievement18", DataManager.Instance.getEndlessPoint());
                 DataManager.Instance.CurSlectEndlessPoint++;
             }
@@ -971,6 +971,7 @@ public class WinPanel : MonoBehaviour
                 {
                     PlayerPrefs.SetInt("Task9", 1);
                     PlayerPrefs.SetInt("Achievement19", PlayerPrefs.GetInt("Achievement19") + 1);
+                    DataManager.Instance.SetWinWatchVideoNum(++DataManager.Instance.curWinVideoShowCntConfig);
                     Debug.Log("广告cg");
                     textMess.text = "Congratulations! Double reward";
                     textMess.gameObject.SetActive(true);
