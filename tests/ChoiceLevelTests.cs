@@ -74,6 +74,8 @@ public class ChoiceLevelTests
         AssertLoading(8, false);
     }
 
+    // The gun level is checked for the chosen point (point 4 needs level 2, point 3 level 1); winning
+    // an earlier point again leaves the furthest point as it was.
     [Fact]
     public void EndlessPlaysWithinReachedPoint()
     {
@@ -83,16 +85,16 @@ public class ChoiceLevelTests
         Assert.Equal("4", Play.Text(C + "EndlessP/Endlesslevel"));
         Play.Click(C + "EndlessP/EndlessRight");
         Assert.Equal("4", Play.Text(C + "EndlessP/Endlesslevel"));
-        Play.Click(C + "EndlessP/EndlessLeft");
         Play.Click(C + "playgameBtn");
         Assert.True(Play.Find(C + "wanning").activeSelf);
         Play.Click(C + "wanning/exit");
-
-        Save(("EndlessCheckPoint", 1));
-        Levels();
-        Play.Click(C + "Parts/C1/Tabs/Endless");
+        Play.Click(C + "EndlessP/EndlessLeft");
         Play.Click(C + "playgameBtn");
-        AssertLoading(1, true);
+        AssertLoading(2, true);
+        Host.Seconds(4);
+        for (int i = 0; i < 40 && Play.Panel(EnumUIType.WinPanel) == null; i++) { Host.Key(KeyCode.Q); Host.Seconds(1); }
+        Assert.NotNull(Play.Panel(EnumUIType.WinPanel));
+        Assert.Equal(3, DM.getEndlessPoint());
     }
 
     [Fact]

@@ -188,4 +188,47 @@ public class EndTests
         Assert.NotEmpty(LevelManager.instance.LevelEnemys);
         Assert.Equal(3f, Player.instance.curHp);
     }
+
+    // The double-reward video is counted: presses pay until the daily count is used up, then refuse.
+    [Fact]
+    public void WinVideoPaysOnlyWhileTheDailyCountLasts()
+    {
+        Level();
+        Win();
+        int pays = 0;
+        for (int i = 0; i < 6 && !Open(EnumUIType.TextPanel); i++)
+        {
+            int gold = DM.GetGoldNum();
+            Play.Click(W + "watchVideo");
+            if (DM.GetGoldNum() > gold) pays++;
+        }
+        Assert.True(Open(EnumUIType.TextPanel));
+        Assert.Equal(pays, Pref("curWinVideoShowCntConfig"));
+    }
+
+    // A loss with no kills after a won level shows no kills (the tallies start again at each level
+    // load, on the DataManager kept across it), and its ad is the one for one level passed (12).
+    [Fact]
+    public void LossAfterAWinShowsItsOwnTalliesAndTheAdForLevelsPassed()
+    {
+        Level();
+        Win();
+        Play.Click(W + "BoxPanel/BtnBox1");
+        Host.Key(KeyCode.Escape);
+        Host.Frames(2);
+        Play.Click(W + "BoxPanel/returnBtn");
+        AssertHub();
+        Play.Click("Underframe/FightBtn");
+        Play.Click("ChoiceLevelPanel/playgameBtn");
+        Host.Seconds(4);
+        Assert.True(DM);
+        Die();
+        var log = new System.IO.StringWriter();
+        var err = System.Console.Error;
+        System.Console.SetError(log);
+        try { Host.Seconds(13); } finally { System.Console.SetError(err); }
+        LostPanel lost = Play.Panel(EnumUIType.LostPanel).GetComponent<LostPanel>();
+        Assert.Equal(("0", "0"), (lost.headKillnum.text, lost.nomoreKillnum.text));
+        Assert.Contains("ShowAdAndVideo 12 ", log.ToString());
+    }
 }

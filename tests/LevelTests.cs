@@ -44,9 +44,9 @@ public class LevelTests
             Host.Release(fire);
         }
         Assert.NotNull(Play.Panel(EnumUIType.WinPanel));
-        Assert.Equal(3, PlayerPrefs.GetInt("Achievement1"));
+        Assert.Equal(8, PlayerPrefs.GetInt("Achievement1"));
         Assert.Equal(1, PlayerPrefs.GetInt("Achievement16"));
-        Assert.Equal((4, 4), (PlayerPrefs.GetInt("Achievement2"), PlayerPrefs.GetInt("Task10")));
+        Assert.Equal((9, 9), (PlayerPrefs.GetInt("Achievement2"), PlayerPrefs.GetInt("Task10")));
         Assert.Equal(1, DataManager.Instance.GetUnclockLevelNum());
     }
 
@@ -71,5 +71,71 @@ public class LevelTests
         Play.Click("Top/AchievementBtn");
         Play.Click("Top/Ach/U/A17/get");
         Assert.Equal(1, PlayerPrefs.GetInt("AchievementLevel17"));
+    }
+
+    static void StartLevel(string tab = null)
+    {
+        Play.Start();
+        Play.Click("PanelMain/startBtn");
+        Host.Seconds(3);
+        Play.Click("SevenDaySignInPagePanel/backBtn");
+        Play.Click("Underframe/FightBtn");
+        if (tab != null) Play.Click("ChoiceLevelPanel/Parts/C1/Tabs/" + tab);
+        Play.Click("ChoiceLevelPanel/playgameBtn");
+        Host.Seconds(4);
+    }
+
+    // Eight zombies killed by the game's test key (Q) are eight headshots in a row: the sixth tier's
+    // reward (ghost eyes and timer) starts. Then the player's collider meets the path's trigger zones.
+    [Fact]
+    public void FirstLevelReachesTheSixthHeadshotTierAndItsPathEventsFire()
+    {
+        StartLevel();
+        Host.Seconds(8);
+        Assert.Equal(8, LevelManager.instance.LevelEnemys.Count);
+        Host.Key(KeyCode.Q);
+        Host.Seconds(1);
+        Assert.True(GamePanel.instance.GhostLefteye.activeSelf && GamePanel.instance.rightEyeTime.gameObject.activeSelf);
+        Host.Seconds(3);
+        Assert.Equal("Watch out!", GamePanel.instance.InteractTXTcontent.text);
+        Assert.True(GamePanel.instance.InteractTXTcontent.gameObject.activeSelf);
+        Assert.Equal(4, GameObject.Find("Gate").transform.position.y, 2);
+        Assert.Equal(1, Player.instance.CoordinateLinePointI);
+    }
+
+    // The reward level goes on past its zombies and boss until GamePanel's 60 s clock ends; kills in
+    // its waves 1 to 8 add to the 300 gold.
+    [Fact]
+    public void RewardLevelLastsUntilItsClockAndPaysForEightWaves()
+    {
+        StartLevel("Reward");
+        for (int i = 0; i < 50; i++) { Host.Key(KeyCode.Q); Host.Seconds(1); }
+        Assert.Null(Play.Panel(EnumUIType.WinPanel));
+        Assert.NotEmpty(LevelManager.instance.LevelEnemys);
+        for (int i = 0; i < 20 && Play.Panel(EnumUIType.WinPanel) == null; i++) { Host.Key(KeyCode.Q); Host.Seconds(1); }
+        Assert.True(LevelManager.instance.timeIsOver < 0);
+        Host.Seconds(3);
+        Assert.InRange(int.Parse(Play.Text("WinPanel/BGPanel/goldAward")), 330, 400);
+    }
+
+    // Role 1's lock-on shoots every listed enemy in turn, the last one too, then gives the buttons back.
+    [Fact]
+    public void LockOnKillsEveryTargetAndGivesTheButtonsBack()
+    {
+        Play.Start();
+        PlayerPrefs.SetInt("PlayerLevel1", 3);
+        Play.Start(restart: true);
+        Play.Click("PanelMain/startBtn");
+        Host.Seconds(3);
+        Play.Click("SevenDaySignInPagePanel/backBtn");
+        Play.Click("SelectGunPanel/rightBtn");
+        Play.Click("Underframe/FightBtn");
+        Play.Click("ChoiceLevelPanel/playgameBtn");
+        Host.Seconds(12);
+        int targets = LevelManager.instance.LevelEnemys.Count;
+        Play.Click("GamePanel/Skill1Btn");
+        Host.Seconds(8);
+        Assert.Equal(targets, PlayerPrefs.GetInt("Achievement1"));
+        Assert.True(Play.Find("GamePanel/FightBtn").GetComponent<UnityEngine.UI.Button>().enabled);
     }
 }
