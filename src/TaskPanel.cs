@@ -502,8 +502,6 @@ public class TaskPanel : MonoBehaviour
                 diamondNum += (-1 * Mission11rewardNumber[ChoiceLevelPanel.intance.TaskOfrandomNum[5]]);
                 break;
         }
-        // Only one of goldNum and diamondNum is non-zero for a given index.
-        DataManager.Instance.AddTotalCoins(goldNum, diamondNum);
         TaskBtn[index].transform.GetChild(0).GetComponent<Text>().text = "COMPLETE";
         TaskBtn[index].transform.GetComponent<Button>().enabled = false;
         TaskBtn[index].transform.GetComponent<Image>().enabled = false;

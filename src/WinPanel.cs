@@ -320,8 +320,8 @@ public class WinPanel : MonoBehaviour
         RewardGoldNumber = GamePanel.instance.SetAwardlevelAward();
     }
     /// <summary>
-    /// Opens box index 0 to 2. Each roll sets the award page data, then opens the award page, then
-    /// adds gold. The swap sprite only changes for indices 0 to 2.
+    /// Opens box index 0 to 2. Each roll sets the award page data, then opens the award page, which
+    /// adds the gold and counts it. The swap sprite only changes for indices 0 to 2.
     /// </summary>
     public void clickOpenBox(int index)
     {
@@ -344,9 +344,6 @@ public class WinPanel : MonoBehaviour
                     DataManager.Instance.awardNum = RewardGoldNumber;
                     DataManager.Instance.awardtype = AwardType.WatchVideoGetGold;
                     UIManager.mInstance.OpenUI(EnumUIType.AwardPagePanel);
-                    // The first argument passes the current gold plus the reward, not the reward
-                    // alone.
-                    DataManager.Instance.AddTotalCoins(DataManager.Instance.GetGoldNum() + RewardGoldNumber, 0);
                 }
                 else if (randomNum < 66)
                 {
@@ -354,7 +351,6 @@ public class WinPanel : MonoBehaviour
                     DataManager.Instance.awardNum = RewardGoldNumber + (int)(RewardGoldNumber * 0.2f);
                     DataManager.Instance.awardtype = AwardType.WatchVideoGetGold;
                     UIManager.mInstance.OpenUI(EnumUIType.AwardPagePanel);
-                    DataManager.Instance.AddTotalCoins(DataManager.Instance.GetGoldNum() + RewardGoldNumber + (int)(RewardGoldNumber * 0.2f), 0);
                 }
                 else
                 {
@@ -362,7 +358,6 @@ public class WinPanel : MonoBehaviour
                     DataManager.Instance.awardNum = RewardGoldNumber - (int)(RewardGoldNumber * 0.1f);
                     DataManager.Instance.awardtype = AwardType.WatchVideoGetGold;
                     UIManager.mInstance.OpenUI(EnumUIType.AwardPagePanel);
-                    DataManager.Instance.AddTotalCoins(DataManager.Instance.GetGoldNum() + RewardGoldNumber - (int)(RewardGoldNumber * 0.1f), 0);
                 }
                 OpenAnotherbox.gameObject.SetActive(false);
                 returnBtn.gameObject.SetActive(true);
@@ -425,7 +420,6 @@ public class WinPanel : MonoBehaviour
                                 DataManager.Instance.awardNum = RewardGoldNumber;
                                 DataManager.Instance.awardtype = AwardType.WatchVideoGetGold;
                                 UIManager.mInstance.OpenUI(EnumUIType.AwardPagePanel);
-                                DataManager.Instance.AddTotalCoins(DataManager.Instance.GetGoldNum() + RewardGoldNumber, 0);
                             }
                             else if (randomNum < 90)
                             {
@@ -433,7 +427,6 @@ public class WinPanel : MonoBehaviour
                                 DataManager.Instance.awardNum = RewardGoldNumber + (int)(RewardGoldNumber * 0.1f);
                                 DataManager.Instance.awardtype = AwardType.WatchVideoGetGold;
                                 UIManager.mInstance.OpenUI(EnumUIType.AwardPagePanel);
-                                DataManager.Instance.AddTotalCoins(DataManager.Instance.GetGoldNum() + RewardGoldNumber + (int)(RewardGoldNumber * 0.1f), 0);
                             }
                             else if (randomNum < 100)
                             {
@@ -441,7 +434,6 @@ public class WinPanel : MonoBehaviour
                                 DataManager.Instance.awardNum = 2;
                                 DataManager.Instance.awardtype = AwardType.WatchVideoGetDiamond;
                                 UIManager.mInstance.OpenUI(EnumUIType.AwardPagePanel);
-                                DataManager.Instance.AddTotalCoins(0, 2);
                             }
                             if (isClickADaddtimes)
                             {
@@ -495,7 +487,6 @@ public class WinPanel : MonoBehaviour
                         DataManager.Instance.awardNum = RewardGoldNumber;
                         DataManager.Instance.awardtype = AwardType.WatchVideoGetGold;
                         UIManager.mInstance.OpenUI(EnumUIType.AwardPagePanel);
-                        DataManager.Instance.AddTotalCoins(DataManager.Instance.GetGoldNum() + RewardGoldNumber, 0);
                     }
                     else if (randomNum < 90)
                     {
@@ -503,7 +494,6 @@ public class WinPanel : MonoBehaviour
                         DataManager.Instance.awardNum = RewardGoldNumber + (int)(RewardGoldNumber*0.1f);
                         DataManager.Instance.awardtype = AwardType.WatchVideoGetGold;
                         UIManager.mInstance.OpenUI(EnumUIType.AwardPagePanel);
-                        DataManager.Instance.AddTotalCoins(DataManager.Instance.GetGoldNum() + RewardGoldNumber+ (int)(RewardGoldNumber * 0.1f), 0);
                     }
                     else if (randomNum < 100)
                     {
@@ -511,7 +501,6 @@ public class WinPanel : MonoBehaviour
                         DataManager.Instance.awardNum = 2;
                         DataManager.Instance.awardtype = AwardType.WatchVideoGetDiamond;
                         UIManager.mInstance.OpenUI(EnumUIType.AwardPagePanel);
-                        DataManager.Instance.AddTotalCoins(0, 2);
                     }
                     if (isClickADaddtimes)
                     {

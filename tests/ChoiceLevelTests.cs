@@ -143,6 +143,7 @@ public class ChoiceLevelTests
         Play.Click(C + "TaskBtn");
         Play.Click(C + "TaskPanel/Grid/T8/Claim");
         Assert.Equal(diamonds + 5, DM.GetDiamondNum());
+        Assert.Equal(DM.GetDiamondNum(), PlayerPrefs.GetInt("Achievement9"));
         Assert.Equal(1, PlayerPrefs.GetInt("tasklingqu9"));
         Assert.Equal("COMPLETE", Play.Text(C + "TaskPanel/Grid/T8/Claim/Reward"));
         Assert.False(Play.Find(C + "TaskPanel/Grid/T8/Claim").GetComponent<UnityEngine.UI.Button>().enabled);

@@ -70,6 +70,7 @@ public class EndTests
             else Assert.Equal((gold, diamonds), (DM.GetGoldNum(), DM.GetDiamondNum()));
         }
         int total = DM.GetGoldNum();
+        Assert.Equal((total, DM.GetDiamondNum()), (Pref("Achievement8"), Pref("Achievement9")));
         Play.Click(W + "BoxPanel/BtnBox2");
         Assert.Equal(total, DM.GetGoldNum());
         Host.Seconds(3);
