@@ -411,7 +411,11 @@ public class ChoiceLevelPanel : MonoBehaviour {//选择关卡
                 }
             }
         }
-
+        // 重启后由保存的目标数值找回奖励档位
+        int[][] numbers = { Mission1Number, Mission4Number, Mission5Number, Mission6Number, Mission10Number, Mission11Number };
+        int[] ids = { 1, 4, 5, 6, 10, 11 };
+        for (int k = 0; k < 6; k++)
+            TaskOfrandomNum[k] = Math.Max(0, Array.IndexOf(numbers[k], PlayerPrefs.GetInt("Task" + ids[k] + "Num")));
     }
 
     private void taskdone()

@@ -149,6 +149,20 @@ public class ChoiceLevelTests
         Assert.False(Play.Find(C + "TaskPanel/Grid/T8/Claim").GetComponent<UnityEngine.UI.Button>().enabled);
     }
 
+    // A saved headshot target of 20 (the second tier) pays the second tier's 300 gold.
+    [Fact]
+    public void SavedTaskTierPaysItsOwnReward()
+    {
+        Save(Tasks(9, 8, 0, 3, 4));
+        PlayerPrefs.SetInt("Task10Num", 20);
+        PlayerPrefs.SetInt("Task10", 20);
+        Levels();
+        Play.Click(C + "TaskBtn");
+        int gold = DM.GetGoldNum();
+        Play.Click(C + "TaskPanel/Grid/T9/Claim");
+        Assert.Equal(gold + 300, DM.GetGoldNum());
+    }
+
     [Fact]
     public void TaskTabsShowAchievedOrUnachievedTasks()
     {
