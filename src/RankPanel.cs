@@ -15,9 +15,9 @@ public class RankPanel : MonoBehaviour {
     
     void Awake()
     {
-         // Captured once per component lifetime, so the button check below measures days since
-         // this panel first woke, not since a claim.
-         timesNow=DateTime.Now;
+         // The start is kept across launches (ticks in "RankStart") and starts again at a claim.
+         if (PlayerPrefs.GetString("RankStart") == "") PlayerPrefs.SetString("RankStart", DateTime.Now.Ticks.ToString());
+         timesNow=new DateTime(long.Parse(PlayerPrefs.GetString("RankStart")));
     }
     void OnEnable()
     {
@@ -123,7 +123,7 @@ public class RankPanel : MonoBehaviour {
 
                     if (i > 4)
                     {
-                        int c = UnityEngine.Random.Range(maxScore - 1000, maxScore);
+                        int c = Math.Max(0, UnityEngine.Random.Range(maxScore - 1000, maxScore));
                         itempan.transform.GetComponent<RankItem>().rankScore.text = c.ToString();
                         maxScore = c;
                         
@@ -188,8 +188,8 @@ public class RankPanel : MonoBehaviour {
     }
     public Text TXTreward;
     /// <summary>
-    /// Grants the wave-based reward as a diamond award and opens the award page; nothing here hides
-    /// the button or records the claim.
+    /// Grants the wave-based reward as a diamond award and opens the award page; the claim hides
+    /// the button and starts the wait again.
     /// </summary>
     public void ClickGetBtn()
     {
@@ -211,7 +211,10 @@ public class RankPanel : MonoBehaviour {
         {
             a = 250 + 30 * (DataManager.Instance.getEndlessPoint() - 24);
         }
-        DataManager.Instance.AddTotalCoins(0, a);
+        PlayerPrefs.SetString("RankStart", DateTime.Now.Ticks.ToString());
+        timesNow = DateTime.Now;
+        GetBtn.transform.GetComponent<Image>().enabled = false;
+        GetBtn.transform.GetComponent<Button>().enabled = false;
         DataManager.Instance.gunsp = 0;
         DataManager.Instance.awardNum = a;
         DataManager.Instance.awardtype = AwardType.BuyDiamond;

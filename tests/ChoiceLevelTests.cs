@@ -196,4 +196,27 @@ public class ChoiceLevelTests
         Assert.Equal(top, Play.Find(C + "RankPanel/Rows/R0").GetComponent<RankItem>().rankId.text);
         Assert.Equal("25", Play.Text(C + "RankPanel/GetBtn/Reward"));
     }
+
+    // The claim shows 8 days after the rank's kept start; a claim pays once and starts the wait again.
+    // Rows below a small total stop at 0.
+    [Fact]
+    public void RankRewardAfterAWeekAndScoresStopAtZero()
+    {
+        Save(("EndlessCheckPoint", 5), ("EndlessTotalScore", 300));
+        Levels();
+        Play.Click(C + "RankBtn");
+        Assert.False(Play.Find(C + "RankPanel/GetBtn").GetComponent<UnityEngine.UI.Button>().enabled);
+        for (int i = 5; i < 10; i++) Assert.True(int.Parse(Play.Find(C + "RankPanel/Rows/R" + i).GetComponent<RankItem>().rankScore.text) >= 0);
+        PlayerPrefs.SetString("RankStart", System.DateTime.Now.AddDays(-8).Ticks.ToString());
+        Play.Start(restart: true);
+        Levels();
+        Play.Click(C + "RankBtn");
+        Play.Click(C + "RankPanel/GetBtn");
+        Assert.Equal((25, 25), (DM.GetDiamondNum(), PlayerPrefs.GetInt("Achievement9")));
+        Assert.False(Play.Find(C + "RankPanel/GetBtn").GetComponent<UnityEngine.UI.Button>().enabled);
+        Play.Start(restart: true);
+        Levels();
+        Play.Click(C + "RankBtn");
+        Assert.False(Play.Find(C + "RankPanel/GetBtn").GetComponent<UnityEngine.UI.Button>().enabled);
+    }
 }
