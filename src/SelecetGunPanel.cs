@@ -513,6 +513,7 @@ public class SelecetGunPanel : MonoBehaviour
             int ID1 = DataManager.Instance._savePlayers[1].selectGunIs[0];
             DataManager.Instance._savePlayers[1].selectGunIs[0] = DataManager.Instance._savePlayers[1].selectGunIs[1];
             DataManager.Instance._savePlayers[1].selectGunIs[1] = ID1;
+            DataManager.Instance.SetSaveData();
             SetShowGun();
         }
         if (go == GunsBtn.gameObject) //显示商店
@@ -641,6 +642,12 @@ public class SelecetGunPanel : MonoBehaviour
     }
     public void SetTask()
     {
+        // Same check as the Fight button: a role not owned asks to be bought first.
+        if (!DataManager.Instance._savePlayers[DataManager.Instance.RoleIndex].IsHave)
+        {
+            UnderframePanel.instance.BuyRolePanel.SetActive(true);
+            return;
+        }
         UnderframePanel.instance.SetStartGame();
         ChoiceLevelPanel.intance.DailyTaskClick();
     }

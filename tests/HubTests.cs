@@ -29,6 +29,7 @@ public class HubTests
         Play.Click("SelectGunPanel/changeBtn");
         Assert.Equal(new[] { 1, 0 }, DM._savePlayers[0].selectGunIs);
         Assert.Equal(new[] { 1, 0 }, DM._savePlayers[1].selectGunIs);
+        Assert.Equal((1, 0), (Pref("SaveSelectGunIs0"), Pref("SaveSelectGunIs1")));
         Play.Click("SelectGunPanel/rightBtn");
         Assert.Equal("Knight", Play.Text("Top/RoleHeadAndLV/roleName"));
         Assert.True(Shown("SelectGunPanel/BuyBtn"));
@@ -142,7 +143,7 @@ public class HubTests
 
     // Five videos also earn the videos-watched achievement (5 gold).
     [Fact]
-    public void BottomBarVideoPaysDiamondsAndFightAsksToBuyALockedRole()
+    public void BottomBarVideoPaysDiamondsAndFightOrTasksAskToBuyALockedRole()
     {
         Hub();
         for (int i = 1; i <= 5; i++)
@@ -163,6 +164,9 @@ public class HubTests
         Assert.True(Shown("Underframe/BuyRolePanel"));
         Play.Click("Underframe/BuyRolePanel/confirm");
         Assert.False(DM._savePlayers[1].IsHave);
+        Play.Click("SelectGunPanel/taskBtn");
+        Assert.True(Shown("Underframe/BuyRolePanel"));
+        Assert.Null(Play.Panel(EnumUIType.ChoiceLevelPanel));
         Play.Click("Underframe/FightBtn");
         Play.Click("Underframe/BuyRolePanel/exit");
         Assert.False(Shown("Underframe/BuyRolePanel"));
