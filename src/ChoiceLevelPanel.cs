@@ -1217,7 +1217,8 @@ public class ChoiceLevelPanel : MonoBehaviour {//选择关卡
         {
             gun1.SetActive(false);
         }
-        //判断第二把枪情况
+        //判断第二把枪情况，第二栏为空时不提供升级第二把枪
+        Upgrade2.gameObject.SetActive(DataManager.Instance._savePlayers[DataManager.Instance.RoleIndex].selectGunIs[1] >= 0);
         if (DataManager.Instance._savePlayers[DataManager.Instance.RoleIndex].selectGunIs[1] >= 0)
         {
             //第二把枪的等级

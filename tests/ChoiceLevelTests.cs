@@ -51,7 +51,7 @@ public class ChoiceLevelTests
     }
 
     [Fact]
-    public void SavedProgressPagesChaptersAndWarnsOnWeakGuns()
+    public void SavedProgressPagesChaptersAndWarnsOnWeakGunsWithoutAnEmptySlotsUpgrade()
     {
         Save(("saveUnclockChapterI", 8), ("savePassChapterI", 7));
         Levels();
@@ -70,6 +70,7 @@ public class ChoiceLevelTests
         Play.Click(C + "Parts/C2/L8");
         Play.Click(C + "playgameBtn");
         Assert.True(Play.Find(C + "wanning").activeSelf);
+        Assert.False(Play.Find(C + "wanning/Upgrade2").activeSelf);
         Play.Click(C + "wanning/proceed");
         AssertLoading(8, false);
     }
