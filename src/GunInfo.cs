@@ -162,7 +162,9 @@ public class GunInfo : MonoBehaviour
 
     public void SetUnclock()
     {
-        SetDiamondBuy();
+        // Locked guns (VIP and gift packs) are sold only through billing: open the gift-pack list.
+        SoundManager.self.SetPlayUIBtnSound(SoundManager.self.uiBtnAudioClip[1]);
+        UIManager.mInstance.OpenUI(EnumUIType.LuckyGiftPanel);
     }
 
     public void SetUse()

@@ -58,17 +58,20 @@ public class GunTests
         Assert.Equal(0, PlayerPrefs.GetInt("SaveGunI2IsHave"));
     }
 
-    // The locked card's only button sells the gun for its diamond price.
+    // The locked card's only button opens the gift packs (billing) and sells nothing; the wheel button opens the turntable.
     [Fact]
-    public void LockedGunButtonBuysWithDiamonds()
+    public void LockedGunButtonOpensGiftPacksAndWheelButtonTheTurntable()
     {
-        Hub(0, 300);
+        Hub(0, 3000);
         Play.Click("SelectGunPanel/GunsBtn");
         Play.Click(Store + "Tabs/Tab2");
         Play.Click(Store + "Page2/List/G4/gunGoldBuyClock");
-        Assert.Equal(0, DM.GetDiamondNum());
-        Assert.Equal(1, PlayerPrefs.GetInt("SaveGunI4IsHave"));
-        Assert.False(Play.Find(Store + "Page2/List/G4/lock").activeSelf);
+        Assert.NotNull(Play.Panel(EnumUIType.LuckyGiftPanel));
+        Assert.Equal(3000, DM.GetDiamondNum());
+        Assert.Equal(0, PlayerPrefs.GetInt("SaveGunI4IsHave"));
+        Play.Click(Store + "turntableBtn");
+        Assert.NotNull(Play.Panel(EnumUIType.TurntablePanel));
+        Assert.Null(Play.Panel(EnumUIType.GunStorePagePanel));
     }
 
     [Fact]
