@@ -363,9 +363,8 @@ public class GunSkinPanel : MonoBehaviour {
         if (DataManager.Instance.GetGoldNum() - gunmaterials[gunid].guns[gunIndex].goldBuy >= 0 &&
             DataManager.Instance.GetDiamondNum() - gunmaterials[gunid].guns[gunIndex].DiamondBuy >= 0)
         {
-            // Counts purchases for the skin and style-upgrade achievements; a missing key reads as 0.
+            // Counts purchases for an achievement; a missing key reads as 0.
             PlayerPrefs.SetInt("Achievement21", PlayerPrefs.GetInt("Achievement21")+1);
-            PlayerPrefs.SetInt("Achievement6", PlayerPrefs.GetInt("Achievement6")+1);
             DataManager.Instance.SetGoleNum(DataManager.Instance.GetGoldNum() - gunmaterials[gunid].guns[gunIndex].goldBuy);
             DataManager.Instance.SetDiamondNum(DataManager.Instance.GetDiamondNum() - gunmaterials[gunid].guns[gunIndex].DiamondBuy);
             gunmaterials[gunid].guns[gunIndex].isHave = true;

@@ -501,6 +501,8 @@ public class GunUpgradePanel : MonoBehaviour
                     if (DataManager.Instance.haveGuns[gunId].gunLevel < DataManager.Instance.gunMaxLevel)
                     {
                         DataManager.Instance.haveGuns[gunId].gunLevel += 1;
+                        // Gun-upgrade achievement: the highest gun level reached (tiers 2 to gunMaxLevel).
+                        PlayerPrefs.SetInt("Achievement6", Math.Max(PlayerPrefs.GetInt("Achievement6"), DataManager.Instance.haveGuns[gunId].gunLevel));
                     }
                     DataManager.Instance.SetSaveData();
                 }

@@ -74,19 +74,24 @@ public class GunTests
         Assert.Null(Play.Panel(EnumUIType.GunStorePagePanel));
     }
 
+    // Level 2 reaches the gun-upgrade achievement's first tier (2), which pays 2 gold.
     [Fact]
-    public void UpgradeChargesGunDataCostThenGoldLack()
+    public void UpgradeChargesGunDataCostCountsForGunUpgradesThenGoldLack()
     {
         Hub(300);
         Play.Click("SelectGunPanel/arGunBtn");
         Play.Click("GunUpgradePanel/upgradeBtn");
         Assert.Equal(100, DM.GetGoldNum());
-        Assert.Equal(2, PlayerPrefs.GetInt("SaveGunI0Level"));
+        Assert.Equal((2, 2), (PlayerPrefs.GetInt("SaveGunI0Level"), PlayerPrefs.GetInt("Achievement6")));
+        Play.Click("Top/AchievementBtn");
+        Play.Click("Top/Ach/U/A6/get");
+        Assert.Equal((102, 1), (DM.GetGoldNum(), PlayerPrefs.GetInt("AchievementLevel6")));
+        Play.Click("Top/Ach/backBtn");
         Host.Seconds(1);
         Play.Click("GunUpgradePanel/upgradeBtn");
         Assert.NotNull(Play.Panel(EnumUIType.GoldLackPagePanel));
         Assert.Equal(2, PlayerPrefs.GetInt("SaveGunI0Level"));
-        Assert.Equal(100, DM.GetGoldNum());
+        Assert.Equal(102, DM.GetGoldNum());
     }
 
     [Fact]
@@ -107,9 +112,9 @@ public class GunTests
         Host.Seconds(0.5f);
     }
 
-    // Two skins bought (gold, then diamonds) reach the first style-upgrade achievement tier (2), which pays 2 gold.
+    // Two skins bought (gold, then diamonds) count once each, for the skin achievement only.
     [Fact]
-    public void SkinsBoughtCountForStyleUpgradeAndOneIsWornByTheGun()
+    public void SkinsBoughtCountOnceAndOneIsWornByTheGun()
     {
         Hub(600, 100);
         Play.Click("SelectGunPanel/arGunBtn");
@@ -121,10 +126,8 @@ public class GunTests
         Turn("leftBtn");
         Turn("leftBtn");
         Play.Click("GunSkinPanel/buyBtn");
-        Assert.Equal(2, PlayerPrefs.GetInt("Achievement6"));
-        Play.Click("Top/AchievementBtn");
-        Play.Click("Top/Ach/U/A6/get");
-        Assert.Equal((0, 102, 1), (DM.GetDiamondNum(), DM.GetGoldNum(), PlayerPrefs.GetInt("AchievementLevel6")));
+        Assert.Equal((2, 0), (PlayerPrefs.GetInt("Achievement21"), PlayerPrefs.GetInt("Achievement6")));
+        Assert.Equal((0, 100), (DM.GetDiamondNum(), DM.GetGoldNum()));
         Play.Click("GunSkinPanel/useBtn");
         Assert.Equal(1, PlayerPrefs.GetInt("SaveGunI0mateIndex"));
         Assert.NotNull(Play.Panel(EnumUIType.GunUpgradePanel));
