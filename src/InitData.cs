@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 启动开关: switches set in the inspector of the boot scene, read by DataManager and SelecetGunPanel.
+/// 启动开关: switches set in the inspector of scene "UI", read by DataManager and SelecetGunPanel.
 /// It must be awake before DataManager, so it is the first object of scene "UI" and is kept across scene loads.
 /// </summary>
 public class InitData : MonoBehaviour

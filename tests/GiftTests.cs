@@ -95,14 +95,21 @@ public class GiftTests
         Assert.Null(Play.Panel(EnumUIType.PanelTutorial));
     }
 
+    // A promoted game whose images are PNGs over 32 pixels wide shows from the bottom bar; a 16x16 one never does.
     [Fact]
-    public void PromotedGameShowsItsDetailFromTheBottomBar()
+    public void PromotedGameShowsItsDetailFromTheBottomBarOnlyWithImagesWideEnough()
     {
-        Play.Start();
-        string url = "file://" + Path.Combine(Play.Dir, "PlayerPrefs.json");
-        GMGSDK.Promotions.Add(new GameShowData { id = 7, icon = url, banner = url, img = url });
-        Play.Click("PanelMain/startBtn");
-        Host.Seconds(1);
+        foreach (var (png, shown) in new[] { ("iVBORw0KGgoAAAANSUhEUgAAABAAAAAQCAIAAACQkWg2AAAAFklEQVR42mNQaFAgCTGMahjVMHw1AAAUSsABczKUvQAAAABJRU5ErkJggg==", false),
+            ("iVBORw0KGgoAAAANSUhEUgAAAEAAAAAwCAIAAAAuKetIAAAAQklEQVR42u3PQQkAAAgEsItyUY1uBb/CYAWWTl+LgICAgICAgICAgICAgICAgICAgICAgICAgICAgICAgICAgMDVAq9fAIixwZgTAAAAAElFTkSuQmCC", true) })
+        {
+            Play.Start();
+            string file = Path.Combine(Play.Dir, "promo.png");
+            File.WriteAllBytes(file, System.Convert.FromBase64String(png));
+            GMGSDK.Promotions.Add(new GameShowData { id = 7, icon = "file://" + file, banner = "file://" + file, img = "file://" + file });
+            Play.Click("PanelMain/startBtn");
+            Host.Seconds(1);
+            Assert.Equal(shown, Play.Find("Underframe/gdBtn").activeSelf);
+        }
         Play.Click("Underframe/gdBtn");
         GameObject detail = Host.Find("GameManager/PromotionDetailUI");
         Assert.True(detail.activeSelf);
