@@ -69,6 +69,7 @@ public class GunTests
         Assert.NotNull(Play.Panel(EnumUIType.LuckyGiftPanel));
         Assert.Equal(3000, DM.GetDiamondNum());
         Assert.Equal(0, PlayerPrefs.GetInt("SaveGunI4IsHave"));
+        Play.Click("LuckyGiftPanel/closeBtn");
         Play.Click(Store + "turntableBtn");
         Assert.NotNull(Play.Panel(EnumUIType.TurntablePanel));
         Assert.Null(Play.Panel(EnumUIType.GunStorePagePanel));
