@@ -51,7 +51,7 @@ public class ChoiceLevelTests
     }
 
     [Fact]
-    public void SavedProgressPagesChaptersAndWarnsOnWeakGuns()
+    public void SavedProgressPagesChaptersAndWarnsOnWeakGunsWithoutAnEmptySlotsUpgrade()
     {
         Save(("saveUnclockChapterI", 8), ("savePassChapterI", 7));
         Levels();
@@ -70,6 +70,7 @@ public class ChoiceLevelTests
         Play.Click(C + "Parts/C2/L8");
         Play.Click(C + "playgameBtn");
         Assert.True(Play.Find(C + "wanning").activeSelf);
+        Assert.False(Play.Find(C + "wanning/Upgrade2").activeSelf);
         Play.Click(C + "wanning/proceed");
         AssertLoading(8, false);
     }
@@ -150,9 +151,24 @@ public class ChoiceLevelTests
         Play.Click(C + "TaskBtn");
         Play.Click(C + "TaskPanel/Grid/T8/Claim");
         Assert.Equal(diamonds + 5, DM.GetDiamondNum());
+        Assert.Equal(DM.GetDiamondNum(), PlayerPrefs.GetInt("Achievement9"));
         Assert.Equal(1, PlayerPrefs.GetInt("tasklingqu9"));
         Assert.Equal("COMPLETE", Play.Text(C + "TaskPanel/Grid/T8/Claim/Reward"));
         Assert.False(Play.Find(C + "TaskPanel/Grid/T8/Claim").GetComponent<UnityEngine.UI.Button>().enabled);
+    }
+
+    // A saved headshot target of 20 (the second tier) pays the second tier's 300 gold.
+    [Fact]
+    public void SavedTaskTierPaysItsOwnReward()
+    {
+        Save(Tasks(9, 8, 0, 3, 4));
+        PlayerPrefs.SetInt("Task10Num", 20);
+        PlayerPrefs.SetInt("Task10", 20);
+        Levels();
+        Play.Click(C + "TaskBtn");
+        int gold = DM.GetGoldNum();
+        Play.Click(C + "TaskPanel/Grid/T9/Claim");
+        Assert.Equal(gold + 300, DM.GetGoldNum());
     }
 
     [Fact]
@@ -187,5 +203,28 @@ public class ChoiceLevelTests
         Play.Click(C + "RankBtn");
         Assert.Equal(top, Play.Find(C + "RankPanel/Rows/R0").GetComponent<RankItem>().rankId.text);
         Assert.Equal("25", Play.Text(C + "RankPanel/GetBtn/Reward"));
+    }
+
+    // The claim shows 8 days after the rank's kept start; a claim pays once and starts the wait again.
+    // Rows below a small total stop at 0.
+    [Fact]
+    public void RankRewardAfterAWeekAndScoresStopAtZero()
+    {
+        Save(("EndlessCheckPoint", 5), ("EndlessTotalScore", 300));
+        Levels();
+        Play.Click(C + "RankBtn");
+        Assert.False(Play.Find(C + "RankPanel/GetBtn").GetComponent<UnityEngine.UI.Button>().enabled);
+        for (int i = 5; i < 10; i++) Assert.True(int.Parse(Play.Find(C + "RankPanel/Rows/R" + i).GetComponent<RankItem>().rankScore.text) >= 0);
+        PlayerPrefs.SetString("RankStart", System.DateTime.Now.AddDays(-8).Ticks.ToString());
+        Play.Start(restart: true);
+        Levels();
+        Play.Click(C + "RankBtn");
+        Play.Click(C + "RankPanel/GetBtn");
+        Assert.Equal((25, 25), (DM.GetDiamondNum(), PlayerPrefs.GetInt("Achievement9")));
+        Assert.False(Play.Find(C + "RankPanel/GetBtn").GetComponent<UnityEngine.UI.Button>().enabled);
+        Play.Start(restart: true);
+        Levels();
+        Play.Click(C + "RankBtn");
+        Assert.False(Play.Find(C + "RankPanel/GetBtn").GetComponent<UnityEngine.UI.Button>().enabled);
     }
 }

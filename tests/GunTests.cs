@@ -78,32 +78,41 @@ public class GunTests
         Assert.Equal(0, PlayerPrefs.GetInt("SaveGunI2IsHave"));
     }
 
-    // The locked card's only button sells the gun for its diamond price.
+    // The locked card's only button opens the gift packs (billing) and sells nothing; the wheel button opens the turntable.
     [Fact]
-    public void LockedGunButtonBuysWithDiamonds()
+    public void LockedGunButtonOpensGiftPacksAndWheelButtonTheTurntable()
     {
-        Hub(0, 300);
+        Hub(0, 3000);
         Play.Click("SelectGunPanel/GunsBtn");
         Play.Click(Store + "Tabs/Tab2");
         Play.Click(Store + "Page2/List/G4/gunGoldBuyClock");
-        Assert.Equal(0, DM.GetDiamondNum());
-        Assert.Equal(1, PlayerPrefs.GetInt("SaveGunI4IsHave"));
-        Assert.False(Play.Find(Store + "Page2/List/G4/lock").activeSelf);
+        Assert.NotNull(Play.Panel(EnumUIType.LuckyGiftPanel));
+        Assert.Equal(3000, DM.GetDiamondNum());
+        Assert.Equal(0, PlayerPrefs.GetInt("SaveGunI4IsHave"));
+        Play.Click("LuckyGiftPanel/closeBtn");
+        Play.Click(Store + "turntableBtn");
+        Assert.NotNull(Play.Panel(EnumUIType.TurntablePanel));
+        Assert.Null(Play.Panel(EnumUIType.GunStorePagePanel));
     }
 
+    // Level 2 reaches the gun-upgrade achievement's first tier (2), which pays 2 gold.
     [Fact]
-    public void UpgradeChargesGunDataCostThenGoldLack()
+    public void UpgradeChargesGunDataCostCountsForGunUpgradesThenGoldLack()
     {
         Hub(300);
         Play.Click("SelectGunPanel/arGunBtn");
         Play.Click("GunUpgradePanel/upgradeBtn");
         Assert.Equal(100, DM.GetGoldNum());
-        Assert.Equal(2, PlayerPrefs.GetInt("SaveGunI0Level"));
+        Assert.Equal((2, 2), (PlayerPrefs.GetInt("SaveGunI0Level"), PlayerPrefs.GetInt("Achievement6")));
+        Play.Click("Top/AchievementBtn");
+        Play.Click("Top/Ach/U/A6/get");
+        Assert.Equal((102, 1), (DM.GetGoldNum(), PlayerPrefs.GetInt("AchievementLevel6")));
+        Play.Click("Top/Ach/backBtn");
         Host.Seconds(1);
         Play.Click("GunUpgradePanel/upgradeBtn");
         Assert.NotNull(Play.Panel(EnumUIType.GoldLackPagePanel));
         Assert.Equal(2, PlayerPrefs.GetInt("SaveGunI0Level"));
-        Assert.Equal(100, DM.GetGoldNum());
+        Assert.Equal(102, DM.GetGoldNum());
     }
 
     [Fact]
@@ -124,9 +133,9 @@ public class GunTests
         Host.Seconds(0.5f);
     }
 
-    // Two skins bought (gold, then diamonds) reach the first style-upgrade achievement tier (2), which pays 2 gold.
+    // Two skins bought (gold, then diamonds) count once each, for the skin achievement only.
     [Fact]
-    public void SkinsBoughtCountForStyleUpgradeAndOneIsWornByTheGun()
+    public void SkinsBoughtCountOnceAndOneIsWornByTheGun()
     {
         Hub(600, 100);
         Play.Click("SelectGunPanel/arGunBtn");
@@ -138,10 +147,8 @@ public class GunTests
         Turn("leftBtn");
         Turn("leftBtn");
         Play.Click("GunSkinPanel/buyBtn");
-        Assert.Equal(2, PlayerPrefs.GetInt("Achievement6"));
-        Play.Click("Top/AchievementBtn");
-        Play.Click("Top/Ach/U/A6/get");
-        Assert.Equal((0, 102, 1), (DM.GetDiamondNum(), DM.GetGoldNum(), PlayerPrefs.GetInt("AchievementLevel6")));
+        Assert.Equal((2, 0), (PlayerPrefs.GetInt("Achievement21"), PlayerPrefs.GetInt("Achievement6")));
+        Assert.Equal((0, 100), (DM.GetDiamondNum(), DM.GetGoldNum()));
         Play.Click("GunSkinPanel/useBtn");
         Assert.Equal(1, PlayerPrefs.GetInt("SaveGunI0mateIndex"));
         Assert.NotNull(Play.Panel(EnumUIType.GunUpgradePanel));
