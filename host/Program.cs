@@ -18,7 +18,7 @@ static class Program
             string[] a = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
             if (a.Length == 0 || a[0].StartsWith("#")) continue;
             Console.WriteLine("> " + line.Trim());
-            if (!Run(a)) Console.WriteLine("? commands: click|press|release PATH, drag PATH DX DY, aim X Y, key NAME, wait N | wait Ns, screen");
+            if (!Run(a)) Console.WriteLine("? commands: click|press|release PATH, drag PATH DX DY, type PATH TEXT, aim X Y, key NAME, wait N | wait Ns, screen");
             else Console.WriteLine(Screen());
         }
         return 0;
@@ -43,12 +43,13 @@ static class Program
                 if (a.Length < 3 || GamePanel.instance == null || !GamePanel.instance.isActiveAndEnabled) return false;
                 Aim(new Vector2(float.Parse(a[1]), float.Parse(a[2])));
                 break;
-            case "click": case "press": case "release": case "drag":
+            case "click": case "press": case "release": case "drag": case "type":
                 GameObject go = a.Length < 2 ? null : Find(a[1]);
                 if (go == null) { Console.WriteLine("no active object " + (a.Length < 2 ? "" : a[1])); return true; }
                 if (a[0] == "click") UnityEngine.Host.Click(go);
                 else if (a[0] == "press") UnityEngine.Host.Press(go);
                 else if (a[0] == "release") UnityEngine.Host.Release(go);
+                else if (a[0] == "type") { if (!UnityEngine.Host.Type(go, string.Join(' ', a.Skip(2)))) Console.WriteLine("no input field to type into at " + a[1]); }
                 else if (a.Length < 4) return false;
                 else UnityEngine.Host.Drag(go, new Vector2(float.Parse(a[2]), float.Parse(a[3])));
                 break;
@@ -73,21 +74,22 @@ static class Program
 
     static string Screen() => UnityEngine.Host.Quit ? "(the game has quit)" : UnityEngine.Host.Screen() + Level();
 
-    // As a finger on the level's slide area: down, held while the crosshair speed ramps up, moved until
-    // the crosshair is at the screen point, up.
+    // As a finger on the level's slide area, in the part of the screen where it reads touches (the left 60%): once the
+    // crosshair speed has ramped up, strokes that move the crosshair to the screen point.
     static void Aim(Vector2 goal)
     {
-        SlideEventTrigger s = GamePanel.instance.slideEventTrigger;
-        UnityEngine.Host.Press(s.gameObject);
-        UnityEngine.Host.Frames(25);
-        var d = new UnityEngine.EventSystems.PointerEventData { position = Input.mousePosition };
+        for (int i = 0; i < 30 && GamePanel.instance.isAddcrossStarMoveSpeed; i++) UnityEngine.Host.Frames(1);
+        GameObject s = GamePanel.instance.slideEventTrigger.gameObject;
         for (int i = 0; i < 4; i++)
         {
-            d.position += (goal - CameraManager.instance.curCrossPoint) * (0.75f / GamePanel.instance.crossStarMoveSpeed);
-            s.OnDrag(d);
+            Vector2 d = (goal - CameraManager.instance.curCrossPoint) * (0.75f / GamePanel.instance.crossStarMoveSpeed);
+            UnityEngine.Host.Press(s, Finger(new Vector2(383, 360) - d * 0.5f));
+            UnityEngine.Host.Move(Finger(new Vector2(383, 360) + d * 0.5f));
+            UnityEngine.Host.Release(s);
         }
-        UnityEngine.Host.Release(s.gameObject);
     }
+
+    static Vector2 Finger(Vector2 p) => new Vector2(Math.Clamp(p.x, 0, 767), Math.Clamp(p.y, 0, 719));
 
     // In a level: the crosshair, the player's life and ammo, and the head of each live enemy, in screen
     // pixels (1280x720, y up).

@@ -71,6 +71,24 @@ public class GunTests
         Assert.False(Play.Find(Store + "Page2/List/G4/lock").activeSelf);
     }
 
+    // The mask over a gun ("Pass 5 levels to unlock") stops the tap on its buy button until the levels are passed.
+    [Fact]
+    public void MaskedGunSellsOnlyOnceItsLevelsArePassed()
+    {
+        for (int pass = -1; pass <= 5; pass += 6)
+        {
+            Hub(6000);
+            PlayerPrefs.SetInt("savePassChapterI", pass);
+            Play.Start(restart: true);
+            Play.Click("PanelMain/startBtn");
+            Play.Click("Top/StoreBtn");
+            Play.Click(Store + "Tabs/Tab1");
+            Play.Click(Store + "Page1/List/G7/gunGoldBuy");
+            Assert.Equal(pass == 5 ? 0 : 6000, DM.GetGoldNum());
+            Assert.Equal(pass == 5 ? 1 : 0, PlayerPrefs.GetInt("SaveGunI7IsHave"));
+        }
+    }
+
     [Fact]
     public void UpgradeChargesGunDataCostThenGoldLack()
     {

@@ -62,27 +62,80 @@ public class HubTests
         Assert.Equal(0.2f, SoundManager.self.musicvoice);
     }
 
+    // Typed as on a phone: Done on the keyboard ends the edit and redeems; each code pays once, and the same code again, a
+    // wrong one (case counts) and an empty field get the notice, which fades.
     [Fact]
-    public void RedeemCodePaysOnceThenNoticeFades()
+    public void TypedRedeemCodesPayOnceThenNoticeFades()
     {
         Hub();
         Play.Click("SelectGunPanel/setBtn");
-        InputField code = Play.Find("SelectGunPanel/SettingPan/ChangeInfo/code").GetComponent<InputField>();
-        code.text = "WhosYourDaddy";
-        Play.Click("SelectGunPanel/SettingPan/ChangeInfo/redeem");
-        Assert.NotNull(Play.Panel(EnumUIType.AwardPagePanel));
-        Assert.Equal(1300, DM.GetGoldNum());
-        Play.Click("AwardPagePanel/doneBtn");
-        foreach (string text in new[] { "WhosYourDaddy", "whosyourdaddy" })
+        GameObject code = Play.Find("SelectGunPanel/SettingPan/ChangeInfo/code");
+        foreach (var (text, gold, diamonds) in new[] { ("WhosYourDaddy", 1300, 0), ("LTDM888888", 1300, 88) })
         {
-            code.text = text;
-            Play.Click("SelectGunPanel/SettingPan/ChangeInfo/redeem");
+            Assert.True(Host.Type(code, text));
+            Host.Frames(2);
+            Assert.NotNull(Play.Panel(EnumUIType.AwardPagePanel));
+            Play.Click("AwardPagePanel/doneBtn");
+            Assert.Equal((gold, diamonds), (DM.GetGoldNum(), DM.GetDiamondNum()));
+        }
+        foreach (string text in new[] { "WhosYourDaddy", "whosyourdaddy", "" })
+        {
+            Host.Seconds(2);
+            Assert.False(Shown("SelectGunPanel/SettingPan/Alredychange"));
+            Host.Type(code, text);
+            Host.Frames(2);
             Assert.Equal("Invalidation code!", Play.Text("SelectGunPanel/SettingPan/Alredychange"));
             Assert.True(Shown("SelectGunPanel/SettingPan/Alredychange"));
+            Assert.Contains("code] field \"" + text + "\"", Host.Screen());
         }
-        Assert.Equal(1300, DM.GetGoldNum());
-        Host.Seconds(2);
-        Assert.False(Shown("SelectGunPanel/SettingPan/Alredychange"));
+        Assert.Equal((1300, 88), (DM.GetGoldNum(), DM.GetDiamondNum()));
+        Assert.Null(Play.Panel(EnumUIType.AwardPagePanel));
+    }
+
+    // The volumes dragged to the ends are kept and shown again, in settings and in a level's pause panel, at the next launch.
+    [Fact]
+    public void VolumeSlidersDraggedToTheEndsComeBackAfterARestart()
+    {
+        Hub();
+        Play.Click("SelectGunPanel/setBtn");
+        Play.Click("SelectGunPanel/SettingPan/Btnsetsound");
+        Host.Drag(Play.Find("SelectGunPanel/SettingPan/SetSoundP/sound"), new Vector2(-100, 0));
+        Host.Drag(Play.Find("SelectGunPanel/SettingPan/SetSoundP/music"), new Vector2(100, 0));
+        Host.Frames(2);
+        Assert.Equal((0f, 1f), (PlayerPrefs.GetFloat("voiceCurSlider"), PlayerPrefs.GetFloat("musicCurSlider")));
+        Play.Start(restart: true);
+        Play.Click("PanelMain/startBtn");
+        Play.Click("SelectGunPanel/setBtn");
+        Play.Click("SelectGunPanel/SettingPan/Btnsetsound");
+        Assert.Contains("SetSoundP/sound] slider 0\n", Host.Screen());
+        Assert.Contains("SetSoundP/music] slider 1\n", Host.Screen());
+        Play.Click("SelectGunPanel/SettingPan/closeBtn");
+        Play.Click("Underframe/FightBtn");
+        Play.Click("ChoiceLevelPanel/playgameBtn");
+        Host.Seconds(4);
+        Play.Click("GamePanel/PauseBtn");
+        Assert.Contains("PausePanel/voiceCurSlider] slider 0\n", Host.Screen());
+        Assert.Contains("PausePanel/musicCurSlider] slider 1\n", Host.Screen());
+    }
+
+    // Android, the game's platform, charges for the Knight: unpaid, he stays unowned; paid (in the role upgrade), he is owned.
+    [Fact]
+    public void KnightsBuyChargesAndOnlyAPaymentOwnsHim()
+    {
+        Hub();
+        Play.Click("SelectGunPanel/rightBtn");
+        Play.Click("SelectGunPanel/BuyBtn");
+        Assert.False(DM._savePlayers[1].IsHave);
+        Assert.True(Shown("SelectGunPanel/BuyBtn"));
+        Play.Click("SelectGunPanel/leftBtn");
+        Play.Click("SelectGunPanel/roleUpgrade");
+        Play.Click("RoleupgradePanel/rightBtn");
+        Assert.Contains("== Roleupgrade", Host.Screen());
+        GMGSDK.ChargeResultForTest = true;
+        Play.Click("RoleupgradePanel/BuyBtn");
+        Assert.True(DM._savePlayers[1].IsHave);
+        Assert.Equal(1, Pref("PlayerLevel1"));
+        Assert.False(Shown("RoleupgradePanel/BuyBtn"));
     }
 
     [Fact]

@@ -1,23 +1,23 @@
 using UnityEngine;
-using UnityEngine.EventSystems;
 using Xunit;
 
 public class LevelTests
 {
-    // A finger on the slide area, held while the crosshair speeds up, moved until the crosshair is on the point.
+    // As the host's aim: once the crosshair speed has ramped up, finger strokes on the left of the slide area that move the crosshair to the point.
     static void Aim(Vector2 goal)
     {
-        SlideEventTrigger s = GamePanel.instance.slideEventTrigger;
-        Host.Press(s.gameObject);
-        Host.Frames(25);
-        var d = new PointerEventData { position = Input.mousePosition };
+        for (int i = 0; i < 30 && GamePanel.instance.isAddcrossStarMoveSpeed; i++) Host.Frames(1);
+        GameObject s = GamePanel.instance.slideEventTrigger.gameObject;
         for (int i = 0; i < 4; i++)
         {
-            d.position += (goal - CameraManager.instance.curCrossPoint) * (0.75f / GamePanel.instance.crossStarMoveSpeed);
-            s.OnDrag(d);
+            Vector2 d = (goal - CameraManager.instance.curCrossPoint) * (0.75f / GamePanel.instance.crossStarMoveSpeed);
+            Host.Press(s, Finger(new Vector2(383, 360) - d * 0.5f));
+            Host.Move(Finger(new Vector2(383, 360) + d * 0.5f));
+            Host.Release(s);
         }
-        Host.Release(s.gameObject);
     }
+
+    static Vector2 Finger(Vector2 p) => new Vector2(System.Math.Clamp(p.x, 0, 767), System.Math.Clamp(p.y, 0, 719));
 
     [Fact]
     public void ShootingEveryEnemyAndTheBossWinsTheLevel()

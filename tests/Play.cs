@@ -12,6 +12,7 @@ public static class Play
     {
         if (!restart || Dir == null) Dir = Directory.CreateTempSubdirectory("game").FullName;
         Host.Init(Path.Combine(AppContext.BaseDirectory, "Resources"), Dir);
+        UnityEngine.Random.InitState(0); // the same draws in every run of the tests
         Singleton<UIManager>.mInstance.PanelAction.Clear();
         GMGSDK.AdResult = true;
         GMGSDK.ChargeResultForTest = false;

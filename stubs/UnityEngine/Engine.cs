@@ -39,7 +39,6 @@ namespace UnityEngine
             objects.Clear(); comps.Clear(); coroutines.Clear(); destroyQueue.Clear(); loads.Clear();
             fixedTime = 0;
             Time.deltaTime = Time.time = Time.frameCount = 0; Time.timeScale = 1;
-            Random.InitState(0);
             Resources.Reset(resourcesDir);
             Application.persistentDataPath = persistentDataPath;
             PlayerPrefs.Reset();
@@ -132,7 +131,7 @@ namespace UnityEngine
             var g = new GameObject(s.name, st is RectTransform, false) { layer = s.layer, active = s.active };
             var t = g.transform;
             t.lp = st.lp; t.lr = st.lr; t.ls = st.ls;
-            if (st is RectTransform sr) ((RectTransform)t).sizeDelta = sr.sizeDelta;
+            if (st is RectTransform sr) { var r = (RectTransform)t; r.sizeDelta = sr.sizeDelta; r.anchorMin = sr.anchorMin; r.anchorMax = sr.anchorMax; }
             map[s] = g; map[st] = t;
             foreach (var c in s.components.Skip(1)) { var n = (Component)Activator.CreateInstance(c.GetType(), true); g.Attach(n); map[c] = n; }
             foreach (var k in st.kids) CloneTree(k.gameObject, map).transform.SetRaw(t);

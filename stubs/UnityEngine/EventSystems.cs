@@ -8,6 +8,8 @@ namespace UnityEngine.EventSystems
     public class PointerEventData
     {
         public Vector2 position;
+        // How far the pointer moved since the last event.
+        public Vector2 delta;
     }
 
     public interface IPointerDownHandler { void OnPointerDown(PointerEventData eventData); }

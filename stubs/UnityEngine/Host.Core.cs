@@ -8,7 +8,7 @@ namespace UnityEngine
         // Set by Application.Quit.
         public static bool Quit;
 
-        // Destroys everything (no messages) and resets time, scenes, Resources, PlayerPrefs, input and the random seed.
+        // Destroys everything (no messages) and resets time, scenes, Resources, PlayerPrefs, and input (Random keeps its launch's seed).
         public static void Init(string resourcesDir, string persistentDataPath) => Engine.Init(resourcesDir, persistentDataPath);
         // As SceneManager.LoadScene between frames: at once.
         public static void LoadScene(string name) => Engine.LoadScene(name);

@@ -1,4 +1,4 @@
-// Stand-in only (no Unity here): the device side of Host — clicks, presses, drags and keys, delivered as Unity's EventSystem does, and a text dump of the screen.
+// Stand-in only (no Unity here): the device side of Host — taps, the finger's presses and moves, typing and keys, delivered as Unity's EventSystem does, and a text dump of the screen.
 using System;
 using System.Linq;
 using System.Text;
@@ -10,11 +10,13 @@ namespace UnityEngine
     public static partial class Host
     {
         static GameObject pressed;
+        static bool dragging;
 
         // Tap on a UI object: pointer down, up and click; false if the object is not active.
         public static bool Click(GameObject go)
         {
             if (!go || !go.activeInHierarchy) return false;
+            go = Hit(go);
             var d = Data();
             Send<IPointerDownHandler>(go, d, h => h.OnPointerDown(d));
             Send<IPointerUpHandler>(go, d, h => h.OnPointerUp(d));
@@ -23,29 +25,47 @@ namespace UnityEngine
             return true;
         }
 
-        // Finger down on a UI object and held (touchCount 1) until Release.
-        public static bool Press(GameObject go)
+        // Finger down on a UI object (at a screen point, or where the pointer is) and held (touchCount 1) until Release.
+        public static bool Press(GameObject go, Vector2? at = null)
         {
             if (!go || !go.activeInHierarchy) return false;
+            if (at != null) Input.pointer = at.Value;
             var d = Data();
-            pressed = go;
+            pressed = go = Hit(go);
+            dragging = false;
             Input.held = true;
             Send<IPointerDownHandler>(go, d, h => h.OnPointerDown(d));
             Send<IInitializePotentialDragHandler>(go, d, h => h.OnInitializePotentialDrag(d));
             return true;
         }
 
-        // Finger up on a UI object; a click too if it is the pressed one.
+        // The held finger moves to a screen point (the touch's position): begin drag on its first move, then drag.
+        public static void Move(Vector2 to)
+        {
+            if (!pressed) return;
+            var d = Data();
+            if (!dragging) Send<IBeginDragHandler>(pressed, d, h => h.OnBeginDrag(d));
+            dragging = true;
+            d.delta = to - d.position;
+            Input.pointer = d.position = to;
+            Send<IDragHandler>(pressed, d, h => h.OnDrag(d));
+        }
+
+        // Finger up on a UI object: pointer up; a click too if it is the pressed one and the finger did not drag; the end of a drag.
         public static bool Release(GameObject go)
         {
-            bool click = go == pressed;
+            var from = pressed;
+            bool drag = dragging;
             pressed = null;
+            dragging = false;
             Input.held = false;
             Input.up = true;
             if (!go || !go.activeInHierarchy) return false;
+            go = Hit(go);
             var d = Data();
             Send<IPointerUpHandler>(go, d, h => h.OnPointerUp(d));
-            if (click) Send<IPointerClickHandler>(go, d, h => h.OnPointerClick(d));
+            if (go == from && !drag) Send<IPointerClickHandler>(go, d, h => h.OnPointerClick(d));
+            if (drag) Send<IEndDragHandler>(from, d, h => h.OnEndDrag(d));
             return true;
         }
 
@@ -53,13 +73,30 @@ namespace UnityEngine
         public static bool Drag(GameObject go, Vector2 delta)
         {
             if (!Press(go)) return false;
-            var d = Data();
-            Send<IBeginDragHandler>(go, d, h => h.OnBeginDrag(d));
-            Input.pointer = d.position += delta;
-            Send<IDragHandler>(go, d, h => h.OnDrag(d));
-            Send<IEndDragHandler>(go, d, h => h.OnEndDrag(d));
-            pressed = null;
+            Move(Input.pointer + delta);
             return Release(go);
+        }
+
+        // A tap on an input field opens the phone's keyboard: the keyboard's text becomes the field's, and Done ends the edit.
+        public static bool Type(GameObject go, string text)
+        {
+            var f = go ? go.GetComponent<InputField>() : null;
+            if (f == null || !f.isActiveAndEnabled || Hit(go) != go) return false;
+            f.text = text;
+            f.onEndEdit.Invoke(f);
+            return true;
+        }
+
+        // As the EventSystem's raycast, which stops at the topmost graphic: an active Image stretched over its parent
+        // (a mask), drawn after the object (a later sibling of it or of one of its parents), takes the tap.
+        static GameObject Hit(GameObject go)
+        {
+            GameObject hit = go;
+            for (var t = go.transform; t.parent != null; t = t.parent)
+                for (int i = t.GetSiblingIndex() + 1; i < t.parent.childCount; i++)
+                    if (t.parent.GetChild(i) is RectTransform m && m.gameObject.activeInHierarchy && m.GetComponent<Image>() is Image im && im.enabled
+                        && m.anchorMin == Vector2.zero && m.anchorMax == new Vector2(1, 1)) hit = m.gameObject;
+            return hit;
         }
 
         // The key is down during the next frame (GetKey and GetKeyDown), then up.
@@ -80,7 +117,8 @@ namespace UnityEngine
             }
         }
 
-        // Active panels (objects holding a game script named *Panel / Panel*), their texts and buttons.
+        // Active panels (objects holding a game script named *Panel / Panel*, or opened under UIRoot), their texts, buttons,
+        // sliders' values and fields' texts.
         public static string Screen()
         {
             var sb = new StringBuilder();
@@ -91,13 +129,15 @@ namespace UnityEngine
         static void Dump(Transform t, StringBuilder sb)
         {
             if (!t.gameObject.activeSelf) return;
+            var scripts = t.GetComponents<MonoBehaviour>().Where(c => c.GetType().Assembly != typeof(Host).Assembly).ToList();
+            var panel = scripts.FirstOrDefault(c => c.GetType().Name.StartsWith("Panel") || c.GetType().Name.EndsWith("Panel"))
+                ?? (t.parent != null && t.parent.name == "UIRoot" ? scripts.FirstOrDefault() : null);
+            if (panel != null) sb.AppendLine("== " + panel.GetType().Name);
             foreach (var c in t.GetComponents<MonoBehaviour>())
-            {
-                string n = c.GetType().Name;
-                if (c.GetType().Assembly != typeof(Host).Assembly && (n.StartsWith("Panel") || n.EndsWith("Panel"))) sb.AppendLine("== " + n);
-                else if (c is Text x && x.enabled && !string.IsNullOrEmpty(x.text)) sb.AppendLine("  \"" + x.text.Replace("\n", "\\n") + "\"");
+                if (c is Text x && x.enabled && !string.IsNullOrEmpty(x.text)) sb.AppendLine("  \"" + x.text.Replace("\n", "\\n") + "\"");
                 else if (c is Button b && b.enabled) sb.AppendLine("  [" + Path(t) + "]");
-            }
+                else if (c is Slider s && s.enabled) sb.AppendLine("  [" + Path(t) + "] slider " + s.value.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+                else if (c is InputField f && f.enabled) sb.AppendLine("  [" + Path(t) + "] field \"" + f.text + "\"");
             for (int i = 0; i < t.childCount; i++) Dump(t.GetChild(i), sb);
         }
 

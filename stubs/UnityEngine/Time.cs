@@ -1,4 +1,4 @@
-// Stand-in for Unity's Time, Application, Debug and Random (no Unity here): deterministic frame time, a Linux player, logs to standard error, a seeded generator.
+// Stand-in for Unity's Time, Application, Debug and Random (no Unity here): deterministic frame time, an Android player (the game's platform), logs to standard error, a generator seeded differently at each launch (a test may seed it).
 namespace UnityEngine
 {
     public static class Time
@@ -12,11 +12,11 @@ namespace UnityEngine
         public static float timeScale { get; set; } = 1;
     }
 
-    public enum RuntimePlatform { WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+    public enum RuntimePlatform { WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
 
     public static class Application
     {
-        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
+        public static RuntimePlatform platform => RuntimePlatform.Android;
         public static bool isEditor => false;
         public static string persistentDataPath { get; internal set; } = "save";
         public static void Quit() => Host.Quit = true;
@@ -32,7 +32,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random rng = new System.Random(0);
+        static System.Random rng = new System.Random();
         public static void InitState(int seed) => rng = new System.Random(seed);
         // max is exclusive, as in Unity; an empty range gives min.
         public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
