@@ -13,6 +13,7 @@ public static class Play
         if (!restart || Dir == null) Dir = Directory.CreateTempSubdirectory("game").FullName;
         Host.Init(Path.Combine(AppContext.BaseDirectory, "Resources"), Dir);
         if (!restart && !tutorial) PlayerPrefs.SetInt("teacherStep", 100);
+        UnityEngine.Random.InitState(0); // the same draws in every run of the tests
         Singleton<UIManager>.mInstance.PanelAction.Clear();
         GMGSDK.AdResult = true;
         GMGSDK.ChargeResultForTest = false;
