@@ -93,8 +93,7 @@ public class ChoiceLevelTests
         Play.Click(C + "playgameBtn");
         AssertLoading(2, true);
         Host.Seconds(4);
-        for (int i = 0; i < 40 && Play.Panel(EnumUIType.WinPanel) == null; i++) { Host.Key(KeyCode.Q); Host.Seconds(1); }
-        Assert.NotNull(Play.Panel(EnumUIType.WinPanel));
+        EndTests.Win();
         Assert.Equal(3, DM.getEndlessPoint());
     }
 

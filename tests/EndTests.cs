@@ -27,7 +27,7 @@ public class EndTests
     }
 
     // The game's test key (Q) kills every enemy on the field; the boss comes last.
-    static void Win()
+    internal static void Win()
     {
         for (int i = 0; i < 40 && !Open(EnumUIType.WinPanel); i++) { Host.Key(KeyCode.Q); Host.Seconds(1); }
         Assert.True(Open(EnumUIType.WinPanel));

@@ -81,8 +81,7 @@ public class GiftTests
 
     static void WinLevel()
     {
-        for (int i = 0; i < 40 && Play.Panel(EnumUIType.WinPanel) == null; i++) { Host.Key(KeyCode.Q); Host.Seconds(1); }
-        Host.Seconds(3);
+        EndTests.Win();
         Play.Click("WinPanel/BGPanel/BoxPanel/BtnBox1");
         Host.Key(KeyCode.Escape);
         Host.Seconds(3);

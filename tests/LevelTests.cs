@@ -63,9 +63,8 @@ public class LevelTests
         Play.Click("ChoiceLevelPanel/playgameBtn");
         Host.Seconds(4);
         PlayerPrefs.SetInt("Achievement17", 2);
-        for (int i = 0; i < 40 && Play.Panel(EnumUIType.WinPanel) == null; i++) { Host.Key(KeyCode.Q); Host.Seconds(1); }
+        EndTests.Win();
         Assert.Equal((0, 3), (PlayerPrefs.GetInt("Achievement16"), PlayerPrefs.GetInt("Achievement17")));
-        Host.Seconds(3);
         Play.Click("WinPanel/EndlesswinP/Btn2");
         Host.Seconds(4);
         Play.Click("Top/AchievementBtn");
