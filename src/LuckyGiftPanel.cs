@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 礼包界面 (the hub's vip button): its buttons open the gift-pack panels, which buy and close themselves.
+/// 礼包界面 (the hub's vip button, a locked gun's button): its buttons buy VIP or open the gift-pack panels, which buy and close themselves.
 /// </summary>
 public class LuckyGiftPanel : MonoBehaviour
 {
@@ -19,6 +19,12 @@ public class LuckyGiftPanel : MonoBehaviour
     public void OpenGift(EnumUIType giftPanel)
     {
         Singleton<UIManager>.mInstance.OpenUI(giftPanel);
+    }
+
+    // 礼包界面的VIP按钮：与大厅同一个VIP购买
+    public void ClickVipBtn()
+    {
+        SelecetGunPanel.ClickVipBtn();
     }
 
     public void Close()

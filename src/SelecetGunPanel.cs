@@ -167,7 +167,7 @@ public class SelecetGunPanel : MonoBehaviour
         StartCoroutine(waitLIbao());
     }
     // 请求VIP
-    public void ClickVipBtn()
+    public static void ClickVipBtn()
     {
         // An existing purchase blocks a second one; the flag is read from PlayerPrefs, not
         // DataManager.

@@ -78,9 +78,10 @@ public class GunTests
         Assert.Equal(0, PlayerPrefs.GetInt("SaveGunI2IsHave"));
     }
 
-    // The locked card's only button opens the gift packs (billing) and sells nothing; the wheel button opens the turntable.
+    // The locked card's only button opens the gift packs (billing) and sells nothing, their VIP button buys VIP with the hub
+    // closed; the wheel button opens the turntable.
     [Fact]
-    public void LockedGunButtonOpensGiftPacksAndWheelButtonTheTurntable()
+    public void LockedGunButtonOpensGiftPacksThatSellVipAndWheelButtonTheTurntable()
     {
         Hub(0, 3000);
         Play.Click("SelectGunPanel/GunsBtn");
@@ -89,6 +90,12 @@ public class GunTests
         Assert.NotNull(Play.Panel(EnumUIType.LuckyGiftPanel));
         Assert.Equal(3000, DM.GetDiamondNum());
         Assert.Equal(0, PlayerPrefs.GetInt("SaveGunI4IsHave"));
+        GMGSDK.ChargeResultForTest = true;
+        Play.Click("LuckyGiftPanel/vipBtn");
+        Assert.True(DM.haveGuns[13].isHave && DM.haveGuns[15].isHave);
+        Assert.Equal(1, PlayerPrefs.GetInt("IsVip"));
+        Host.Key(KeyCode.Escape);
+        Host.Frames(2);
         Play.Click("LuckyGiftPanel/closeBtn");
         Play.Click(Store + "turntableBtn");
         Assert.NotNull(Play.Panel(EnumUIType.TurntablePanel));
