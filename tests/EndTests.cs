@@ -18,7 +18,7 @@ public class EndTests
         Play.Start(restart: true);
         Play.Click("PanelMain/startBtn");
         Host.Seconds(3);
-        Play.Click("SevenDaySignInPagePanel/backBtn");
+        Play.CloseSignIn();
         Play.Click("Underframe/FightBtn");
         if (endless) Play.Click("ChoiceLevelPanel/Parts/C1/Tabs/Endless");
         Play.Click("ChoiceLevelPanel/playgameBtn");
@@ -48,6 +48,7 @@ public class EndTests
         Host.Seconds(4);
         Assert.True(Open(EnumUIType.SelectGunPanel));
         Assert.False(Open(EnumUIType.GamePanel) || Open(EnumUIType.WinPanel) || Open(EnumUIType.LostPanel));
+        Play.CloseSignIn();
     }
 
     [Fact]
@@ -100,6 +101,7 @@ public class EndTests
         Play.Click("Top/AchievementBtn");
         Play.Click("Top/Ach/U/A18/get");
         Assert.Equal((1, gold), (Pref("AchievementLevel18"), DM.GetGoldNum() - 500));
+        Play.Click("Top/Ach/backBtn");
         int diamonds = DM.GetDiamondNum();
         Play.Click("Underframe/FightBtn");
         Play.Click("ChoiceLevelPanel/TaskBtn");

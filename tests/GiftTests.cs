@@ -10,6 +10,7 @@ public class GiftTests
     {
         Play.Start(restart);
         Play.Click("PanelMain/startBtn");
+        Play.CloseSignIn();
     }
 
     [Fact]
@@ -94,6 +95,10 @@ public class GiftTests
     {
         Play.Start(tutorial: true);
         Play.Click("PanelMain/startBtn");
+        Host.Seconds(1);
+        Play.Click("SelectGunPanel/GunsBtn");
+        Play.Click("SelectGunPanel/sevensDayBtn");
+        Assert.Null(Play.Panel(EnumUIType.GunStorePagePanel) ?? Play.Panel(EnumUIType.SevenDaySignInPagePanel));
         Guide("Tap FIGHT to start", "FightBtn");
         Guide("Tap PLAY to enter the level", "playgameBtn");
         Host.Seconds(4);
@@ -148,6 +153,7 @@ public class GiftTests
             Host.Seconds(1);
             Assert.Equal(shown, Play.Find("Underframe/gdBtn").activeSelf);
         }
+        Play.CloseSignIn();
         Play.Click("Underframe/gdBtn");
         GameObject detail = Host.Find("GameManager/PromotionDetailUI");
         Assert.True(detail.activeSelf);

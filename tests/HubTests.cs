@@ -14,7 +14,7 @@ public class HubTests
         foreach (var (key, value) in save) PlayerPrefs.SetInt(key, value);
         Play.Start(restart: true);
         Play.Click("PanelMain/startBtn");
-        if (Play.Panel(EnumUIType.SevenDaySignInPagePanel) != null) Play.Click("SevenDaySignInPagePanel/backBtn");
+        Play.CloseSignIn();
     }
 
     static bool Shown(string path) => Play.Find(path).activeInHierarchy;
@@ -106,6 +106,7 @@ public class HubTests
         Assert.Equal((0f, 1f), (PlayerPrefs.GetFloat("voiceCurSlider"), PlayerPrefs.GetFloat("musicCurSlider")));
         Play.Start(restart: true);
         Play.Click("PanelMain/startBtn");
+        Play.CloseSignIn();
         Play.Click("SelectGunPanel/setBtn");
         Play.Click("SelectGunPanel/SettingPan/Btnsetsound");
         Assert.Contains("SetSoundP/sound] slider 0\n", Host.Screen());
@@ -203,6 +204,7 @@ public class HubTests
         {
             Play.Click("Top/AchievementBtn");
             Assert.False(Play.Find("Top/Ach/U/A19/get").GetComponent<Button>().enabled);
+            Play.Click("Top/Ach/backBtn");
             Play.Click("Underframe/videoBtn");
             Assert.NotNull(Play.Panel(EnumUIType.AwardPagePanel));
             Assert.Equal(new[] { 10 * i, 1, i }, new[] { DM.GetDiamondNum(), Pref("Task9"), Pref("Achievement19") });
@@ -212,6 +214,7 @@ public class HubTests
         Play.Click("Top/AchievementBtn");
         Play.Click("Top/Ach/U/A19/get");
         Assert.Equal((1, 305), (Pref("AchievementLevel19"), DM.GetGoldNum()));
+        Play.Click("Top/Ach/backBtn");
         Play.Click("SelectGunPanel/rightBtn");
         Play.Click("Underframe/FightBtn");
         Assert.True(Shown("Underframe/BuyRolePanel"));
@@ -220,7 +223,6 @@ public class HubTests
         Play.Click("SelectGunPanel/taskBtn");
         Assert.True(Shown("Underframe/BuyRolePanel"));
         Assert.Null(Play.Panel(EnumUIType.ChoiceLevelPanel));
-        Play.Click("Underframe/FightBtn");
         Play.Click("Underframe/BuyRolePanel/exit");
         Assert.False(Shown("Underframe/BuyRolePanel"));
         Assert.Equal(0, DM.RoleIndex);

@@ -43,5 +43,15 @@ public static class Play
         Host.Frames(2);
     }
 
+    // The hub opens the seven-day sign-in over itself on each showing until the player signs in that day, and once a launch,
+    // when the sign-in is closed, the VIP offer; a player closes them.
+    public static void CloseSignIn()
+    {
+        Host.Seconds(0.5f);
+        if (Panel(EnumUIType.SevenDaySignInPagePanel) != null) Click("SevenDaySignInPagePanel/backBtn");
+        Host.Seconds(0.5f);
+        if (Find("SelectGunPanel/VIPPanel") is GameObject vip && vip.activeInHierarchy) Click("SelectGunPanel/VIPPanel/exitBtn");
+    }
+
     public static string Text(string path) => Find(path).GetComponent<UnityEngine.UI.Text>().text;
 }

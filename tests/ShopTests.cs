@@ -7,7 +7,7 @@ public class ShopTests
     static void Hub(bool keepSignIn = false)
     {
         Play.Click("PanelMain/startBtn");
-        if (!keepSignIn && Play.Panel(EnumUIType.SevenDaySignInPagePanel) != null) Play.Click("SevenDaySignInPagePanel/backBtn");
+        if (!keepSignIn) Play.CloseSignIn();
     }
 
     static DataManager DM => DataManager.Instance;
@@ -100,9 +100,10 @@ public class ShopTests
         Host.Seconds(5);
         Play.Click("AwardPagePanel/doneBtn");
         Assert.Equal(5, Pref("Achievement10"));
-        Claim(10);
         Play.Click("TurntablePanel/backBtn");
         Assert.NotNull(Play.Panel(EnumUIType.SelectGunPanel));
+        Play.CloseSignIn();
+        Claim(10);
     }
 
     [Fact]
@@ -123,6 +124,8 @@ public class ShopTests
     {
         Play.Start();
         Hub(keepSignIn: true);
+        Play.Click("SelectGunPanel/GunsBtn");
+        Assert.Null(Play.Panel(EnumUIType.GunStorePagePanel));
         Play.Click("SevenDaySignInPagePanel/day1");
         Assert.Equal(500, DM.GetGoldNum());
         Assert.Equal(1, Pref("Days"));
@@ -140,6 +143,8 @@ public class ShopTests
         Play.Click("SevenDaySignInPagePanel/day2");
         Assert.Equal(800, DM.GetGoldNum());
         Assert.Equal(2, Pref("Achievement7"));
+        Play.Click("AwardPagePanel/doneBtn");
+        Play.CloseSignIn();
         Claim(7);
     }
 }

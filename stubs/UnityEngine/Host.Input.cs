@@ -1,5 +1,6 @@
 // Stand-in only (no Unity here): the device side of Host — taps, the finger's presses and moves, typing and keys, delivered as Unity's EventSystem does, and a text dump of the screen.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using UnityEngine.EventSystems;
@@ -87,16 +88,49 @@ namespace UnityEngine
             return true;
         }
 
-        // As the EventSystem's raycast, which stops at the topmost graphic: an active Image stretched over its parent
-        // (a mask), drawn after the object (a later sibling of it or of one of its parents), takes the tap.
+        // As the EventSystem's raycast, which stops at the topmost graphic: an active Image stretched over its parent (a mask:
+        // a popup's root, a page over its panel, the gun store's "Pass N levels to unlock") takes the tap when it is drawn over
+        // the object (a higher canvas sortingOrder, or the same and later in the hierarchy) and its parent's area holds the
+        // object (the parent holds it, or is the whole screen: a panel, or an object stretched over one).
         static GameObject Hit(GameObject go)
         {
             GameObject hit = go;
-            for (var t = go.transform; t.parent != null; t = t.parent)
-                for (int i = t.GetSiblingIndex() + 1; i < t.parent.childCount; i++)
-                    if (t.parent.GetChild(i) is RectTransform m && m.gameObject.activeInHierarchy && m.GetComponent<Image>() is Image im && im.enabled
-                        && m.anchorMin == Vector2.zero && m.anchorMax == new Vector2(1, 1)) hit = m.gameObject;
+            var top = Order(go.transform);
+            foreach (var m in Engine.AllObjects.ToList())
+                if (m.activeInHierarchy && Stretched(m.transform) && m.GetComponent<Image>() is Image im && im.enabled && !Holds(m.transform, go.transform)
+                    && (Holds(m.transform.parent, go.transform) || FullScreen(m.transform.parent)) && Above(Order(m.transform), top))
+                {
+                    hit = m;
+                    top = Order(m.transform);
+                }
             return hit;
+        }
+
+        static bool Stretched(Transform t) => t is RectTransform r && t.parent != null && r.anchorMin == Vector2.zero && r.anchorMax == new Vector2(1, 1);
+
+        static bool FullScreen(Transform t) => t.parent == null || t.parent.parent == null || Stretched(t) && FullScreen(t.parent);
+
+        static bool Holds(Transform a, Transform t)
+        {
+            for (; t != null; t = t.parent) if (t == a) return true;
+            return false;
+        }
+
+        // Draw order: the nearest canvas's sortingOrder, then the root's place and each sibling index down to the object.
+        static List<int> Order(Transform t)
+        {
+            var canvas = t.GetComponentInParent<Canvas>();
+            var o = new List<int>();
+            for (; t.parent != null; t = t.parent) o.Insert(0, t.GetSiblingIndex());
+            o.Insert(0, Engine.Roots().ToList().IndexOf(t.gameObject));
+            o.Insert(0, canvas ? canvas.sortingOrder : 0);
+            return o;
+        }
+
+        static bool Above(List<int> a, List<int> b)
+        {
+            for (int i = 0; i < a.Count && i < b.Count; i++) if (a[i] != b[i]) return a[i] > b[i];
+            return a.Count > b.Count;
         }
 
         // The key is down during the next frame (GetKey and GetKeyDown), then up.
