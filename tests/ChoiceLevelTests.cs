@@ -18,7 +18,7 @@ public class ChoiceLevelTests
     static void Levels()
     {
         Play.Click("PanelMain/startBtn");
-        Play.CloseSignIn();
+        Play.CloseHubPopups();
         Play.Click("Underframe/FightBtn");
         Assert.NotNull(Play.Panel(EnumUIType.ChoiceLevelPanel));
     }
@@ -134,7 +134,7 @@ public class ChoiceLevelTests
     {
         Save(Tasks(8, 10, 0, 3, 4));
         Play.Click("PanelMain/startBtn");
-        Play.CloseSignIn();
+        Play.CloseHubPopups();
         Play.Click("SelectGunPanel/taskBtn");
         Assert.True(Play.Find(C + "TaskPanel").activeInHierarchy);
         Assert.False(Play.Find(C + "TaskPanel/Grid/T8/Claim").GetComponent<UnityEngine.UI.Button>().enabled);
@@ -144,7 +144,7 @@ public class ChoiceLevelTests
         Host.Frames(2);
         Host.Key(KeyCode.Escape);
         Host.Frames(2);
-        Play.CloseSignIn();
+        Play.CloseHubPopups();
         Play.Click("Underframe/FightBtn");
         int diamonds = DM.GetDiamondNum();
         Assert.True(Play.Find(C + "TaskBtn/RedPoint").activeSelf);

@@ -18,7 +18,7 @@ public class EndTests
         Play.Start(restart: true);
         Play.Click("PanelMain/startBtn");
         Host.Seconds(3);
-        Play.CloseSignIn();
+        Play.CloseHubPopups();
         Play.Click("Underframe/FightBtn");
         if (endless) Play.Click("ChoiceLevelPanel/Parts/C1/Tabs/Endless");
         Play.Click("ChoiceLevelPanel/playgameBtn");
@@ -48,7 +48,7 @@ public class EndTests
         Host.Seconds(4);
         Assert.True(Open(EnumUIType.SelectGunPanel));
         Assert.False(Open(EnumUIType.GamePanel) || Open(EnumUIType.WinPanel) || Open(EnumUIType.LostPanel));
-        Play.CloseSignIn();
+        Play.CloseHubPopups();
     }
 
     [Fact]

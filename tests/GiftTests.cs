@@ -10,7 +10,7 @@ public class GiftTests
     {
         Play.Start(restart);
         Play.Click("PanelMain/startBtn");
-        Play.CloseSignIn();
+        Play.CloseHubPopups();
     }
 
     [Fact]
@@ -153,7 +153,7 @@ public class GiftTests
             Host.Seconds(1);
             Assert.Equal(shown, Play.Find("Underframe/gdBtn").activeSelf);
         }
-        Play.CloseSignIn();
+        Play.CloseHubPopups();
         Play.Click("Underframe/gdBtn");
         GameObject detail = Host.Find("GameManager/PromotionDetailUI");
         Assert.True(detail.activeSelf);

@@ -12,7 +12,7 @@ public class GunTests
         DM.SetGoleNum(gold);
         DM.SetDiamondNum(diamonds);
         Play.Click("PanelMain/startBtn");
-        Play.CloseSignIn();
+        Play.CloseHubPopups();
     }
 
     const string Store = "GunStorePagePanel/";
@@ -39,13 +39,13 @@ public class GunTests
         Hub(1000);
         DM.haveGuns[1].isHave = true;
         DM._savePlayers[0].selectGunIs[1] = 1;
-        Play.CloseSignIn();
+        Play.CloseHubPopups();
         Play.Click("SelectGunPanel/arGunBtn");
         Assert.Equal("Starter", Play.Text("GunUpgradePanel/gunNameImg"));
         Host.Key(KeyCode.Escape);
         Host.Seconds(1);
         Assert.Null(Singleton<UIManager>.mInstance.GetUIObject(EnumUIType.GunUpgradePanel));
-        Play.CloseSignIn();
+        Play.CloseHubPopups();
         Play.Click("SelectGunPanel/hrGunBtn");
         Assert.Equal("Scout", Play.Text("GunUpgradePanel/gunNameImg"));
         Play.Click("GunUpgradePanel/upgradeBtn");
@@ -113,7 +113,7 @@ public class GunTests
             PlayerPrefs.SetInt("savePassChapterI", pass);
             Play.Start(restart: true);
             Play.Click("PanelMain/startBtn");
-            Play.CloseSignIn();
+            Play.CloseHubPopups();
             Play.Click("Top/StoreBtn");
             Play.Click(Store + "Tabs/Tab1");
             Play.Click(Store + "Page1/List/G7/gunGoldBuy");

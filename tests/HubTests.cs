@@ -14,7 +14,7 @@ public class HubTests
         foreach (var (key, value) in save) PlayerPrefs.SetInt(key, value);
         Play.Start(restart: true);
         Play.Click("PanelMain/startBtn");
-        Play.CloseSignIn();
+        Play.CloseHubPopups();
     }
 
     static bool Shown(string path) => Play.Find(path).activeInHierarchy;
@@ -106,7 +106,7 @@ public class HubTests
         Assert.Equal((0f, 1f), (PlayerPrefs.GetFloat("voiceCurSlider"), PlayerPrefs.GetFloat("musicCurSlider")));
         Play.Start(restart: true);
         Play.Click("PanelMain/startBtn");
-        Play.CloseSignIn();
+        Play.CloseHubPopups();
         Play.Click("SelectGunPanel/setBtn");
         Play.Click("SelectGunPanel/SettingPan/Btnsetsound");
         Assert.Contains("SetSoundP/sound] slider 0\n", Host.Screen());

@@ -25,7 +25,7 @@ public class LevelTests
         Play.Start();
         Play.Click("PanelMain/startBtn");
         Host.Seconds(3);
-        Play.CloseSignIn();
+        Play.CloseHubPopups();
         Play.Click("Underframe/FightBtn");
         Play.Click("ChoiceLevelPanel/playgameBtn");
         Host.Seconds(4);
@@ -57,7 +57,7 @@ public class LevelTests
         Play.Start();
         Play.Click("PanelMain/startBtn");
         Host.Seconds(3);
-        Play.CloseSignIn();
+        Play.CloseHubPopups();
         Play.Click("Underframe/FightBtn");
         Play.Click("ChoiceLevelPanel/Parts/C1/Tabs/Endless");
         Play.Click("ChoiceLevelPanel/playgameBtn");
@@ -67,7 +67,7 @@ public class LevelTests
         Assert.Equal((0, 3), (PlayerPrefs.GetInt("Achievement16"), PlayerPrefs.GetInt("Achievement17")));
         Play.Click("WinPanel/EndlesswinP/Btn2");
         Host.Seconds(4);
-        Play.CloseSignIn();
+        Play.CloseHubPopups();
         Play.Click("Top/AchievementBtn");
         Play.Click("Top/Ach/U/A17/get");
         Assert.Equal(1, PlayerPrefs.GetInt("AchievementLevel17"));
@@ -78,7 +78,7 @@ public class LevelTests
         Play.Start();
         Play.Click("PanelMain/startBtn");
         Host.Seconds(3);
-        Play.CloseSignIn();
+        Play.CloseHubPopups();
         Play.Click("Underframe/FightBtn");
         if (tab != null) Play.Click("ChoiceLevelPanel/Parts/C1/Tabs/" + tab);
         Play.Click("ChoiceLevelPanel/playgameBtn");
@@ -127,7 +127,7 @@ public class LevelTests
         Play.Start(restart: true);
         Play.Click("PanelMain/startBtn");
         Host.Seconds(3);
-        Play.CloseSignIn();
+        Play.CloseHubPopups();
         Play.Click("SelectGunPanel/rightBtn");
         Play.Click("Underframe/FightBtn");
         Play.Click("ChoiceLevelPanel/playgameBtn");

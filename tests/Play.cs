@@ -45,7 +45,7 @@ public static class Play
 
     // The hub opens the seven-day sign-in over itself on each showing until the player signs in that day, and once a launch,
     // when the sign-in is closed, the VIP offer; a player closes them.
-    public static void CloseSignIn()
+    public static void CloseHubPopups()
     {
         Host.Seconds(0.5f);
         if (Panel(EnumUIType.SevenDaySignInPagePanel) != null) Click("SevenDaySignInPagePanel/backBtn");

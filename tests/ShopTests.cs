@@ -7,7 +7,7 @@ public class ShopTests
     static void Hub(bool keepSignIn = false)
     {
         Play.Click("PanelMain/startBtn");
-        if (!keepSignIn) Play.CloseSignIn();
+        if (!keepSignIn) Play.CloseHubPopups();
     }
 
     static DataManager DM => DataManager.Instance;
@@ -102,7 +102,7 @@ public class ShopTests
         Assert.Equal(5, Pref("Achievement10"));
         Play.Click("TurntablePanel/backBtn");
         Assert.NotNull(Play.Panel(EnumUIType.SelectGunPanel));
-        Play.CloseSignIn();
+        Play.CloseHubPopups();
         Claim(10);
     }
 
@@ -144,7 +144,7 @@ public class ShopTests
         Assert.Equal(800, DM.GetGoldNum());
         Assert.Equal(2, Pref("Achievement7"));
         Play.Click("AwardPagePanel/doneBtn");
-        Play.CloseSignIn();
+        Play.CloseHubPopups();
         Claim(7);
     }
 }
