@@ -96,12 +96,12 @@ namespace UnityEngine
         {
             GameObject hit = go;
             var top = Order(go.transform);
-            foreach (var m in Engine.AllObjects.ToList())
+            foreach (var m in Engine.AllObjects)
                 if (m.activeInHierarchy && Stretched(m.transform) && m.GetComponent<Image>() is Image im && im.enabled && !Holds(m.transform, go.transform)
-                    && (Holds(m.transform.parent, go.transform) || FullScreen(m.transform.parent)) && Above(Order(m.transform), top))
+                    && (Holds(m.transform.parent, go.transform) || FullScreen(m.transform.parent)) && Order(m.transform) is var o && Above(o, top))
                 {
                     hit = m;
-                    top = Order(m.transform);
+                    top = o;
                 }
             return hit;
         }
