@@ -49,15 +49,20 @@ public class GiftTests
     [Fact]
     public void VipBoughtOnceGrantsTwoGuns()
     {
-        Hub();
-        Play.Click("SelectGunPanel/vipGetBtn");
+        // the VIP offer the hub shows once a launch, when the sign-in is closed at once
+        Play.Start();
+        Play.Click("PanelMain/startBtn");
+        Play.Click("SevenDaySignInPagePanel/backBtn");
+        Host.Seconds(0.5f);
+        Play.Click("SelectGunPanel/VIPPanel/buy");
         Assert.Equal(0, PlayerPrefs.GetInt("IsVip"));
         Assert.Null(Play.Panel(EnumUIType.AwardPagePanel));
 
         GMGSDK.ChargeResultForTest = true;
-        Play.Click("SelectGunPanel/vipGetBtn");
+        Play.Click("SelectGunPanel/VIPPanel/buy");
         Assert.NotNull(Play.Panel(EnumUIType.AwardPagePanel));
         Assert.True(Play.Find("AwardPagePanel/VIPOj").activeSelf);
+        Assert.False(Play.Find("SelectGunPanel/VIPPanel").activeSelf);
         Assert.False(Play.Find("SelectGunPanel/vipGetBtn").activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("Achievement14"));
         Host.Key(KeyCode.Escape);
