@@ -45,6 +45,8 @@ public class UIManager : Singleton<UIManager>
         if (ui != null)
         {
             uiObjects.Remove(uiType);
+            // 先隐藏：OnDisable 此刻运行，其余界面还是调用者留下的样子（Destroy 到帧末才执行）
+            ui.SetActive(false);
             Object.Destroy(ui);
         }
     }

@@ -226,12 +226,9 @@ public class EndTests
         Host.Seconds(4);
         Assert.True(DM);
         Die();
-        var log = new System.IO.StringWriter();
-        var err = System.Console.Error;
-        System.Console.SetError(log);
-        try { Host.Seconds(13); } finally { System.Console.SetError(err); }
+        string log = Play.Log(() => Host.Seconds(13));
         LostPanel lost = Play.Panel(EnumUIType.LostPanel).GetComponent<LostPanel>();
         Assert.Equal(("0", "0"), (lost.headKillnum.text, lost.nomoreKillnum.text));
-        Assert.Contains("ShowAdAndVideo 12 ", log.ToString());
+        Assert.Contains("ShowAdAndVideo 12 ", log);
     }
 }

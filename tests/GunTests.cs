@@ -68,7 +68,7 @@ public class GunTests
     }
 
     [Fact]
-    public void StoreShortOfGoldOpensGoldLack()
+    public void StoreShortOfGoldOpensGoldLackWhoseGoStartsTheGoldLevel()
     {
         Hub(300);
         Play.Click("Top/StoreBtn");
@@ -77,6 +77,14 @@ public class GunTests
         Assert.Equal(1, DM.goldAndDiamond);
         Assert.Equal(300, DM.GetGoldNum());
         Assert.Equal(0, PlayerPrefs.GetInt("SaveGunI2IsHave"));
+
+        // Go closes the store and starts the gold level without the hub's bars
+        Assert.DoesNotContain("Error", Play.Log(() => Play.Click("GoldLackPagePanel/goBtn")));
+        Host.Seconds(5);
+        Assert.Equal(26, DM.curSelectChapterI);
+        Assert.NotNull(Play.Panel(EnumUIType.GamePanel));
+        Assert.Null(Play.Panel(EnumUIType.Top));
+        Assert.Null(Play.Panel(EnumUIType.Underframe));
     }
 
     // The locked card's only button opens the gift packs (billing) and sells nothing, their VIP button buys VIP with the hub

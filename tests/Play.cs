@@ -53,5 +53,15 @@ public static class Play
         if (Find("SelectGunPanel/VIPPanel") is GameObject vip && vip.activeInHierarchy) Click("SelectGunPanel/VIPPanel/exitBtn");
     }
 
+    // What the game logs (to standard error) while f runs.
+    public static string Log(System.Action f)
+    {
+        var log = new StringWriter();
+        var err = Console.Error;
+        Console.SetError(log);
+        try { f(); } finally { Console.SetError(err); }
+        return log.ToString();
+    }
+
     public static string Text(string path) => Find(path).GetComponent<UnityEngine.UI.Text>().text;
 }
