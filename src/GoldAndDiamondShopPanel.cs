@@ -25,6 +25,8 @@ public class GoldAndDiamondShopPanel : MonoBehaviour
         instance = this;
         EventTriggerListener.Get(goldBtn.gameObject).SetEventHandle(EnumTouchEventType.OnClick, new OnTouchEventHandle(OnButtonClick));
         EventTriggerListener.Get(diamondBtn.gameObject).SetEventHandle(EnumTouchEventType.OnClick, new OnTouchEventHandle(OnButtonClick));
+        // 顶栏显示在商店之上：它的金币、钻石按钮切换商店页（OnDisable 用到它，关卡中 SetBack 随商店关闭它）
+        Singleton<UIManager>.mInstance.OpenUI(EnumUIType.Top);
     }
 
     void OnEnable()

@@ -37,6 +37,12 @@ public class ShopTests
         Play.Click("AwardPagePanel/doneBtn");
         Hub();
         Play.Click("Top/goldBtn");
+        // the top bar stays above the open shop and turns its pages; the hub beneath does not answer
+        Play.Click("Top/DiamondBtn");
+        Assert.True(Play.Find("GoldAndDiamondShopPanel/diamondPage").activeSelf);
+        Play.Click("Top/goldBtn");
+        Play.Click("SelectGunPanel/GunsBtn");
+        Assert.Null(Play.Panel(EnumUIType.GunStorePagePanel));
         Play.Click("GoldAndDiamondShopPanel/goldPage/change1");
         Assert.NotNull(Play.Panel(EnumUIType.AwardPagePanel));
         Assert.Equal(0, DM.GetDiamondNum());
