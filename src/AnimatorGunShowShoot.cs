@@ -18,8 +18,8 @@ public class AnimatorGunShowShoot : StateMachineBehaviour {
 		
 		curGun = animator.GetComponentInParent<PlayerGun> ();
 
-		if(curGun.curGunProperty.shootSkill != null){
-			curSkill = curGun.curGunProperty.shootSkill;
+		curSkill = curGun.curGunProperty.shootSkill;
+		if(curSkill != null){
 
 			curSkill.SetInit();
 
@@ -43,9 +43,8 @@ public class AnimatorGunShowShoot : StateMachineBehaviour {
 
 			curGun.SetAnimation (GunState.Idle);
 
-			// curSkill is set only when the gun has a shootSkill; a gun without one keeps the
-			// previous value or null here.
-			if(curSkill.isMoMei && curSkill.maoMeiJiGuang.gameObject.activeSelf){
+			// curSkill is this gun's shootSkill, null for a gun without one.
+			if(curSkill != null && curSkill.isMoMei && curSkill.maoMeiJiGuang.gameObject.activeSelf){
 				curSkill.maoMeiJiGuang.gameObject.SetActive(false);
 			}
 

@@ -83,8 +83,9 @@ public class CameraManager : MonoBehaviour {
 	public void SetCameraRotate(Vector3 endPos,float tm){
 
 		// Kills every tween on cameraTf, including a running shake or death tilt, before starting
-		// the rotation.
+		// the rotation. A killed shake step never completes, so the shake starts that step again.
 		cameraTf.DOKill ();
+		isDoMove = false;
 
 		isRotating = true;
 		
@@ -170,6 +171,8 @@ public class CameraManager : MonoBehaviour {
 	public void SetPlayerDeadCamera(bool isDead){
 
 		cameraTf.DOKill ();
+		// A killed shake step never completes, so the shake starts that step again.
+		isDoMove = false;
 
 		if (isDead) {
 

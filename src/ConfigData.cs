@@ -239,9 +239,8 @@ public class ConfigData : MonoBehaviour
             if (!result.ContainsKey(row.id))
             {
                 Dictionary<int, StageProduce_Data> byKey = new Dictionary<int, StageProduce_Data>();
-                // The first row of an id is keyed by level, later rows by stars, so the inner keys
-                // mix the two fields.
-                byKey.Add(row.level, row);
+                // Rows of an id are keyed by stars; a duplicate id and stars keeps the first row.
+                byKey.Add(row.stars, row);
                 result.Add(row.id, byKey);
             }
             else if (!result[row.id].ContainsKey(row.stars))
@@ -268,9 +267,8 @@ public class ConfigData : MonoBehaviour
             item.name = fields[1];
             item.minNum = int.Parse(fields[2]);
             item.maxNum = int.Parse(fields[3]);
-            // float.Parse uses the current culture, so the decimal separator depends on the
-            // device.
-            item.achiveRate = float.Parse(fields[4]);
+            // The rate is read with a decimal point, whatever the device's culture.
+            item.achiveRate = float.Parse(fields[4], System.Globalization.CultureInfo.InvariantCulture);
             result.Add(item);
         }
         return result;
@@ -280,9 +278,9 @@ public class ConfigData : MonoBehaviour
     {
         TextAsset asset = (TextAsset)Resources.Load(path, typeof(TextAsset));
         Dictionary<string, Dictionary<string, string>> result = new Dictionary<string, Dictionary<string, string>>();
-        // Splits on CR only; LF is stripped from each line afterwards, and spaces are removed from
-        // every field.
-        string[] lines = asset.text.Split("\r".ToCharArray());
+        // Splits on CR and LF, so CRLF and LF files both work (the empty pieces are skipped), and
+        // spaces are removed from every field.
+        string[] lines = asset.text.Split("\r\n".ToCharArray());
         if (lines.Length > 0)
         {
             string[] header = lines[0].Replace("\r", string.Empty).Replace("\n", string.Empty).Replace(" ", string.Empty).Split(',');

@@ -108,6 +108,9 @@ public class GamePanel : MonoBehaviour
     public GameObject FireEffect;
     public Sprite[] baotouImageChange;
     bool StartDaojishi = false;
+    // 六杀奖励加成的枪配置和加成前的伤害，奖励结束时还原
+    Gun_Data headRewardGun;
+    int headRewardDamage;
 
     bool isSixKIll = false;
     public bool isClick = true;
@@ -547,9 +550,8 @@ public class GamePanel : MonoBehaviour
             }
         }
 
-        // Ends the streak reward. The fire effect shrinks, the eye timers hide, and gun damage is
-        // divided by headDamage to undo the multiplication made when the sixth streak began. Each
-        // step truncates to int.
+        // Ends the streak reward. The fire effect shrinks, the eye timers hide, and the gun that got
+        // the damage bonus when the sixth streak began gets its damage from before it back.
         if (StartDaojishi && headRewardTime <= 0)
         {
             StartDaojishi = false;
@@ -566,9 +568,7 @@ public class GamePanel : MonoBehaviour
             rightEyeTime.gameObject.SetActive(false);
             BaotouKillIma.SetActive(false);
             BaotouKillIma.transform.localPosition = new Vector3(0, BaotouKillIma.transform.localPosition.y, BaotouKillIma.transform.localPosition.z);
-            int gundId = DataManager.Instance._savePlayers[DataManager.Instance.RoleIndex].selectGunIs[0];
-            int gunLevel = DataManager.Instance.haveGuns[gundId].gunLevel;
-            ConfigData.Instance().gunConfigData[gundId][gunLevel].damage = (int)(ConfigData.Instance().gunConfigData[gundId][gunLevel].damage / ConfigData.Instance().gunConfigData[gundId][gunLevel].headDamage);
+            headRewardGun.damage = headRewardDamage;
         }
     }
 
@@ -632,7 +632,9 @@ public class GamePanel : MonoBehaviour
                 int gundId = DataManager.Instance._savePlayers[DataManager.Instance.RoleIndex].selectGunIs[0];
                 int gunLevel = DataManager.Instance.haveGuns[gundId].gunLevel;
                 // The damage bonus is written into the shared gun config for the selected gun at
-                // its level. The end-of-reward branch in Update divides it back out.
+                // its level. The end-of-reward branch in Update puts the saved damage back.
+                headRewardGun = ConfigData.Instance().gunConfigData[gundId][gunLevel];
+                headRewardDamage = headRewardGun.damage;
                 ConfigData.Instance().gunConfigData[gundId][gunLevel].damage = (int)(ConfigData.Instance().gunConfigData[gundId][gunLevel].damage * ConfigData.Instance().gunConfigData[gundId][gunLevel].headDamage);
                 heakillNumber.text = "X" + numb.ToString();
                 isstartShot = false;
@@ -1052,7 +1054,7 @@ public class GamePanel : MonoBehaviour
         // damage value.
         if (LevelManager.instance.LevelEnemys[0].monsterType == EnemyType.Boss0)
         {
-            ap.damage = LevelManager.instance.LevelEnemys[i - temp].HP * 0.3f + LevelManager.instance.LevelEnemys[i - temp].curShieldNum;
+            ap.damage = LevelManager.instance.LevelEnemys[0].HP * 0.3f + LevelManager.instance.LevelEnemys[0].curShieldNum;
         }
         Debug.Log("tenp==" + temp);
         Debug.Log("enemycount==" + liuEnemyCount);
@@ -1144,6 +1146,11 @@ public class GamePanel : MonoBehaviour
     /// </summary>
     public void ShowGatlinSkillTime(float num, Sprite[] sprites)
     {
+        // The last second's digits are hidden before the new ones are spawned, as in SetBulletNum.
+        for (int i = 0; i < gatlinSkillTran.childCount; i++)
+        {
+            gatlinSkillTran.GetChild(i).gameObject.SetActive(false);
+        }
         string temp = num.ToString();
         char[] arr = temp.ToCharArray();
         int val = temp.Length;

@@ -52,15 +52,19 @@ public class GoldAndDiamondShopPanel : MonoBehaviour
 
     public void SetShowInit()
     {
-        // goldAndDiamond selects the starting page: 1 is gold, 2 is diamond, and any other value
-        // leaves the pages as they were.
+        // goldAndDiamond selects the starting page and its tab: 1 is gold, 2 is diamond, and any
+        // other value leaves them as they were.
         if (DataManager.Instance.goldAndDiamond == 1)
         {
+            goldBtn.gameObject.GetComponent<Image>().sprite = trueBtnImg[0];
+            diamondBtn.gameObject.GetComponent<Image>().sprite = trueBtnImg[1];
             goldPage.SetActive(true);
             diamondPage.SetActive(false);
         }
         else if (DataManager.Instance.goldAndDiamond == 2)
         {
+            goldBtn.gameObject.GetComponent<Image>().sprite = trueBtnImg[1];
+            diamondBtn.gameObject.GetComponent<Image>().sprite = trueBtnImg[0];
             goldPage.SetActive(false);
             diamondPage.SetActive(true);
         }

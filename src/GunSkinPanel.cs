@@ -112,6 +112,11 @@ public class GunSkinPanel : MonoBehaviour {
 
 
             }
+            else
+            {
+                // Another weapon's model shown before is hidden.
+                gunmaterials[i].gun.SetActive(false);
+            }
         }
         InitGunPoss();
     }

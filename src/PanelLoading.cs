@@ -102,7 +102,9 @@ public class PanelLoading : MonoBehaviour
         }
 
 
-        while (SceneAsyncOperation.isDone == true)
+        // The bar follows the real load, a frame at a time, until the scene is in or, when its
+        // activation is held (isstop), until the load stops at 0.9.
+        while (SceneAsyncOperation.isDone == false && SceneAsyncOperation.progress < 0.9f)
         {
                 ToProgress = SceneAsyncOperation.progress;
             while (DisplayProgress < ToProgress)
@@ -113,7 +115,7 @@ public class PanelLoading : MonoBehaviour
                 progressNum.text = ((int)(progressImg.fillAmount * 100)).ToString() + "%";
                 yield return null;
             }
-
+            yield return null;
 
         }
 

@@ -81,7 +81,8 @@ public class PanelMain : MonoBehaviour
         // centre.
         if (url.isDone && url.error == null)
         {
-            PUSHObject.GetComponent<Image>().sprite = Sprite.Create(url.texture, new Rect(0, 0, url.texture.width, url.texture.height), new Vector2(0.5f, 0.5f));
+            Texture2D texture = url.texture;
+            PUSHObject.GetComponent<Image>().sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
             PUSHObject.SetActive(true);
         }
 

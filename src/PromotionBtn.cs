@@ -39,8 +39,8 @@ public class PromotionBtn : MonoBehaviour
         }
 
         var btn = GetComponent<Button>();
-        // A listener is added on every OnEnable without being removed, so a button enabled n times
-        // runs OnBtnClick n times per click.
+        // The listener of an earlier enable is removed first, so a click runs OnBtnClick once.
+        btn.onClick.RemoveListener(OnBtnClick);
         btn.onClick.AddListener(OnBtnClick);
 
         // An impression is logged each time the button is enabled.

@@ -45,6 +45,11 @@ public class RankPanel : MonoBehaviour {
             return;
         }
  
+        // Rows hidden by an earlier opening with no wave show again.
+        foreach (Transform item in rankFa)
+        {
+            item.gameObject.SetActive(true);
+        }
       
         int a;
       

@@ -72,6 +72,7 @@ public class ResourcePool : MonoBehaviour
 			_Targets[i].ObjParentTF.SetParent(ThisTF);
 			TargetDic.Add(prefabNames[i].GetSubString("/"), i);
 		}
+		StartCoroutine(StartPreSpawn(PreSpawnDelaytime));
 	}
 	void GetListFile()
 	{

@@ -357,11 +357,14 @@ public class Roleupgrade : MonoBehaviour
             }
         }
 
-        // This only ever turns the background on. Switching to a character with 3 or fewer lives
-        // leaves it visible.
+        // The background shows only for more than 3 lives.
         if (life > 3)
         {
             bloodBG.SetActive(true);
+        }
+        else
+        {
+            bloodBG.SetActive(false);
         }
 
         beforLife.text = "" + life;//设置生命值当前与未来的数值

@@ -44,9 +44,9 @@ public class SDKManager : MonoBehaviour
         });
     }
     /// <summary>
-    /// Never assigned here, so the ad call receives a null callback.
+    /// Logs the ad's result, as GetPay logs the charge's.
     /// </summary>
-    System.Action<bool, PushType, AdPlayResultCode, int> callback;
+    System.Action<bool, PushType, AdPlayResultCode, int> callback = (result, adType, code, cdTime) => Debug.Log("广告结果 " + result + " " + code);
     public void GetShowADAndVideo(int pos)
     {
         GMGSDK.GMGSDK.ShowAdAndVideo(pos,callback);

@@ -181,13 +181,15 @@ public class ShowSkillEffect : MonoBehaviour
     private Vector3 getTargetPosition()
     {
         // For a Player this returns Vector3.zero, so Target spawns appear at the world origin plus
-        // the offset.
+        // the offset; for an enemy it returns the player's position.
         if (roleBase.GetComponent<Player>() != null)
         {
             // 暂时没有用到
         }
         else
         {
+            // An enemy's target is the player.
+            target = Player.instance;
             return target.curTransform.position;
         }
 

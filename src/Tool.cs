@@ -147,7 +147,7 @@ public static class Tool
 		Vector3[] oldPosition = new Vector3[waypoints.Length + 2];
 
 		waypoints.CopyTo(oldPosition, 1);
-		oldPosition[0] = waypoints[1];
+		oldPosition[0] = waypoints[0];
 		oldPosition[oldPosition.Length - 1] = oldPosition[oldPosition.Length - 2];
 
 		Vector3[] gizmoPoints;

@@ -798,10 +798,6 @@ public class WinPanel : MonoBehaviour
 
     private void OnEnable()
     {
-        // This log call runs before score is recomputed below, so it reports the value score held
-        // before this enable.
-        GMGSDK.SendGameOverLog(true, DataManager.Instance.revieveCount, 1000f, score, 20, 2 * awardNumber);
-
         // Score is headshots times the headshot value plus the base score times non-headshot
         // kills. For example, 3 × 50 + 10 × 20 = 350.
         score = DataManager.Instance.HeadKillNum * DataManager.Instance.headKillScor + DataManager.Instance.score * DataManager.Instance.nomoreKillNum;
@@ -838,6 +834,8 @@ public class WinPanel : MonoBehaviour
                 }
             }
         }
+        // Sent once this level's score and award are known.
+        GMGSDK.SendGameOverLog(true, DataManager.Instance.revieveCount, 1000f, score, 20, 2 * awardNumber);
 
         if (DataManager.Instance.IsEndlessPoint)//无尽模式进入
         {

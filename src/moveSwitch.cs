@@ -30,9 +30,9 @@ public class moveSwitch : MonoBehaviour
             return;
         }
         // DORotate takes absolute Euler angles, so the offset is added to the current angles; only
-        // x is wrapped by % 360. The result is written back into RotateDistance.
-        RotateDistance = new Vector3((OperateObject.transform.eulerAngles.x + RotateDistance.x)%360, OperateObject.transform.eulerAngles.y + RotateDistance.y ,OperateObject.transform.eulerAngles.z + RotateDistance.z);
-        Debug.Log("rotate+" +RotateDistance);
+        // x is wrapped by % 360. RotateDistance stays the offset for the next entry.
+        Vector3 rotateGoal = new Vector3((OperateObject.transform.eulerAngles.x + RotateDistance.x)%360, OperateObject.transform.eulerAngles.y + RotateDistance.y ,OperateObject.transform.eulerAngles.z + RotateDistance.z);
+        Debug.Log("rotate+" +rotateGoal);
         Debug.LogError("角色碰撞");
         switch (SwitchType)
         {
@@ -42,11 +42,11 @@ public class moveSwitch : MonoBehaviour
                 break;
             case moveSwithType.Rotate:
                 // Rotation uses world angles while movement uses local position.
-                OperateObject.transform.DORotate(RotateDistance, RotateTime);
+                OperateObject.transform.DORotate(rotateGoal, RotateTime);
                 break;
             case moveSwithType.all:
                 OperateObject.transform.DOLocalMove(MoveDistance + OperateObject.transform.localPosition, moveTimes);
-                OperateObject.transform.DORotate(RotateDistance, RotateTime);
+                OperateObject.transform.DORotate(rotateGoal, RotateTime);
                 break;
             default:
                 break;

@@ -49,6 +49,10 @@ public class ChoiceLevelTests
         Assert.True(Play.Find(C + "Parts/C1/L0/Select").activeSelf);
         Play.Click(C + "playgameBtn");
         AssertLoading(0, false);
+        // after the bar's fake fill to 99%, it shows the scene's real load from 1%
+        var shown = new System.Collections.Generic.List<string>();
+        for (int i = 0; i < 200 && Play.Panel(EnumUIType.PanelLoading) != null; i++) { shown.Add(Play.Text("PanelLoading/progressNum")); Host.Frames(1); }
+        Assert.Contains("1%", shown.Skip(shown.IndexOf("99%")));
     }
 
     [Fact]

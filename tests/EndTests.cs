@@ -118,6 +118,9 @@ public class EndTests
         Play.Click("RelivePanel/payDiamond");
         Assert.False(Player.instance.isDead || Open(EnumUIType.RelivePanel));
         Assert.Equal(2, DM.GetDiamondNum());
+        // the shake of the fatal hit, cut by the revive, ends, so later hits shake again
+        Host.Seconds(1);
+        Assert.False(CameraManager.instance.isShake);
         Die();
         Play.Click("RelivePanel/watchVideo");
         Assert.False(Player.instance.isDead || Open(EnumUIType.RelivePanel));
@@ -158,6 +161,8 @@ public class EndTests
         Play.Click("GamePanel/Skill1Btn");
         Host.Seconds(2);
         Assert.Equal(12, CameraManager.instance.playerGun.curGunI);
+        // the countdown shows this second's digit only: 8
+        Assert.Single(GamePanel.instance.gatlinSkillTran.Cast<Transform>(), t => t.gameObject.activeSelf);
         Host.Seconds(10);
         Assert.Equal(0, CameraManager.instance.playerGun.curGunI);
         Assert.False(Play.Find("GamePanel/Skill1Btn").activeSelf);

@@ -73,9 +73,11 @@ public class LevelTests
         Assert.Equal(1, PlayerPrefs.GetInt("AchievementLevel17"));
     }
 
-    static void StartLevel(string tab = null)
+    static void StartLevel(string tab = null, params (string key, int value)[] prefs)
     {
         Play.Start();
+        foreach (var (k, v) in prefs) PlayerPrefs.SetInt(k, v);
+        Play.Start(restart: true);
         Play.Click("PanelMain/startBtn");
         Host.Seconds(3);
         Play.CloseHubPopups();
@@ -87,10 +89,12 @@ public class LevelTests
 
     // Eight zombies killed by the game's test key (Q) are eight headshots in a row: the sixth tier's
     // reward (ghost eyes and timer) starts. Then the player's collider meets the path's trigger zones.
+    // The reward's damage bonus (x2 on gun 0) goes from the gun it was given to when it ends, even
+    // after a switch to gun 1.
     [Fact]
     public void FirstLevelReachesTheSixthHeadshotTierAndItsPathEventsFire()
     {
-        StartLevel();
+        StartLevel(prefs: new[] { ("SaveGunI1IsHave", 1), ("SaveSelectGunIs1", 1) });
         Host.Seconds(8);
         Assert.Equal(8, LevelManager.instance.LevelEnemys.Count);
         Host.Key(KeyCode.Q);
@@ -101,10 +105,17 @@ public class LevelTests
         Assert.True(GamePanel.instance.InteractTXTcontent.gameObject.activeSelf);
         Assert.Equal(4, GameObject.Find("Gate").transform.position.y, 2);
         Assert.Equal(1, Player.instance.CoordinateLinePointI);
+        var damage = ConfigData.Instance().gunConfigData;
+        Assert.Equal(40, damage[0][1].damage);
+        Play.Click("GamePanel/ChangeGun");
+        Host.Seconds(8);
+        Assert.Equal(1, CameraManager.instance.playerGun.curGunI);
+        Assert.False(GamePanel.instance.GhostLefteye.activeSelf);
+        Assert.Equal((20, 14), (damage[0][1].damage, damage[1][1].damage));
     }
 
     // The reward level goes on past its zombies and boss until GamePanel's 60 s clock ends; kills in
-    // its waves 1 to 8 add to the 300 gold.
+    // its waves 1 to 8 add to the 300 gold. Its one free box pays, and counts as earned, the box's roll alone.
     [Fact]
     public void RewardLevelLastsUntilItsClockAndPaysForEightWaves()
     {
@@ -116,6 +127,10 @@ public class LevelTests
         Assert.True(LevelManager.instance.timeIsOver < 0);
         Host.Seconds(3);
         Assert.InRange(int.Parse(Play.Text("WinPanel/BGPanel/goldAward")), 330, 400);
+        int gold = DataManager.Instance.GetGoldNum(), earned = PlayerPrefs.GetInt("Achievement8");
+        Play.Click("WinPanel/BGPanel/BoxPanel/BtnBox1");
+        int award = DataManager.Instance.awardNum;
+        Assert.Equal((gold + award, earned + award), (DataManager.Instance.GetGoldNum(), PlayerPrefs.GetInt("Achievement8")));
     }
 
     // Role 1's lock-on shoots every listed enemy in turn, the last one too, then gives the buttons back.

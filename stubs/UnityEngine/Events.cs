@@ -16,6 +16,7 @@ namespace UnityEngine.Events
         [NonSerialized] List<UnityAction> listeners = new List<UnityAction>();
 
         public void AddListener(UnityAction call) => listeners.Add(call);
+        public void RemoveListener(UnityAction call) => listeners.Remove(call);
         internal void AddPersistentCall(string call, object arg) => calls.Add(new Call { call = call, arg = arg });
 
         // owner: the component holding the event; persistent targets are looked up from its object upwards.
