@@ -126,18 +126,18 @@ public class AchievementPanel : MonoBehaviour
         // Reward tables must be filled before InitAchieveTXT indexes AchievementReward.
         InitachievementData();
         InitAchieveTXT();
-        var tempInt = 0;
-        var tempInt2 = 0;
-        // Numbers only active in-progress rows, 1, 2, 3 and so on. tempInt2 still advances on
+        var shownCount = 0;
+        var rowIndex = 0;
+        // Numbers only active in-progress rows, 1, 2, 3 and so on. rowIndex still advances on
         // hidden rows so each label stays paired with its own row's slot in IndexAchieving.
         foreach (Transform g in achevingGrid)
         {
             if (g.gameObject.activeSelf)
             {
-                IndexAchieving[tempInt2].text = (tempInt + 1).ToString();
-                tempInt++;
+                IndexAchieving[rowIndex].text = (shownCount + 1).ToString();
+                shownCount++;
             }
-            tempInt2++;
+            rowIndex++;
         }
     }
 
@@ -205,17 +205,17 @@ public class AchievementPanel : MonoBehaviour
             level = PlayerPrefs.GetInt(LevelS, 0);
             // Only reached while "complete" is not 1, so level stays below the tier count as long
             // as ClickGetReward is the only writer of the level key.
-            var tempInt = AchievementReward[i][level];
-            if (tempInt > 0)
+            var reward = AchievementReward[i][level];
+            if (reward > 0)
             {
                 {
-                    BtnAchieve[i].transform.GetChild(0).transform.GetComponent<Text>().text = tempInt.ToString();
+                    BtnAchieve[i].transform.GetChild(0).transform.GetComponent<Text>().text = reward.ToString();
                 }
             }
             else
             {
                 {
-                    BtnAchieve[i].transform.GetChild(0).transform.GetComponent<Text>().text = (-1 * tempInt).ToString();
+                    BtnAchieve[i].transform.GetChild(0).transform.GetComponent<Text>().text = (-1 * reward).ToString();
                 }
             }
         }
@@ -238,17 +238,17 @@ public class AchievementPanel : MonoBehaviour
             //为下一個成就项目奖励赋值
             string LevelS = "AchievementLevel" + (1 + i).ToString();
             level = PlayerPrefs.GetInt(LevelS, 0);
-            var tempInt = AchievementReward[i][level];
-            if (tempInt > 0)
+            var reward = AchievementReward[i][level];
+            if (reward > 0)
             {
                 {
-                    BtnAchieve[i].transform.GetChild(0).transform.GetComponent<Text>().text = tempInt.ToString();
+                    BtnAchieve[i].transform.GetChild(0).transform.GetComponent<Text>().text = reward.ToString();
                 }
             }
             else
             {
                 {
-                    BtnAchieve[i].transform.GetChild(0).transform.GetComponent<Text>().text = (-1 * tempInt).ToString();
+                    BtnAchieve[i].transform.GetChild(0).transform.GetComponent<Text>().text = (-1 * reward).ToString();
                 }
             }
             //设置目标成就数目

@@ -664,7 +664,7 @@ public class ChoiceLevelPanel : MonoBehaviour {//选择关卡
     /// </summary>
     void OnButtonClick(GameObject go, object _args, params object[] _params)
     {
-        int vInt = _params.Length == 0 ? 0 : (int)_params[0];
+        int btnIndex = _params.Length == 0 ? 0 : (int)_params[0];
 
         if (go == playgameBtn.gameObject)
         {
@@ -729,14 +729,14 @@ public class ChoiceLevelPanel : MonoBehaviour {//选择关卡
                     
             }
         }
-        else if (go == chapterBtns[vInt].gameObject)
+        else if (go == chapterBtns[btnIndex].gameObject)
         {
             // All buttons at index 32 and up act as the single reward level.
-            if (vInt >= 32)
+            if (btnIndex >= 32)
             {
-                vInt = 32;
+                btnIndex = 32;
             }
-            CheckPointCLick(vInt);
+            CheckPointCLick(btnIndex);
         }
         else if (go == backBtn.gameObject)
         {
@@ -1182,7 +1182,7 @@ public class ChoiceLevelPanel : MonoBehaviour {//选择关卡
     }
 
     //设置枪精灵图片和枪等级
-    public void SetGunImg(Sprite gunNameSp1, Sprite gunNameSp2, int str1, int str2)
+    public void SetGunImg(Sprite gunNameSp1, Sprite gunNameSp2, int needLv1, int needLv2)
     {
         //判断是否解锁
         if (DataManager.Instance._savePlayers[DataManager.Instance.RoleIndex].selectGunIs[0] >= 0)
@@ -1192,7 +1192,7 @@ public class ChoiceLevelPanel : MonoBehaviour {//选择关卡
             int gunlv1 = DataManager.Instance.haveGuns[DataManager.Instance._savePlayers[DataManager.Instance.RoleIndex].selectGunIs[0]].gunLevel;
             gun1NameImg.sprite = gunNameSp1;
             gun1NameImg.SetNativeSize();
-            if (gunlv1 < str1)
+            if (gunlv1 < needLv1)
             {
                 jingao1Img.gameObject.SetActive(true);
                 gun1LVText.text = "LV" + gunlv1;
@@ -1229,7 +1229,7 @@ public class ChoiceLevelPanel : MonoBehaviour {//选择关卡
             // Same height-20 scaling as gun 1, done before the level check.
             gun2NameImg.rectTransform.sizeDelta = new Vector2(gun2NameImg.rectTransform.sizeDelta.x / gun2NameImg.rectTransform.sizeDelta.y * 20, 20);
 
-            if (gunlv2 < str2)
+            if (gunlv2 < needLv2)
             {
                 jingao2Img.gameObject.SetActive(true);
                 gun2LVText.text = "LV" + gunlv2;

@@ -216,11 +216,11 @@ public class EnemyCreat : MonoBehaviour
     /// </summary>
     private void createEnemyWithWaves()
     {
-        bool isLower3 = LevelManager.instance.curAttackNormalEnemyNum <= 0;
+        bool noAttackingEnemy = LevelManager.instance.curAttackNormalEnemyNum <= 0;
 
         // With no attacking normal enemies left, spawning skips ahead; during a boss fight it
         // applies waveDelay once instead.
-        if (isLower3)
+        if (noAttackingEnemy)
         {
             if (!isCreatingBoss)
             {

@@ -57,9 +57,9 @@ public class GameManager : MonoBehaviour
         SoundManager.self.SetPlayBgAC(SoundManager.self.ef_UI[PlayerPrefs.GetInt("UIBGM")]);
     }
 
-    public void ShowAlertTips(string showt)
+    public void ShowAlertTips(string message)
     {
-        ShowTips.text = showt;
+        ShowTips.text = message;
         ShowTips.transform.localPosition = tipInitPos;
         ShowTips.gameObject.SetActive(true);
         ShowTips.transform.DOLocalMoveY(tipInitPos.y + 200, 2f).SetUpdate(true).OnComplete(showOver);

@@ -147,7 +147,7 @@ public class GamePanel : MonoBehaviour
     private int i = 0;
     public bool IsclickSwitch = false;
 
-    public HandState hhhhh;
+    public HandState handState;
 
     public Sprite[] bulletSprite;
     public GameObject bullteNum;
@@ -1029,20 +1029,20 @@ public class GamePanel : MonoBehaviour
         CameraManager.instance.SetFireBullet(new Vector2(firePos.x + Screen.width / 2f, firePos.y + Screen.height / 2f));
         OnClickButtonUp();
         FirstGunPrefab.GetComponent<GunProperty>().fireInterValTm = 0.1f;
-        Vector2 teliu = new Vector2(firePos.x + Screen.width / 2f, firePos.y + Screen.height / 2f);
+        Vector2 crossPoint = new Vector2(firePos.x + Screen.width / 2f, firePos.y + Screen.height / 2f);
         // Above chapter 25, the crosshair point is clamped to 0..960 on both axes.
         if (DataManager.Instance.curSelectChapterI > 25)
         {
-            if (teliu.x > 960f)
-                teliu.x = 960f;
-            if (teliu.y > 960f)
-                teliu.y = 960f;
-            if (teliu.x < 0f)
-                teliu.x = 0f;
-            if (teliu.y < 0f)
-                teliu.y = 0f;
+            if (crossPoint.x > 960f)
+                crossPoint.x = 960f;
+            if (crossPoint.y > 960f)
+                crossPoint.y = 960f;
+            if (crossPoint.x < 0f)
+                crossPoint.x = 0f;
+            if (crossPoint.y < 0f)
+                crossPoint.y = 0f;
         }
-        CameraManager.instance.curCrossPoint = teliu;
+        CameraManager.instance.curCrossPoint = crossPoint;
         Destroy(DataManager.Instance.EnemyScrenPos[0]);
         DataManager.Instance.EnemyScrenPos.RemoveAt(0);
         AttackParam ap = new AttackParam();
@@ -1224,7 +1224,7 @@ public class GamePanel : MonoBehaviour
 
     public void setHandAnimation()
     {
-        CameraManager.instance.playerHands.SetAnimation(hhhhh);
+        CameraManager.instance.playerHands.SetAnimation(handState);
     }
     /// <summary>
     /// IsclickSwitch stays set for 1.8 seconds after a switch.
@@ -1358,12 +1358,12 @@ public class GamePanel : MonoBehaviour
 
     //=======================================================
 
-    public GameObject CreatThing(GameObject obj, Vector3 vet,Vector3 vet2,bool flag,int num=0)
+    public GameObject CreatThing(GameObject obj, Vector3 vet,Vector3 scale,bool isShowScore,int num=0)
     {
         beCreatObj = GameManager.instance.UIPool.Spawn(obj, vet, Quaternion.identity).gameObject;
         beCreatObj.transform.localPosition = vet;
-        beCreatObj.transform.localScale = vet2;
-        if (flag)
+        beCreatObj.transform.localScale = scale;
+        if (isShowScore)
         {
             // Only the headKill and nomoreKill prefabs get score digits, each with its own digit
             // sprites, spacing and start position.

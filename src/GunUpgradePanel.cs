@@ -79,7 +79,7 @@ public class GunUpgradePanel : MonoBehaviour
     public GameObject leftDoor, rightDoor, QiegeObject;
     bool isStartQiege = false;
     public GameObject LineOnDoorleft,lineOnDoorright;
-    GameObject TOPPPP;
+    GameObject topPanel;
     private int payGold;
     private int payDiamond;
     void Start()
@@ -183,10 +183,10 @@ public class GunUpgradePanel : MonoBehaviour
     /// and waitsetButn restore them.
     /// </summary>
     IEnumerator waitforqiege() {
-        TOPPPP = GameObject.Find("Top(Clone)");
-        if (TOPPPP)
+        topPanel = GameObject.Find("Top(Clone)");
+        if (topPanel)
         {
-            TOPPPP.SetActive(false);
+            topPanel.SetActive(false);
         }
         upgradeBtn.GetComponent<Button>().enabled = false;
         yield return new WaitForSeconds(waitQIEGETIME);
@@ -221,9 +221,9 @@ public class GunUpgradePanel : MonoBehaviour
     IEnumerator waitSeteffect(float wt) {
         
 
-        if (TOPPPP)
+        if (topPanel)
         {
-            TOPPPP.SetActive(true);
+            topPanel.SetActive(true);
         }
 
 

@@ -8,14 +8,14 @@ public class IsOnEnableState : MonoBehaviour {
 	public float PosX;
 	public bool isShack;
 	public Vector3 vet1;
-	private Vector3 vet2;
+	private Vector3 originPos;
 	private Vector3 StartPos;
 	private Vector3 EndPos;
 	public float mtime = 0.2f;
 	// Use this for initialization
 	void Start () {
 		// Remembered once in Start, so this is the position OnDisable restores.
-		vet2 = transform.localPosition;
+		originPos = transform.localPosition;
 	}
 
 	void OnEnable()
@@ -28,7 +28,7 @@ public class IsOnEnableState : MonoBehaviour {
 	}
 	void OnDisable ()
 	{
-		transform.localPosition = vet2;
+		transform.localPosition = originPos;
 	}
 	IEnumerator WaitforScale() {
 		yield return new WaitForSeconds(0.1f);

@@ -24,12 +24,12 @@ public static class MethodExtension
         // Skips one character after the match, so value should be one character. Example:
         // "UI/Panel/Shop" with "/" gives "Shop", and a string with no "/" comes back whole.
         string resultStr = string.Empty;
-        int count = str.LastIndexOf(value);
-        if (count < 0) {
+        int index = str.LastIndexOf(value);
+        if (index < 0) {
         	resultStr = str;
         }
         else {
-        	resultStr = str.Substring(count + 1);
+        	resultStr = str.Substring(index + 1);
         }
         return resultStr;
     }

@@ -50,8 +50,8 @@ public class PanelLoading : MonoBehaviour
 
         // GameObject.Find only finds active objects, so this hides the camera manager only while
         // it is still active.
-        GameObject ob = GameObject.Find("CameraManager");
-        if (ob) ob.SetActive(false);
+        GameObject cameraManager = GameObject.Find("CameraManager");
+        if (cameraManager) cameraManager.SetActive(false);
     }
 
     void OnDisable()

@@ -74,14 +74,14 @@ public class PanelMain : MonoBehaviour
     {
 
         Debug.LogError("enterWWW");
-        WWW url = new WWW(data.icon);
-        yield return url;
+        WWW www = new WWW(data.icon);
+        yield return www;
 
         // The icon's sprite is built from the whole downloaded texture with its pivot at the
         // centre.
-        if (url.isDone && url.error == null)
+        if (www.isDone && www.error == null)
         {
-            Texture2D texture = url.texture;
+            Texture2D texture = www.texture;
             PUSHObject.GetComponent<Image>().sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
             PUSHObject.SetActive(true);
         }

@@ -51,29 +51,29 @@ public class RankPanel : MonoBehaviour {
             item.gameObject.SetActive(true);
         }
       
-        int a;
+        int reward;
       
         // Reward steps up per wave band: wave 5 gives 25, wave 15 gives 110, wave 22 gives 210,
         // wave 30 gives 430.
         if (DataManager.Instance.getEndlessPoint()<10)
         {
-            a =5* DataManager.Instance.getEndlessPoint();
+            reward =5* DataManager.Instance.getEndlessPoint();
         }
         else if (DataManager.Instance.getEndlessPoint()<20)
         {
-            a = 50+10 * (DataManager.Instance.getEndlessPoint()-9);
+            reward = 50+10 * (DataManager.Instance.getEndlessPoint()-9);
         }
         else if (DataManager.Instance.getEndlessPoint() < 25)
         {
-            a = 150+20 * (DataManager.Instance.getEndlessPoint()-19);
+            reward = 150+20 * (DataManager.Instance.getEndlessPoint()-19);
         }
         else
         {
-            a = 250+30 * (DataManager.Instance.getEndlessPoint()-24);
+            reward = 250+30 * (DataManager.Instance.getEndlessPoint()-24);
         }
        // ClickGetBtn repeats this same formula; both must change together or the shown and granted
        // amounts differ.
-       TXTreward.text = a.ToString();
+       TXTreward.text = reward.ToString();
       
         // Regenerates the board on a new best wave or when the stored day-of-month differs;
         // otherwise the saved rows are replayed unchanged.
@@ -112,31 +112,31 @@ public class RankPanel : MonoBehaviour {
                     {
                         // Random.Range with ints excludes the maximum, so each score is strictly
                         // lower than the one before.
-                        int c = UnityEngine.Random.Range(maxScore - 1000, maxScore);
-                        itempan.transform.GetComponent<RankItem>().rankScore.text = c.ToString();
+                        int score = UnityEngine.Random.Range(maxScore - 1000, maxScore);
+                        itempan.transform.GetComponent<RankItem>().rankScore.text = score.ToString();
                        
-                        maxScore = c;
+                        maxScore = score;
                         
                         itempan.transform.GetComponent<RankItem>().Ranking.text = (curR - (4 - i)).ToString();
                         // Random index is used as a dictionary key, so rank ids must be contiguous
                         // from 0; an empty table makes this range empty.
-                        int d = UnityEngine.Random.Range(0, ConfigData.Instance().rankConfigData.Count);
-                        itempan.transform.GetComponent<RankItem>().rankId.text = ConfigData.Instance().rankConfigData[d].name;
+                        int nameKey = UnityEngine.Random.Range(0, ConfigData.Instance().rankConfigData.Count);
+                        itempan.transform.GetComponent<RankItem>().rankId.text = ConfigData.Instance().rankConfigData[nameKey].name;
                         itempan.transform.GetComponent<RankItem>().rankWave.text = DataManager.Instance.getEndlessPoint().ToString();
-                        SetRankjilu(i, ConfigData.Instance().rankConfigData[d].name, DataManager.Instance.getEndlessPoint().ToString(), c.ToString());
+                        SetRankjilu(i, ConfigData.Instance().rankConfigData[nameKey].name, DataManager.Instance.getEndlessPoint().ToString(), score.ToString());
                     }
 
                     if (i > 4)
                     {
-                        int c = Math.Max(0, UnityEngine.Random.Range(maxScore - 1000, maxScore));
-                        itempan.transform.GetComponent<RankItem>().rankScore.text = c.ToString();
-                        maxScore = c;
+                        int score = Math.Max(0, UnityEngine.Random.Range(maxScore - 1000, maxScore));
+                        itempan.transform.GetComponent<RankItem>().rankScore.text = score.ToString();
+                        maxScore = score;
                         
                         itempan.transform.GetComponent<RankItem>().Ranking.text = (curR + (i - 4)).ToString();
-                        int d = UnityEngine.Random.Range(0, ConfigData.Instance().rankConfigData.Count);
-                        itempan.transform.GetComponent<RankItem>().rankId.text = ConfigData.Instance().rankConfigData[d].name;
+                        int nameKey = UnityEngine.Random.Range(0, ConfigData.Instance().rankConfigData.Count);
+                        itempan.transform.GetComponent<RankItem>().rankId.text = ConfigData.Instance().rankConfigData[nameKey].name;
                         itempan.transform.GetComponent<RankItem>().rankWave.text = DataManager.Instance.getEndlessPoint().ToString();
-                        SetRankjilu(i, ConfigData.Instance().rankConfigData[d].name, DataManager.Instance.getEndlessPoint().ToString(), c.ToString());
+                        SetRankjilu(i, ConfigData.Instance().rankConfigData[nameKey].name, DataManager.Instance.getEndlessPoint().ToString(), score.ToString());
                     }
                 }
             }
@@ -198,30 +198,30 @@ public class RankPanel : MonoBehaviour {
     /// </summary>
     public void ClickGetBtn()
     {
-        int a;
+        int reward;
        
         if (DataManager.Instance.getEndlessPoint() < 10)
         {
-            a = 5 * DataManager.Instance.getEndlessPoint();
+            reward = 5 * DataManager.Instance.getEndlessPoint();
         }
         else if (DataManager.Instance.getEndlessPoint() < 20)
         {
-            a = 50 + 10 * (DataManager.Instance.getEndlessPoint() - 9);
+            reward = 50 + 10 * (DataManager.Instance.getEndlessPoint() - 9);
         }
         else if (DataManager.Instance.getEndlessPoint() < 25)
         {
-            a = 150 + 20 * (DataManager.Instance.getEndlessPoint() - 19);
+            reward = 150 + 20 * (DataManager.Instance.getEndlessPoint() - 19);
         }
         else
         {
-            a = 250 + 30 * (DataManager.Instance.getEndlessPoint() - 24);
+            reward = 250 + 30 * (DataManager.Instance.getEndlessPoint() - 24);
         }
         PlayerPrefs.SetString("RankStart", DateTime.Now.Ticks.ToString());
         timesNow = DateTime.Now;
         GetBtn.transform.GetComponent<Image>().enabled = false;
         GetBtn.transform.GetComponent<Button>().enabled = false;
         DataManager.Instance.gunsp = 0;
-        DataManager.Instance.awardNum = a;
+        DataManager.Instance.awardNum = reward;
         DataManager.Instance.awardtype = AwardType.BuyDiamond;
         Singleton<UIManager>.mInstance.OpenUI( EnumUIType.AwardPagePanel);
         

@@ -79,11 +79,11 @@ public class ResourcePool : MonoBehaviour
 		prefabNames = new List<string>();;
 		TextAsset text = Resources.Load<TextAsset>("PrefabName");
 		StringReader sr = new StringReader(text.text);
-		string tempS = sr.ReadLine();
-		while (tempS != null)
+		string line = sr.ReadLine();
+		while (line != null)
 		{
-			prefabNames.Add(tempS);
-			tempS = sr.ReadLine();
+			prefabNames.Add(line);
+			line = sr.ReadLine();
 		}
 		sr.Close();
 		sr.Dispose();

@@ -121,31 +121,31 @@ public class ShowSkillEffect : MonoBehaviour
     /// <param name="index"></param>
     private void SetSpawn(Spawn[] spawns, int index)
     {
-        Vector3 v3;
+        Vector3 spawnPos;
         if (spawns[index].startPoint == CreatPoint.Self)
         {
-            v3 = roleBase.transform.position;
+            spawnPos = roleBase.transform.position;
         }
         else
         {
-            v3 = getTargetPosition();
+            spawnPos = getTargetPosition();
         }
 
         //判断是否是在地上生成
         RaycastHit hit;
         if (spawns[index].isOnGround)
         {
-            // The ray starts at the role, not at v3, so a Target start point is replaced by the
+            // The ray starts at the role, not at spawnPos, so a Target start point is replaced by the
             // ground under the role when isOnGround is set.
             if (Physics.Raycast(roleBase.transform.position, -Vector3.up, out hit, 100, ConstData.GroundLayerMask))
             {
-                v3 = hit.point;
+                spawnPos = hit.point;
             }
         }
 
         // The offset is in the role's local axes and scaled by this object's x scale; an offset of
         // (0,0,2) at scale 0.5 lands 1 unit ahead of the role.
-        v3 += roleBase.transform.TransformDirection(spawns[index].addPointLocalV3 * thisTF.lossyScale.x);
+        spawnPos += roleBase.transform.TransformDirection(spawns[index].addPointLocalV3 * thisTF.lossyScale.x);
         for (int i = 0; i < spawns[index].EffectNeedShows.Length; i++)
         {
             if (spawns[index].EffectNeedShows[i].isAlreadCreatWithRoleBase)
@@ -161,7 +161,7 @@ public class ShowSkillEffect : MonoBehaviour
             }
             else
             {
-                GameObject go = ResourcePool.Instance.Spawn(spawns[index].EffectNeedShows[i].Obj, v3
+                GameObject go = ResourcePool.Instance.Spawn(spawns[index].EffectNeedShows[i].Obj, spawnPos
                     ,
                     spawns[index].isChangeRotate ?
                     Quaternion.Euler(roleBase.transform.eulerAngles) :

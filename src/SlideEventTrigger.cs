@@ -130,12 +130,12 @@ public class SlideEventTrigger : MonoBehaviour, IDragHandler,IInitializePotentia
 		}
 		if (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android)
 		{
-			Vector2 tempV = Vector2.zero;
+			Vector2 touchPos = Vector2.zero;
 			if (Input.touchCount == 1)
 			{
 				if (Input.GetTouch(0).position.x < Screen.width * 0.6f || Input.GetTouch(0).position.y > Screen.width * 0.5f)
 				{
-					tempV = Input.GetTouch(0).position;
+					touchPos = Input.GetTouch(0).position;
                 }
 				else
 				{
@@ -146,11 +146,11 @@ public class SlideEventTrigger : MonoBehaviour, IDragHandler,IInitializePotentia
 			{
 				if (Input.GetTouch(0).position.x < Screen.width * 0.6f || Input.GetTouch(0).position.y > Screen.width * 0.5f)
 				{
-					tempV = Input.GetTouch(0).position;
+					touchPos = Input.GetTouch(0).position;
 				}
 				else if (Input.GetTouch(1).position.x < Screen.width * 0.6f || Input.GetTouch(1).position.y > Screen.width * 0.5f)
 				{
-					tempV = Input.GetTouch(1).position;
+					touchPos = Input.GetTouch(1).position;
 				}
 				else
 				{
@@ -159,16 +159,16 @@ public class SlideEventTrigger : MonoBehaviour, IDragHandler,IInitializePotentia
 			}
             // A callback fires only when its axis changed. The delta is the new position minus the
             // last one.
-            if (tempV.x != LastMousePosition.x)
+            if (touchPos.x != LastMousePosition.x)
             {
-                BtnMoveX((tempV.x - LastMousePosition.x));
+                BtnMoveX((touchPos.x - LastMousePosition.x));
 
             }
-            if (tempV.y != LastMousePosition.y)
+            if (touchPos.y != LastMousePosition.y)
             {
-                BtnMoveY((tempV.y - LastMousePosition.y));
+                BtnMoveY((touchPos.y - LastMousePosition.y));
             }
-			LastMousePosition = tempV;
+			LastMousePosition = touchPos;
 			// Stored so that a later lifted finger can be detected.
 			fingercount = Input.touchCount;
 		}

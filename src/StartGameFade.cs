@@ -7,10 +7,10 @@ public class StartGameFade : MonoBehaviour
 {
     private void Start()
     {
-        StartCoroutine(waitqwe());
+        StartCoroutine(WaitThenFade());
         
     }
-    IEnumerator waitqwe() {
+    IEnumerator WaitThenFade() {
         // Waits 0.2 seconds before the fade starts.
         yield return new WaitForSeconds(0.2f);
         

@@ -89,21 +89,21 @@ public static class Tool
 	}
 	public static void SetCheckEfficiency(Action action, int Num)
 	{
-		float delay = Time.realtimeSinceStartup;
+		float startTime = Time.realtimeSinceStartup;
 		for (int i = 0; i < Num; i++)
 		{
 			action();
 		}
-		Debug.Log("效率检测" + (Time.realtimeSinceStartup - delay));
+		Debug.Log("效率检测" + (Time.realtimeSinceStartup - startTime));
 	}
 	public static void SetCheckEfficiency(Action action)
 	{
-		float delay = Time.realtimeSinceStartup;
+		float startTime = Time.realtimeSinceStartup;
 		for (int i = 0; i < 100000; i++)
 		{
 			action();
 		}
-		Debug.Log("效率检测" + (Time.realtimeSinceStartup - delay));
+		Debug.Log("效率检测" + (Time.realtimeSinceStartup - startTime));
 	}
 	/// <summary>
 	/// Range with ints excludes its maximum. Example: 5 gives 5 to 14, and 1 or less gives 1.

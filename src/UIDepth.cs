@@ -42,15 +42,15 @@ using UnityEngine.UI;
 			// Passing true includes inactive children, so renderers enabled later already have the
 			// order.
 			var renders = panelRTFs [i].GetComponentsInChildren<Renderer> (true);
-			int temp = 2 * i + 1;
+			int renderOrder = 2 * i + 1;
 			
 			for (int j = 0; j<renders.Length;j++) {
-				renders [j].sortingOrder=temp;
+				renders [j].sortingOrder=renderOrder;
 
 			}
 
 			// Add throws if the same RectTransform appears twice in panelRTFs.
-			panelRenderOrderDic.Add (panelRTFs[i], temp);
+			panelRenderOrderDic.Add (panelRTFs[i], renderOrder);
 		
 		}
 	}

@@ -912,15 +912,15 @@ public class WinPanel : MonoBehaviour
         isclick = true;
     }
 
-    IEnumerator WaitShowStar(Transform obj, Vector3 pos1, Vector3 scale, float mtime)
+    IEnumerator WaitShowStar(Transform star, Vector3 targetPos, Vector3 scale, float mtime)
     {
         yield return new WaitForSeconds(mtime);
         SoundManager.self.SetPlayUIBtnSound(SoundManager.self.uiBtnAudioClip[7]);
-        obj.DOLocalMove(pos1, 0.1f);
-        obj.DOScale(Vector3.one, 0.1f);
+        star.DOLocalMove(targetPos, 0.1f);
+        star.DOScale(Vector3.one, 0.1f);
         yield return new WaitForSeconds(0.1f);
         // Two yoyo loops grow the star to starSizeData and back to 1 for a pop effect.
-        obj.DOScale(scale, 0.1f).SetLoops(2, LoopType.Yoyo);
+        star.DOScale(scale, 0.1f).SetLoops(2, LoopType.Yoyo);
     }
     private void OnDisable()
     {
