@@ -288,7 +288,7 @@ public class AchievementPanel : MonoBehaviour
         if (AchievementReward[btnIndex][PlayerPrefs.GetInt(LevelS)] > 0)
         {
             //获金币
-            DataManager.Instance.SetGoleNum(DataManager.Instance.GetGoldNum() +(int)AchievementReward[btnIndex][PlayerPrefs.GetInt(LevelS)]);
+            DataManager.Instance.SetGoleNum(DataManager.Instance.GetGoldNum() +AchievementReward[btnIndex][PlayerPrefs.GetInt(LevelS)]);
             //保存数据
             DataManager.Instance.SetSaveData();
             DataManager.Instance.AddTotalCoins(AchievementReward[btnIndex][PlayerPrefs.GetInt(LevelS)],0);
@@ -296,7 +296,7 @@ public class AchievementPanel : MonoBehaviour
         else
         {
             //消耗钻石
-            DataManager.Instance.SetDiamondNum(DataManager.Instance.GetDiamondNum() - (int)AchievementReward[btnIndex][PlayerPrefs.GetInt(LevelS)]);
+            DataManager.Instance.SetDiamondNum(DataManager.Instance.GetDiamondNum() - AchievementReward[btnIndex][PlayerPrefs.GetInt(LevelS)]);
             //保存数据
             DataManager.Instance.SetSaveData();
         }

@@ -1509,8 +1509,8 @@ public class GamePanel : MonoBehaviour
     {
        
         // Bar widths scale with the fraction left. For example, half HP gives 209 out of 418.
-        bossBlood.GetComponent<RectTransform>().sizeDelta = new Vector2(((float)curHp / (float)Hp) * 418f, 12);
-        bossArmor.GetComponent<RectTransform>().sizeDelta = new Vector2((float)curar / (float)Ar * 295f, 12);
+        bossBlood.GetComponent<RectTransform>().sizeDelta = new Vector2((curHp / Hp) * 418f, 12);
+        bossArmor.GetComponent<RectTransform>().sizeDelta = new Vector2(curar / Ar * 295f, 12);
     }
 
     #region BossShow

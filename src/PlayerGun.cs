@@ -191,7 +191,7 @@ public class PlayerGun : MonoBehaviour {
 
 			//父物体中创建对应枪械
 			
-			GameObject newGun = GameObject.Instantiate(GameManager.instance.playerGunPre[curGunI], creatPoint[curGunI].position, Quaternion.identity) as GameObject;
+			GameObject newGun = GameObject.Instantiate(GameManager.instance.playerGunPre[curGunI], creatPoint[curGunI].position, Quaternion.identity);
 			
 			newGun.transform.SetParent(creatPoint[curGunI]);
 			

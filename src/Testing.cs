@@ -81,7 +81,7 @@ public class Testing : MonoBehaviour
         });
 
         GMGSDK.GMGSDK.SetIsVIP(false);
-        System.Action<bool, PushType, AdPlayResultCode, int> callback = new System.Action<bool, PushType, AdPlayResultCode, int>((result, adType, code, cdTime) => {
+        System.Action<bool, PushType, AdPlayResultCode, int> callback = (result, adType, code, cdTime) => {
             if (result)
             {
                 //播放成功
@@ -104,7 +104,7 @@ public class Testing : MonoBehaviour
                 }
             }
             
-        });
+        };
         // Positions -5 to 5 skipping 0, giving ten ad buttons.
         for (int i = -5; i < 6; i++)
         {
