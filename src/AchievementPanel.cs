@@ -282,8 +282,6 @@ public class AchievementPanel : MonoBehaviour
     public void ClickGetReward(int btnIndex)
     {
         string LevelS = "AchievementLevel" + (1 + btnIndex).ToString();
-        int level;
-        level = PlayerPrefs.GetInt(LevelS, 0);
         // Positive pays gold. Negative or zero goes to the diamond branch.
         if (AchievementReward[btnIndex][PlayerPrefs.GetInt(LevelS)] > 0)
         {

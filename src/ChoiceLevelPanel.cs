@@ -721,9 +721,7 @@ public class ChoiceLevelPanel : MonoBehaviour {//选择关卡
                     // within the day opens watchVideoPanel.
                     PlayerPrefs.SetInt("WatchVideoGetAwardCount", PlayerPrefs.GetInt("WatchVideoGetAwardCount") + 1);
                     time = DateTime.Now;
-                    long ans = time.Ticks;
-                    string curWatchVideoInLevel = ans.ToString();
-                    DataManager.Instance.SetLastWatchVideoInLevel(curWatchVideoInLevel);
+                    DataManager.Instance.SetLastWatchVideoInLevel(time.Ticks.ToString());
                 }
 
                     
@@ -1335,9 +1333,7 @@ public class ChoiceLevelPanel : MonoBehaviour {//选择关卡
                 UIManager.mInstance.OpenUI(EnumUIType.AwardPagePanel);
                 DataManager.Instance.uiPanels.Add(EnumUIType.AwardPagePanel);
                 time = DateTime.Now;
-                long ans = time.Ticks;
-                string curWatchVideoInLevel = ans.ToString();
-                DataManager.Instance.SetLastWatchTime(curWatchVideoInLevel);
+                DataManager.Instance.SetLastWatchTime(time.Ticks.ToString());
             }
             else if (adType == PushType.Video && cdTime > 0)
             {

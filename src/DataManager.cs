@@ -727,9 +727,7 @@ public class DataManager : MonoBehaviour
 
     public void JudgeTimeSurpassOneDayInWatchVideo(long longTime, ref int cur)
     {
-        System.DateTime currentTime = System.DateTime.Now;
-        long ticks = currentTime.Ticks;
-        string s = ticks.ToString();
+        long ticks = System.DateTime.Now.Ticks;
         // 864000000000 ticks of 100 ns each is 86400 s, which is one day.
         if (ticks - longTime > 864000000000)
         {

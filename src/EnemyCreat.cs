@@ -326,9 +326,6 @@ public class EnemyCreat : MonoBehaviour
     /// <returns></returns>
     Vector3 GetSpawnPoint(EnemyClass enemyClass)
     {	
-		Vector3 point = Vector3.zero;
-		point = enemyClass.CreatPos.position;
-
-        return point;
+        return enemyClass.CreatPos.position;
     }
 }

@@ -1153,7 +1153,6 @@ public class GamePanel : MonoBehaviour
         }
         string temp = num.ToString();
         char[] arr = temp.ToCharArray();
-        int val = temp.Length;
         for (int i = 0; i < arr.Length; i++)
         {
             int index = arr[i] - 48;
@@ -1304,7 +1303,6 @@ public class GamePanel : MonoBehaviour
     {
         string temp = num.ToString();
         char[] arr = temp.ToCharArray();
-        int val = temp.Length;
         for (int i = 0; i < arr.Length; i++)
         {
             int index = arr[i] - 48;
@@ -1417,8 +1415,7 @@ public class GamePanel : MonoBehaviour
 
     public void CreatNomoreKill(int score)
     {
-        GameObject obj = CreatThing(nomoreKill, nomoreKillStartVet, new Vector3(1, 1, 1),true, score);
-        scoreList.Add(obj);
+        scoreList.Add(CreatThing(nomoreKill, nomoreKillStartVet, new Vector3(1, 1, 1),true, score));
     }
 
     #region 读取写的
@@ -1487,7 +1484,6 @@ public class GamePanel : MonoBehaviour
     {
         string temp = num.ToString();
         char[] arr = temp.ToCharArray();
-        int val = temp.Length;
         for (int i = 0; i < arr.Length; i++)
         {
             int index = arr[i] - 48;

@@ -45,7 +45,6 @@ public class GoldAndDiamondShopPanel : MonoBehaviour
         if (Singleton<UIManager>.mInstance.PanelAction.Count > 0)
             Singleton<UIManager>.mInstance.PanelAction.Remove(SetBack);
 
-        Transform store = Singleton<UIManager>.mInstance.GetUIObject(EnumUIType.Top).transform.Find("StoreBtn");
         Transform roleHeadAndLv = Singleton<UIManager>.mInstance.GetUIObject(EnumUIType.Top).transform.Find("RoleHeadAndLV");
         roleHeadAndLv.gameObject.SetActive(true);
     }
@@ -74,7 +73,6 @@ public class GoldAndDiamondShopPanel : MonoBehaviour
     {
         // Only goldBtn and diamondBtn are registered in Start, so the backBtn branch runs only if
         // that button is wired elsewhere.
-        int id = _params.Length == 0 ? 0 : (int)_params[0];
         if (go == backBtn.gameObject)
             SetBack();
         else if (go == goldBtn.gameObject)

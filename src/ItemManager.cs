@@ -25,8 +25,7 @@ public class ItemManager
     public int GetItem(ItemIdEnum itemId)
     {
         // Missing keys count as 0; keys take the form "Item" followed by the numeric enum value.
-        var itemNum = PlayerPrefs.GetInt("Item" + (int)itemId, 0);
-        return itemNum;
+        return PlayerPrefs.GetInt("Item" + (int)itemId, 0);
     }
 
     public void AddItem(ItemIdEnum itemId, int num)

@@ -174,8 +174,7 @@ public class LostPanel : MonoBehaviour
 
         ResourcePool.Instance.SetHideAll();
         GameManager.instance.UIPool.SetHideAll();
-        Coroutine LoadCoroutine = StartCoroutine(Singleton<UIManager>.mInstance.GetUIObject(EnumUIType.PanelLoading).GetComponent<PanelLoading>().StartLoadScene("Clear",false,false));
-        yield return LoadCoroutine;
+        yield return StartCoroutine(Singleton<UIManager>.mInstance.GetUIObject(EnumUIType.PanelLoading).GetComponent<PanelLoading>().StartLoadScene("Clear",false,false));
 
         Singleton<UIManager>.mInstance.CloseUI(EnumUIType.GamePanel);
         Singleton<UIManager>.mInstance.CloseUI(EnumUIType.LostPanel);

@@ -61,7 +61,7 @@ public class PanelLoading : MonoBehaviour
 
     void Start()
     {
-        initPoint = new Vector3(particle_load.position.x, particle_load.position.y, particle_load.position.z);
+        initPoint = particle_load.position;
         disPoint = particle_end.localPosition - particle_load.localPosition;
         GMGSDK.ResumeBanner();
     }

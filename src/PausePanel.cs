@@ -185,8 +185,7 @@ public class PausePanel : MonoBehaviour
         ResourcePool.Instance.SetHideAll();
         GameManager.instance.UIPool.SetHideAll();
         // The rest of this method runs only after the "Clear" scene load finishes.
-        Coroutine LoadCoroutine = StartCoroutine(Singleton<UIManager>.mInstance.GetUIObject(EnumUIType.PanelLoading).GetComponent<PanelLoading>().StartLoadScene("Clear",false,false));
-        yield return LoadCoroutine;
+        yield return StartCoroutine(Singleton<UIManager>.mInstance.GetUIObject(EnumUIType.PanelLoading).GetComponent<PanelLoading>().StartLoadScene("Clear",false,false));
 
         Singleton<UIManager>.mInstance.CloseUI(EnumUIType.GamePanel);
         Singleton<UIManager>.mInstance.OpenUI(EnumUIType.SelectGunPanel);

@@ -156,9 +156,7 @@ public class RelivePanel : MonoBehaviour
                     // The watch time is stored as tick text so the daily check can parse it back
                     // with long.Parse.
                     time = System.DateTime.Now;
-                    long ticks = time.Ticks;
-                    string str = ticks.ToString();
-                    DataManager.Instance.SetLastWatchTimeInRelive(str);
+                    DataManager.Instance.SetLastWatchTimeInRelive(time.Ticks.ToString());
                     GamePanel.instance.ShowRoleInit();
                 }
                 else

@@ -28,9 +28,8 @@ public class SDKCallbackImpl : SDKCallback {
     public string GetUserData()
     {
         //物品ID1-10000，金币ID10001-20000,钻石ID20001-30000，
-        string strAllCoins = "100_1_5,101_1_3,102_1_1,103_0_0,104_0_0";
         // Fixed string returned regardless of the player's real holdings.
-        return strAllCoins;
+        return "100_1_5,101_1_3,102_1_1,103_0_0,104_0_0";
     }
 
     

@@ -572,8 +572,6 @@ public class SelecetGunPanel : MonoBehaviour
 
     public void OnClickMoveY(float coefficient)
     {
-        Vector2 dir = Vector2.zero;
-        dir.y = coefficient;
         // The rotation vector is zero, so vertical drags do not turn the model.
         role[DataManager.Instance.RoleIndex].Rotate(new Vector3(0, 0f, 0f) * 0.5f, Space.World);
     }

@@ -104,11 +104,6 @@ public class TaskPanel : MonoBehaviour
 
         string tasklingquIndex1 = ("tasklingqu" + (12).ToString());
         int TotalRewardNumber = 0;
-        int DailyTask1 = 1 + PlayerPrefs.GetInt("DailyTask1");
-        int DailyTask2 = 1 + PlayerPrefs.GetInt("DailyTask2");
-        int DailyTask3 = 1 + PlayerPrefs.GetInt("DailyTask3");
-        int DailyTask4 = 1 + PlayerPrefs.GetInt("DailyTask4");
-        int DailyTask5 = 1 + PlayerPrefs.GetInt("DailyTask5");
         // "DailyTaskK" holds a zero-based task index, so DailyTask1 = 3 checks "Task4Done".
         if (PlayerPrefs.GetInt("Task" + (1 + PlayerPrefs.GetInt("DailyTask1")).ToString() + "Done") == 1)
         {

@@ -38,7 +38,7 @@ public class TopPanel : MonoBehaviour
             string currLevelIndex = "AchievementLevel" + (1 + i).ToString();
             string currAchieveMentIndex = "Achievement" + (1 + i).ToString();
             int currLevelNum = PlayerPrefs.GetInt(currLevelIndex, 0);
-			if (PlayerPrefs.GetInt (currAchieveMentIndex) >= DataManager.Instance.AchievementItems [i] [PlayerPrefs.GetInt (currLevelIndex, 0)]) {
+			if (PlayerPrefs.GetInt (currAchieveMentIndex) >= DataManager.Instance.AchievementItems [i] [currLevelNum]) {
 				count++;
 			}
         }

@@ -132,9 +132,7 @@ public class TurntablePanel : MonoBehaviour {
 						// Stored as DateTime ticks in string form, since the day check reads it
 						// back with long.Parse.
 						time = DateTime.Now;
-						long temp = time.Ticks;
-						string text = temp.ToString();
-						DataManager.Instance.SetLastWatchTimeInTurntable (text);
+						DataManager.Instance.SetLastWatchTimeInTurntable (time.Ticks.ToString());
 
 					} else {
 						if (code == AdPlayResultCode.OutOfAdShowCount) {

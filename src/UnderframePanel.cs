@@ -170,9 +170,7 @@ public class UnderframePanel : MonoBehaviour {
                 Singleton<UIManager>.mInstance.OpenUI (EnumUIType.AwardPagePanel);
 				DataManager.Instance.uiPanels.Add (EnumUIType.AwardPagePanel);
 				time = System.DateTime.Now;
-				long temp = time.Ticks;
-				string text = temp.ToString();
-				DataManager.Instance.SetLastWatchTime (text);
+				DataManager.Instance.SetLastWatchTime (time.Ticks.ToString());
 			} else {
 				if (code == AdPlayResultCode.OutOfAdShowCount) {
 					GameManager.instance.ShowAlertTips ("This day video is up to the limit. Please try again tomorrow.");

@@ -143,8 +143,7 @@ public class WinPanel : MonoBehaviour
                 Btn2.transform.localPosition = new Vector3(0, Btn2.transform.localPosition.y, Btn2.transform.localPosition.z);
             }
             PlayerPrefs.SetInt("Task7", 1);
-            DateTime time =  DateTime.Now;
-            TimeSpan ts = time.Subtract(GamePanel.instance.StartTimes);
+            TimeSpan ts = DateTime.Now.Subtract(GamePanel.instance.StartTimes);
             Debug.Log("总时间" + ts.TotalMilliseconds);
             // Milliseconds to whole seconds, truncated. For example, 125 400 ms gives 125.
             CurPointTime = (int)(ts.TotalMilliseconds / 1000);
@@ -719,8 +718,7 @@ public class WinPanel : MonoBehaviour
     {
         ResourcePool.Instance.SetHideAll();
         GameManager.instance.UIPool.SetHideAll();
-        Coroutine LoadCoroutine = StartCoroutine(UIManager.mInstance.GetUIObject(EnumUIType.PanelLoading).GetComponent<PanelLoading>().StartLoadScene("Clear", false, false));
-        yield return LoadCoroutine;
+        yield return StartCoroutine(UIManager.mInstance.GetUIObject(EnumUIType.PanelLoading).GetComponent<PanelLoading>().StartLoadScene("Clear", false, false));
         UIManager.mInstance.CloseUI(EnumUIType.GamePanel);
         UIManager.mInstance.CloseUI(EnumUIType.WinPanel);
         DataManager.Instance.uiPanels.Clear();
@@ -967,11 +965,9 @@ public class WinPanel : MonoBehaviour
                     DataManager.Instance.SetGoleNum(DataManager.Instance.GetGoldNum() + 2 * awardNumber);
                     goldAward.text = awardNumber * 4 + "";
                     time = System.DateTime.Now;
-                    long lTime = time.Ticks;
-                    string timesString = lTime.ToString();
                     // Stores the ticks of this successful watch. The next SetWatchVideo reads them
                     // for the daily limit check.
-                    DataManager.Instance.SetLastWatchTimeInWin(timesString);
+                    DataManager.Instance.SetLastWatchTimeInWin(time.Ticks.ToString());
                 }
                 else
                 {

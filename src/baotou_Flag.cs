@@ -32,17 +32,16 @@ public class baotou_Flag : MonoBehaviour
         {
             return;
         }
-         headPot = new Vector3(TF.position.x, TF.position.y , TF.position.z);
+         headPot = TF.position;
         // Projects the head position to screen space with the gameplay camera.
         enemyVet = CameraManager.instance.cameraTf.GetComponent<Camera>().WorldToScreenPoint(headPot);
 
-        enemyVet = new Vector3(enemyVet.x, enemyVet.y, enemyVet.z);
         // Maps the same screen point back into world space through the UI camera so the marker
         // overlays the head.
         enemyVet = GameManager.instance.UICamera.ScreenToWorldPoint(enemyVet);
         // Fixes depth at 1 regardless of how far the enemy is.
         enemyVet.z = 1;
-        transform.position = new Vector3(enemyVet.x, enemyVet.y, enemyVet.z);
+        transform.position = enemyVet;
 
     }
 }
