@@ -118,7 +118,7 @@ public static class Tool
 	/// <summary>
 	/// Equals pi/180; for example, 90 degrees gives about 1.5708.
 	/// </summary>
-	static float angleToRadianConstant = 2 * Mathf.PI / 360;
+	static float angleToRadianConstant = Mathf.Deg2Rad;
 
 	public static float GetAngleToRadian(float angle)
 	{

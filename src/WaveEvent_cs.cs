@@ -32,9 +32,9 @@ public class EventProperty  {
 
 
     /// <summary>
-    /// Hidden only when eventType has enum value 4.
+    /// Hidden only when eventType is Relive.
     /// </summary>
-    [VisibilityWithEnum("eventType",false, new int[] { 4 })]
+    [VisibilityWithEnum("eventType",false, new int[] { (int)EventType.Relive })]
     public float nextTm;                //停顿时间长度
 
 
