@@ -7,10 +7,10 @@ public class BaseXml<T> : IReloadable where T : new() {
     /// </summary>
     public static T mInstance {
         get {
-            if (BaseXml<T>.instance == null) {
-                BaseXml<T>.instance = new T();
+            if (instance == null) {
+                instance = new T();
             }
-            return BaseXml<T>.instance;
+            return instance;
         }
     }
 }

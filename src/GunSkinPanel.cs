@@ -171,7 +171,7 @@ public class GunSkinPanel : MonoBehaviour {
                 gunmaterials[gunid].guns[i].guns.transform.localPosition.x < 0 &&
                 gunmaterials[gunid].guns[i].guns.transform.localPosition.y < 0)
                 {
-                    gunmaterials[gunid].guns[i].guns.transform.gameObject.SetActive(true);
+                    gunmaterials[gunid].guns[i].guns.SetActive(true);
                     gunmaterials[gunid].guns[i].guns.transform.DOScale(new Vector3(1, 1, 1), 0.25f);
                     gunmateIndex = gunmaterials[gunid].guns[i].gunMate;
                     gunIndex = i;
@@ -190,7 +190,7 @@ public class GunSkinPanel : MonoBehaviour {
                 }
                 else
                 {
-                    gunmaterials[gunid].guns[i].guns.transform.gameObject.SetActive(false);
+                    gunmaterials[gunid].guns[i].guns.SetActive(false);
                     // Kills running tweens before shrinking, so a half-finished grow tween doesn't
                     // fight the new scale.
                     gunmaterials[gunid].guns[i].guns.transform.DOKill();
@@ -253,7 +253,7 @@ public class GunSkinPanel : MonoBehaviour {
                 gunmaterials[gunid].guns[i].guns.transform.localPosition.x > 0 &&
                 gunmaterials[gunid].guns[i].guns.transform.localPosition.y < 0)
                 {
-                    gunmaterials[gunid].guns[i].guns.transform.gameObject.SetActive(true);
+                    gunmaterials[gunid].guns[i].guns.SetActive(true);
                     gunmaterials[gunid].guns[i].guns.transform.DOScale(new Vector3(1, 1, 1), 0.25f);
                     gunmateIndex = gunmaterials[gunid].guns[i].gunMate;
                     gunIndex = i;
@@ -271,7 +271,7 @@ public class GunSkinPanel : MonoBehaviour {
                 }
                 else
                 {
-                    gunmaterials[gunid].guns[i].guns.transform.gameObject.SetActive(false);
+                    gunmaterials[gunid].guns[i].guns.SetActive(false);
                     gunmaterials[gunid].guns[i].guns.transform.DOKill();
                     gunmaterials[gunid].guns[i].guns.transform.DOScale(new Vector3(0.5f, 0.5f, 0.5f), 0.25f);
                 }

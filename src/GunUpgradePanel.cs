@@ -205,8 +205,8 @@ public class GunUpgradePanel : MonoBehaviour
     /// Shows the lines on the doors and runs the doors backwards to open them again after the cut.
     /// </summary>
     public void QieGeOver() {
-        lineOnDoorright.gameObject.SetActive(true);
-        LineOnDoorleft.gameObject.SetActive(true);
+        lineOnDoorright.SetActive(true);
+        LineOnDoorleft.SetActive(true);
         QiegeObject.SetActive(false);
         QiegeObject.GetComponent<DG.Tweening.DOTweenAnimation>().DOPlayBackwards();
         isStartQiege = false;
@@ -232,8 +232,8 @@ public class GunUpgradePanel : MonoBehaviour
 
         StartCoroutine(WaitForTiem());
 
-        lineOnDoorright.gameObject.SetActive(false);
-        LineOnDoorleft.gameObject.SetActive(false);
+        lineOnDoorright.SetActive(false);
+        LineOnDoorleft.SetActive(false);
         QiegeObject.SetActive(true);
 
         foreach (Transform g in QiegeObject.transform)
@@ -325,7 +325,7 @@ public class GunUpgradePanel : MonoBehaviour
                     // These gun ids show damage as "damage X shrapnel count", for example 20X6.
                     if (gunId == 4 || gunId == 5 || gunId == 9 || gunId == 17)
                     {
-                        gunDemage.text = (ConfigData.Instance().gunConfigData[gunId][temlv].damage.ToString() + "X" + ConfigData.Instance().gunConfigData[gunId][temlv].shrapnelNum).ToString();
+                        gunDemage.text = ConfigData.Instance().gunConfigData[gunId][temlv].damage.ToString() + "X" + ConfigData.Instance().gunConfigData[gunId][temlv].shrapnelNum;
 
                         // At or above levelLimit the next column shows MAX, so [temlv + 1] is
                         // never read for the last level.
@@ -335,7 +335,7 @@ public class GunUpgradePanel : MonoBehaviour
                         }
                         else
                         {
-                            nextgunDemage.text = (ConfigData.Instance().gunConfigData[gunId][temlv + 1].damage.ToString() + "X" + ConfigData.Instance().gunConfigData[gunId][temlv + 1].shrapnelNum).ToString();
+                            nextgunDemage.text = ConfigData.Instance().gunConfigData[gunId][temlv + 1].damage.ToString() + "X" + ConfigData.Instance().gunConfigData[gunId][temlv + 1].shrapnelNum;
                         }
                     }
                     else

@@ -103,9 +103,9 @@ public class Player : RoleBase {
 	public void SetCameraBack(bool isBack){
 
 		if (isBack) {
-			curSpring.springPath.pathMode = DG.Tweening.PathMode.Ignore;
+			curSpring.springPath.pathMode = PathMode.Ignore;
 		} else {
-			curSpring.springPath.pathMode = DG.Tweening.PathMode.Full3D;
+			curSpring.springPath.pathMode = PathMode.Full3D;
 		}
 
 	}

@@ -76,7 +76,7 @@ public class ResourcePool : MonoBehaviour
 	}
 	void GetListFile()
 	{
-		prefabNames = new List<string>();;
+		prefabNames = new List<string>();
 		TextAsset text = Resources.Load<TextAsset>("PrefabName");
 		StringReader sr = new StringReader(text.text);
 		string line = sr.ReadLine();
@@ -172,7 +172,7 @@ public class ResourcePool : MonoBehaviour
 			// The slot index is appended so every pooled copy has a distinct name.
 			TempObj.name = TempObj.name + SpawnObjs.Count;
 			SetParent(TempObj.transform, ObjParentTF,isRTF);
-			SpawnObjs.Add(TempObj.gameObject);
+			SpawnObjs.Add(TempObj);
 			TempObj.SetActive(false);
 		}
 		/// <summary>
@@ -196,7 +196,7 @@ public class ResourcePool : MonoBehaviour
 			{
 				// Moves the object back only if an earlier parented spawn took it out of the pool
 				// parent.
-				if (tempTF.transform.parent != ObjParentTF)
+				if (tempTF.parent != ObjParentTF)
 				{
 					SetParent(tempTF, ObjParentTF, isRTF);
 				}

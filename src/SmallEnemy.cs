@@ -45,7 +45,7 @@ public class SmallEnemy : NormalEnemy
                 
                 if (leftEyeShine != null&& rightEyeShine != null) {
                     leftEyeShine.SetActive(false);
-                    rightEyeShine.gameObject.SetActive(false);
+                    rightEyeShine.SetActive(false);
                 }
             }
             else

@@ -207,27 +207,27 @@ public class TaskPanel : MonoBehaviour
             switch (PlayerPrefs.GetInt(currentDailyTaskIndex))
             {
                 case 0:
-                    TaskBtn[0].transform.GetChild(0).GetComponent<Text>().text = Mission1rewardNumber[ChoiceLevelPanel.intance.TaskOfrandomNum[0]].ToString(); ;
+                    TaskBtn[0].transform.GetChild(0).GetComponent<Text>().text = Mission1rewardNumber[ChoiceLevelPanel.intance.TaskOfrandomNum[0]].ToString();
                     TXTMission[0].text = PlayerPrefs.GetInt("Task1Num").ToString();
                     TXTCompleteMission[0].text = PlayerPrefs.GetInt("Task1").ToString();
                     break;
                 case 3:
-                    TaskBtn[3].transform.GetChild(0).GetComponent<Text>().text = (-1*Mission4rewardNumber[ChoiceLevelPanel.intance.TaskOfrandomNum[1]]).ToString(); ;
+                    TaskBtn[3].transform.GetChild(0).GetComponent<Text>().text = (-1*Mission4rewardNumber[ChoiceLevelPanel.intance.TaskOfrandomNum[1]]).ToString();
                     TXTMission[1].text = PlayerPrefs.GetInt("Task4Num").ToString();
                     TXTCompleteMission[1].text = PlayerPrefs.GetInt("Task4").ToString();
                     break;
                 case 4:
-                    TaskBtn[4].transform.GetChild(0).GetComponent<Text>().text = Mission5rewardNumber[ChoiceLevelPanel.intance.TaskOfrandomNum[2]].ToString(); ;
+                    TaskBtn[4].transform.GetChild(0).GetComponent<Text>().text = Mission5rewardNumber[ChoiceLevelPanel.intance.TaskOfrandomNum[2]].ToString();
                     TXTMission[2].text = PlayerPrefs.GetInt("Task5Num").ToString();
                     TXTCompleteMission[2].text = PlayerPrefs.GetInt("Task5").ToString();
                     break;
                 case 5:
-                    TaskBtn[5].transform.GetChild(0).GetComponent<Text>().text = Mission6rewardNumber[ChoiceLevelPanel.intance.TaskOfrandomNum[3]].ToString(); ;
+                    TaskBtn[5].transform.GetChild(0).GetComponent<Text>().text = Mission6rewardNumber[ChoiceLevelPanel.intance.TaskOfrandomNum[3]].ToString();
                     TXTMission[3].text = PlayerPrefs.GetInt("Task6Num").ToString();
                     TXTCompleteMission[3].text = PlayerPrefs.GetInt("Task6").ToString();
                     break;
                 case 9:
-                    TaskBtn[9].transform.GetChild(0).GetComponent<Text>().text = Mission10rewardNumber[ChoiceLevelPanel.intance.TaskOfrandomNum[4]].ToString(); ;
+                    TaskBtn[9].transform.GetChild(0).GetComponent<Text>().text = Mission10rewardNumber[ChoiceLevelPanel.intance.TaskOfrandomNum[4]].ToString();
                     TXTMission[4].text = PlayerPrefs.GetInt("Task10Num").ToString();
                     TXTCompleteMission[4].text = PlayerPrefs.GetInt("Task10").ToString();
                     break;
@@ -305,7 +305,7 @@ public class TaskPanel : MonoBehaviour
         TXTMission[2].text = PlayerPrefs.GetInt("Task5Num").ToString();
         if (PlayerPrefs.GetInt("Achievement8") - PlayerPrefs.GetInt("Task5") < PlayerPrefs.GetInt("Task5Num"))
         {
-            TXTCompleteMission[2].text = (PlayerPrefs.GetInt("Achievement8") - PlayerPrefs.GetInt("Task5")).ToString(); ;
+            TXTCompleteMission[2].text = (PlayerPrefs.GetInt("Achievement8") - PlayerPrefs.GetInt("Task5")).ToString();
         }
         else
         {

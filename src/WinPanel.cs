@@ -139,7 +139,7 @@ public class WinPanel : MonoBehaviour
             // centred on x = 0.
             if (DataManager.Instance.CurSlectEndlessPoint == 29)//通过最后一关
             {
-                Btn1.gameObject.SetActive(false);
+                Btn1.SetActive(false);
                 Btn2.transform.localPosition = new Vector3(0, Btn2.transform.localPosition.y, Btn2.transform.localPosition.z);
             }
             PlayerPrefs.SetInt("Task7", 1);
@@ -190,7 +190,7 @@ public class WinPanel : MonoBehaviour
     public void endlessTxt4Sacle()
     {
        
-        GOendlessScore.gameObject.SetActive(true);
+        GOendlessScore.SetActive(true);
         GOendlessScore.GetComponent<DOTweenAnimation>().DOPlayForward();
     }
 
@@ -656,17 +656,17 @@ public class WinPanel : MonoBehaviour
     {
         // Each button acts only once isclick is true, 2 seconds after the panel is enabled, so
         // early taps during the star animation are ignored.
-        if (@go == returnBtn.gameObject&&isclick)
+        if (go == returnBtn.gameObject&&isclick)
         {
             SoundManager.self.SetPlayUIBtnSound(SoundManager.self.uiBtnAudioClip[2]);
             SetReturnBtn();
         }
-        if (@go == watchVideo.gameObject&&isclick)
+        if (go == watchVideo.gameObject&&isclick)
         {
             SoundManager.self.SetPlayUIBtnSound(SoundManager.self.uiBtnAudioClip[1]);
             SetWatchVideo();
         }
-        if (@go == upgradeBtn.gameObject && isclick)
+        if (go == upgradeBtn.gameObject && isclick)
         {
             SoundManager.self.SetPlayUIBtnSound(SoundManager.self.uiBtnAudioClip[2]);
             SetUpgrade();

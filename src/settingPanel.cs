@@ -51,7 +51,7 @@ public class settingPanel : MonoBehaviour {
             // An empty field stores an empty string, which leaves the name unset, so the next
             // attempt is accepted again.
             PlayerPrefs.SetString("UserName", username.text);
-            ChangenameOj.gameObject.SetActive(false);
+            ChangenameOj.SetActive(false);
             NameTitle.SetActive(true);
             // Just after saving, the title shows the typed name, while Start shows the UID on
             // later openings.
