@@ -358,14 +358,7 @@ public class Roleupgrade : MonoBehaviour
         }
 
         // The background shows only for more than 3 lives.
-        if (life > 3)
-        {
-            bloodBG.SetActive(true);
-        }
-        else
-        {
-            bloodBG.SetActive(false);
-        }
+        bloodBG.SetActive(life > 3);
 
         beforLife.text = "" + life;//设置生命值当前与未来的数值
         if (curRoleLV <= 11)
