@@ -13,16 +13,7 @@ public class EndTests
     // A save with these values, from the main menu to Play on the level choice (first level or endless).
     static void Level(bool endless = false, params (string key, int value)[] prefs)
     {
-        Play.Start();
-        foreach (var (k, v) in prefs) PlayerPrefs.SetInt(k, v);
-        Play.Start(restart: true);
-        Play.Click("PanelMain/startBtn");
-        Host.Seconds(3);
-        Play.CloseHubPopups();
-        Play.Click("Underframe/FightBtn");
-        if (endless) Play.Click("ChoiceLevelPanel/Parts/C1/Tabs/Endless");
-        Play.Click("ChoiceLevelPanel/playgameBtn");
-        Host.Seconds(4);
+        LevelTests.StartLevel(endless ? "Endless" : null, prefs);
         Assert.True(Open(EnumUIType.GamePanel));
     }
 

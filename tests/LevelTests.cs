@@ -73,7 +73,8 @@ public class LevelTests
         Assert.Equal(1, PlayerPrefs.GetInt("AchievementLevel17"));
     }
 
-    static void StartLevel(string tab = null, params (string key, int value)[] prefs)
+    // A save with these values, from the main menu to Play on the level choice (first level, or the tab's).
+    internal static void StartLevel(string tab = null, params (string key, int value)[] prefs)
     {
         Play.Start();
         foreach (var (k, v) in prefs) PlayerPrefs.SetInt(k, v);
